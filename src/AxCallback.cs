@@ -7,8 +7,6 @@
  * onChangeMessageEvent remembers the latest message so that a later revoke event can recover its
  * content. Every handler keeps a Step counter so that an error log shows how far it got.
  */
-using Obsalin.Obsalin;
-using Obsalin.Shared;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using RabbitMQ.Client;

@@ -9,8 +9,6 @@
  */
 using Mapster;
 using MapsterMapper;
-using Obsalin.Shared;
-using Serenity;
 using Sunny.UI;
 using System;
 using System.Collections.Generic;
@@ -271,7 +269,7 @@ namespace Obsalin
                     }
                     else
                     {
-                        FrmPlugin.AddLog(rs.ErrMsg, "Info", show: true);
+                        FrmPlugin.AddLog(rs.ErrMsg, "Info", true);
                     }
                     return;
                 }
@@ -293,7 +291,7 @@ namespace Obsalin
             }
             catch (Exception ex)
             {
-                FrmPlugin.AddLog($"CmdActExport_Click step {Step} : {ex.Message}","Error",show: true);
+                FrmPlugin.AddLog($"CmdActExport_Click step {Step} : {ex.Message}","Error", true);
             }
         }
 
@@ -364,7 +362,7 @@ namespace Obsalin
             }
             catch (Exception ex)
             {
-                FrmPlugin.AddLog($"CmdAddToList_Click step {Step} : {ex.Message}", "Info", show: true);
+                FrmPlugin.AddLog($"CmdAddToList_Click step {Step} : {ex.Message}", "Info", true);
             }
         }
 
@@ -478,7 +476,7 @@ namespace Obsalin
             }
             catch (Exception ex)
             {
-                FrmPlugin.AddLog($"TimerExtract_Tick step {Step} : {ex.Message}", "Error", show: true);
+                FrmPlugin.AddLog($"TimerExtract_Tick step {Step} : {ex.Message}", "Error", true);
             }
         }
 
@@ -544,7 +542,7 @@ namespace Obsalin
             }
             catch (Exception ex)
             {
-                FrmPlugin.AddLog("GridSelect : " + ex.Message, "Error", show: true);
+                FrmPlugin.AddLog("GridSelect : " + ex.Message, "Error", true);
             }
         }
 
@@ -740,7 +738,7 @@ namespace Obsalin
             }
             catch (Exception ex)
             {
-                FrmPlugin.AddLog($"MemberGetList step {Step} : {ex.Message}", "Error", show: true);
+                FrmPlugin.AddLog($"MemberGetList step {Step} : {ex.Message}", "Error", true);
             }
         }
 
@@ -824,7 +822,7 @@ namespace Obsalin
             }
             catch (Exception ex)
             {
-                FrmPlugin.AddLog($"SendMessage step {Step} : {ex.Message}", "Error", show: true);
+                FrmPlugin.AddLog($"SendMessage step {Step} : {ex.Message}", "Error", true);
             }
         }
 
@@ -865,7 +863,7 @@ namespace Obsalin
                 if (ex.Message.Contains("Cannot read property"))
                     MessageBox.Show("Chat session for '" + Id + "' is not available.", "ObsaLin Desktop");
                 else
-                    FrmPlugin.AddLog("TampilkanChat '" + Id + "' : " + ex.Message, "Error", show: true);
+                    FrmPlugin.AddLog("TampilkanChat '" + Id + "' : " + ex.Message, "Error", true);
             }
         }
 

@@ -17,7 +17,6 @@ using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Obsalin;
-using Serenity.ComponentModel;
 using Sunny.UI;
 using static Obsalin.CT;
 
@@ -313,7 +312,7 @@ public class FrmWaValidator : UIEditForm
 		}
 	}
 
-	protected override bool ProcessKeyPreview(ref Message m)
+	protected override bool ProcessKeyPreview(ref System.Windows.Forms.Message m)
 	{
 		return base.ProcessKeyPreview(ref m);
 	}

@@ -12,16 +12,13 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Dynamic;
 using System.Linq;
-using System.Windows;
-using Peltatix.Shared;
+using System.Threading.Tasks;
 using Microsoft.Web.WebView2.WinForms;
 using Microsoft.Web.WebView2.Core;
 using Newtonsoft.Json;
-using PriorityQueues;
 using RabbitMQ.Client; 
 using Sunny.UI;
 using Mapster;
-using Microsoft.Web.WebView2.DevTools.Dom;
 using File = System.IO.File;
 using static Obsalin.Program;
 using System.Media;
@@ -36,11 +33,17 @@ namespace Obsalin
     {
 
         /// <summary>
-        /// Being async void, callers cannot await this or see its outcome, so every result is
-        /// handled inside: reported to the server, logged, or queued.
+        /// Send a message to a specific chat. Every failure is handled inside: reported to the
+        /// server, logged, or queued; callers get the sent Message, or null when it did not go out.
         /// </summary>
-        private async void sendMessage(string chatId, dynamic content, MessageSendOptions options = null)
+        /// <param name="chatId">The chat id you are sending the message to</param>
+        /// <param name="content">Message content</param>
+        /// <param name="options">Options used when sending the message</param>
+        /// <returns>Message that was just sent</returns>
+        /// <remarks>https://docs.wwebjs.dev/Client.html#sendmessage</remarks>
+        public async Task<Message> sendMessage(string chatId, dynamic content, MessageSendOptions options = null, long CampaigId = 0, long CampaignResultId = 0, long SenderAccountId = 0)
         {
+            Message Hasil = null;
             // Step marks the last stage reached so error messages can name it. The numbers are
             // labels, not execution order: 14 is set before 6 or 10.
             int Step = 0;
@@ -198,6 +201,7 @@ namespace Obsalin
                         if (result != null)
                         {
                             Step = 7;
+                            Hasil = new Message(this, (dynamic)result);
                             dynamic jsonResult = JsonConvert.SerializeObject(result);
 
                             if (IsDebug) AddLog($"sendMessage '{chatId}' step {Step} : {jsonResult}", "Debug");
@@ -248,6 +252,7 @@ namespace Obsalin
                         if (result != null)
                         {
                             Step = 11;
+                            Hasil = new Message(this, (dynamic)result);
                             dynamic jsonResult = JsonConvert.SerializeObject(result);
 
                             if (IsDebug) AddLog($"sendMessage '{chatId}' step {Step} : {jsonResult}", "Debug");
@@ -294,8 +299,9 @@ namespace Obsalin
                 await ErrorHandler(ex, $"sendMessage '{chatId}' step {Step} : {ex.Message}");
                 // Queues the failed send with content as it stands at that moment, which after
                 // step 4 may already have been cleared.
-                await this.RabbitAccountFailed(this, chatId, content, this.Account, CampaigId, $"sendMessage '{chatId}' step {Step} : {ex.Message}");
+                await this.RabbitAccountFailed(chatId, content, this.Account, CampaigId, $"sendMessage '{chatId}' step {Step} : {ex.Message}");
             }
+            return Hasil;
         }
 
        

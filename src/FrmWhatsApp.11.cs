@@ -3,9 +3,6 @@
  * chosen id as a string, and shuts down the form's timers, log, inbox and outbox workers and
  * browser session. The two methods are independent and share only the form's dialogs and logging.
  */
-using Global;
-using Obsalin.WA;
-using Obsalin.WA.API;
 using Sunny.UI;
 using System;
 using System.Collections.Generic;

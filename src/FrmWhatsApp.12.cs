@@ -451,11 +451,11 @@ namespace Obsalin
                                     // The script result is parsed as a JSON array of Catalogs; a
                                     // null result skips the parsing entirely.
                                     dynamic obj = JsonConvert.DeserializeObject<List<Catalogs>>(result);
-                                    // An empty list is not saved, so SaveCatalogToMyObsaLin runs
+                                    // An empty list is not saved, so SaveCatalogToTelleRex runs
                                     // only when at least one catalog came back.
                                     if (obj != null && obj.Count > 0)
                                     {
-                                        await SaveCatalogToMyObsaLin(this, obj);
+                                        await SaveCatalogToTelleRex(obj);
                                     }
                                 }
                             }

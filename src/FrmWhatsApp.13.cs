@@ -13,8 +13,6 @@ using System.Runtime.InteropServices;
 
 namespace Obsalin
 {
-    [ClassInterface(ClassInterfaceType.AutoDual)]
-    [ComVisible(true)]
     public partial class FrmWhatsApp : FrmWithCallBack
     {
         

@@ -15,7 +15,6 @@ using System.Runtime.CompilerServices;
 using Microsoft.Web.WebView2.Core;
 using Newtonsoft.Json;
 using Microsoft.Web.WebView2.WinForms;
-using Serenity.Extensions;
 using Newtonsoft.Json.Linq;
 using System.Runtime.InteropServices;
 using static System.Windows.Forms.Control;
@@ -25,8 +24,6 @@ using Mapster;
 
 namespace Obsalin
 {
-    [System.Runtime.InteropServices.ComVisible(true)]
-    [System.Runtime.InteropServices.ClassInterface(ClassInterfaceType.AutoDual)]
     public partial class FrmWhatsApp : FrmWithCallBack
     {
         public async Task<List<Contact>> getContacts(object frmCaller= null)
@@ -58,7 +55,7 @@ namespace Obsalin
             {
                 // The "getContacts : " prefix names the failing method for the caller form passed
                 // in, and control then falls through to the return.
-                await ErrorHandler(this, ex, "getContacts : " + ex.Message, frmCaller);
+                await ErrorHandler(ex, "getContacts : " + ex.Message, frmCaller);
 
             }
             return list;

@@ -11,10 +11,8 @@
 using Mapster;
 using Microsoft.Web.WebView2.Core;
 using Microsoft.Web.WebView2.WinForms;
-using MimeTypes;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using PriorityQueues;
 using Serenity.Services;
 using SixLabors.ImageSharp;
 using SixLabors.ImageSharp.Formats;
@@ -431,20 +429,20 @@ namespace Obsalin
                 Bot = null;
                 if (Account.BotActive)
                 {
-                    Emit(Events.UPDATE_INFO, "Init bot...", null, "", "Info");
+                    Emit(Obsalin.Events.UPDATE_INFO, "Init bot...", null, "", "Info");
                     var account = Account;
                     Bot = new Chatbot(this, account.BotName, account.BotEngine, account.BotEndpoint, account.BotChannel, account.BotUsername, account.BotPassword, account.BotOptions, account.Channel);
                     // The outcome of BotInit is shown as an event: its error message on failure,
                     // its output otherwise. A failed bot start does not stop READY from being
                     // raised.
                     var Hsl = await Bot.BotInit();
-                    Emit(Events.UPDATE_INFO, Hsl.IsError ? Hsl.ErrMsg : Hsl.Output, null, "", "Event");
+                    Emit(Obsalin.Events.UPDATE_INFO, Hsl.IsError ? Hsl.ErrMsg : Hsl.Output, null, "", "Event");
                 }
 
                 Step = 14;
                 // Raising READY runs the ready branch of Emit, which enables the outbox and inbox
                 // and starts both timers.
-                Emit(Events.READY);
+                Emit(Obsalin.Events.READY);
             }
             catch (Exception ex)
             {
@@ -663,88 +661,6 @@ namespace Obsalin
             {
                 await ErrorHandler(ex, "sendSeen '" + chatId + "' : " + ex.Message);
             }
-            return Hasil;
-        }
-
-        /// <summary>
-        /// Send a message to a specific chat
-        /// </summary>
-        /// <param name="chatId">The chat id you are sending the message to</param>
-        /// <param name="content">Message content</param>
-        /// <param name="options">Options used when sending the message</param>
-        /// <returns>Message that was just sent</returns>
-        /// <remarks>https://docs.wwebjs.dev/Client.html#sendmessage</remarks>
-        public async Task<Message> sendMessage(string chatId, dynamic content, MessageSendOptions options = null, long CampaigId = 0, long CampaignResultId = 0, long SenderAccountId = 0)
-        {
-            // The send script runs on the UI thread through Invoke. A non-null result becomes a
-            // Message and adds one sent message to the campaign result, the campaign and the
-            // sender account, each only when its id is above zero.
-            Message Hasil = null;
-            int Step = 0;
-            this.Invoke(new Action(async () =>
-            {
-                try
-                {
-                    Step = 1;
-                    // options, when given, is converted to a JavaScript object literal; otherwise
-                    // null is passed as the third argument.
-                    dynamic RsMedia = await Driver.EvaluateFunctionAsync(JsSendMessage, chatId, content, options == null ? null : JavaScript.ToAnonymousLiteral(options));
-                    if (RsMedia != null)
-                    {
-                        Step = 2;
-                        Hasil = new Message(this, RsMedia);
-
-                        Step = 4;
-                        // A CampaigId of 0, the default, skips all campaign counters.
-                        if (CampaigId > 0)
-                        {
-                            Step = 5;
-                            // The campaign result is addressed only by CampaignResultId, on a new
-                            // object with MsgSentSuccess set to 1, without being loaded first.
-                            CampaignResult Cr = new CampaignResult();
-                            Step = 6;
-                            Cr.MsgSentSuccess = 1;
-                            Step = 7;
-                            Cr.Id = CampaignResultId;
-                            Step = 8;
-                            CampaignResultBLL.IncrementAsync(Cr);
-
-                            Step = 9;
-                            // The campaign is looked up by id, and an unknown id skips its counter
-                            // without any message.
-                            Campaign C = CampaignBLL.FindById(CampaigId);
-                            if (C != null)
-                            {
-                                Step = 10;
-                                C.MsgSentSuccess = 1;
-                                Step = 11;
-                                CampaignBLL.IncrementAsync(C);
-                            }
-                        }
-
-                        Step = 14;
-                        if (SenderAccountId > 0)
-                        {
-                            Step = 15;
-                            // The sender account follows the same rule: it is counted only when
-                            // SenderAccountId is above zero and the account is found.
-                            AccountPE A = AccountPEBLL.FindById(SenderAccountId);
-                            if (A != null)
-                            {
-                                Step = 16;
-                                A.MsgSentSuccess = 1;
-                                Step = 17;
-                                AccountPEBLL.IncrementAsync(A);
-                            }
-                        }
-                    }
-                }
-                catch (Exception ex)
-                {
-                    // The logged error text includes chatId and the content converted to text.
-                    await ErrorHandler(ex, "sendMessage ('" + chatId + "', '" + content + "') : " + ex.Message);
-                }
-            }));
             return Hasil;
         }
     }

@@ -11,7 +11,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
 using WebView2.DevTools.Dom;
-using Obsalin.Common;
 using Serenity.Services;
 
 namespace Obsalin
@@ -35,7 +34,7 @@ namespace Obsalin
                     dynamic dts = Newtonsoft.Json.Linq.JArray.FromObject(result).ToObject<List<object>>();
                     foreach (dynamic dt in dts)
                     {
-                        var msg = new Message(typeof(Message), this, dt);
+                        var msg = new Message(this, dt);
                         if (msg != null)
                             Hasil.Add(msg);
                     }
@@ -67,7 +66,7 @@ namespace Obsalin
 
                     // Hasil stays null and is returned only when the script yields null or an
                     // exception is caught.
-                    return ChatFactory.create(typeof(ChatFactory),this, dt);
+                    return ChatFactory.create(this, dt);
 
                 }
             }

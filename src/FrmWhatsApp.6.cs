@@ -6,15 +6,11 @@
  * argument, and returns a default value instead of throwing. Driver and the matching script field
  * must be set before a method is called.
  */
-using Obsalin.MyClass;
-using Obsalin.MyControl;
 using Microsoft.Web.WebView2.Core;
 using Microsoft.Web.WebView2.WinForms;
-using MimeTypes;
 using Newtonsoft.Json.Linq;
 using RabbitMQ.Client;
 using Serenity.Services;
-using SunnyUI;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -23,28 +19,8 @@ using System.Web;
 using WebView2.DevTools.Dom;
 namespace Obsalin
 {
-    [System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.AutoDual)]
-    [System.Runtime.InteropServices.ComVisible(true)]
     public partial class FrmWhatsApp : FrmWithCallBack
     {
-        /// <summary>
-        /// Context on which every script is evaluated; if it is null, each call fails inside its
-        /// try block and is reported rather than thrown.
-        /// </summary>
-        public WebView2DevToolsContext Driver;
-        /// <summary>
-        /// Each script is evaluated as a function with the arguments its method passes, so its
-        /// parameters must match that call.
-        /// </summary>
-        public string JsGetNumberId;
-        public string JsGetFormattedNumber;
-        public string JsGetCountryCode;
-        public string JsCreateGroup;
-        public string JsGetLabels;
-        public string JsGetLabelById;
-        public string JsGetChatLabels;
-        public string JsGetChatsByLabelId;
-
         /// <summary>
         /// Returns the user part of the resolved id, or null when the script returns null or the
         /// call fails.

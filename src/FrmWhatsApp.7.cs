@@ -9,8 +9,6 @@
  */
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Obsalin.Data;
-using PriorityQueues;
 using RabbitMQ.Client;
 using RabbitMQ.Client.Events;
 using Serenity.Services;

@@ -9,9 +9,6 @@
  */
 using Microsoft.Web.WebView2.Core;
 using Microsoft.Web.WebView2.WinForms;
-using MimeTypes;
-using Obsalin.Library;
-using Obsalin.Models;
 using RabbitMQ.Client;
 using RabbitMQ.Client.Events;
 using Sunny.UI;

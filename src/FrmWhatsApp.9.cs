@@ -12,10 +12,8 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using Mapster;
 using Newtonsoft.Json;
-using PriorityQueues;
 using RabbitMQ.Client;
 using RabbitMQ.Client.Events;
-using Serenity.Data;
 using Sunny.UI;
 using Formatting = Newtonsoft.Json.Formatting;
 using Task = System.Threading.Tasks.Task;
@@ -23,8 +21,6 @@ using Task = System.Threading.Tasks.Task;
 
 namespace Obsalin
 {
-    [System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.AutoDual)]
-    [System.Runtime.InteropServices.ComVisible(true)]
    
     public partial class FrmWhatsApp : FrmWithCallBack
     {
@@ -116,11 +112,6 @@ namespace Obsalin
             // The page index is used directly as the tab index and is also kept in pageCurrent.
             pageCurrent = MainContainer.SelectedIndex = pageIndex;
         }
-        private void LblProgres_Click(object sender, EventArgs e)
-        {
-
-        }
-
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();

@@ -40,7 +40,7 @@ namespace Obsalin
             }
             catch (Exception ex)
             {
-                await ErrorHandler(this, ex, "getBlockedContacts : " + ex.Message, frmCaller);
+                await ErrorHandler(ex, "getBlockedContacts : " + ex.Message, frmCaller);
             }
 
             // After a failure this holds only the contacts added before it, possibly none.

@@ -27,12 +27,9 @@ using System.Threading.Tasks;
 using System.Timers;
 using System.Windows.Forms;
 using Microsoft.Web.WebView2.Core;
-using Microsoft.Web.WebView2.Core.DevToolsProtocolExtension;
 using Microsoft.Web.WebView2.WinForms;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Obsalin.Domain;
-using Obsalin.Domain.Models.Tables;
 using RabbitMQ.Client;
 using RabbitMQ.Client.Events;
 using Sunny.UI;
@@ -399,7 +396,7 @@ namespace Obsalin
             }
             catch (Exception ex)
             {
-                Log.AddData(string.Format("SetupBrowser step {0} : {1}", Step, ex.Message), "Error", "Info", true);
+                AddLog(string.Format("SetupBrowser step {0} : {1}", Step, ex.Message), "Error", true);
             }
         }
 
@@ -436,7 +433,7 @@ namespace Obsalin
             }
             catch (Exception ex)
             {
-                Log.AddData(string.Format("Start step {0} : {1}", Step, ex.Message), "Error", "Info", true);
+                AddLog(string.Format("Start step {0} : {1}", Step, ex.Message), "Error", true);
             }
         }
 
@@ -470,7 +467,7 @@ namespace Obsalin
             }
             catch (Exception ex)
             {
-                Log.AddData(string.Format("OnDriverInitiated step {0} : {1}", Step, ex.Message), "Error", "Info", true);
+                AddLog(string.Format("OnDriverInitiated step {0} : {1}", Step, ex.Message), "Error", true);
             }
         }
 

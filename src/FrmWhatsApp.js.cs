@@ -9,8 +9,6 @@
  * Outbox and Inbox.
  */
 using Newtonsoft.Json;
-using Obsalin.WebJs;
-using PriorityQueues;
 using Sunny.UI;
 using System;
 using System.Collections.Generic;
@@ -245,7 +243,7 @@ namespace Obsalin
                                 // type not listed in the switch keeps whatever options object was
                                 // already there: the default for the first file, or the previous
                                 // file's options for later ones.
-                                string jenis = media.mimetype.Split("/")[0];
+                                string jenis = media.mimetype.Split('/')[0];
                                 switch (jenis)
                                 {
                                     case "image":
@@ -355,7 +353,7 @@ namespace Obsalin
                         else
                             media = await new MessageMedia().fromFilePath(sm.Filename);
                         MessageSendOptions options = new MessageSendOptions();
-                        string jenis = media.mimetype.Split("/")[0];
+                        string jenis = media.mimetype.Split('/')[0];
                         switch (jenis)
                         {
                             case "image":
@@ -549,7 +547,7 @@ namespace Obsalin
                 // emitted and the QR handling is skipped.
                 var introImgSelector = await WebView2Helper.FindElementSafe(Driver, INTRO_IMG_SELECTOR, true);
                 if (introImgSelector != null) {
-                    Emit (Events.AUTHENTICATED);
+                    Emit (Obsalin.Events.AUTHENTICATED);
                 } else {
                     Step = 3;
                     // When the retry element is present, it is clicked before checking, so a fresh
@@ -599,7 +597,7 @@ namespace Obsalin
                                 "Services/Obsalin/Account/GetQrCode", long.Parse(this.Account.Id),
                                 base64Qr, true);
 
-                            this.Emit (Events.QR_RECEIVED, base64Qr);
+                            this.Emit (Obsalin.Events.QR_RECEIVED, base64Qr);
 
                             Step = 5;
                             AddLog (BaseConfig<CT>.Current.WaitReady + "...", "Info");
@@ -609,11 +607,11 @@ namespace Obsalin
                             // initialisation stops; no ready marker is checked afterwards.
                             if (introImgSelector2 == null)
                             {
-                                this.Emit (Events.AUTHENTICATION_FAILURE);
+                                this.Emit (Obsalin.Events.AUTHENTICATION_FAILURE);
                                 return;
                             }
 
-                            this.Emit (Events.AUTHENTICATED);
+                            this.Emit (Obsalin.Events.AUTHENTICATED);
                         }
                     }
                 }

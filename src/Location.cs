@@ -2,8 +2,6 @@
  * Holds a map point as latitude and longitude with a description, all set by the one constructor,
  * though the public setters allow later changes.
  */
-using Obsalin.Helper;
-using Obsalin.Modelos;
 using Newtonsoft.Json;
 
 namespace Obsalin

@@ -22,7 +22,7 @@ namespace Obsalin
         /// <summary>
         /// Holds the payload exactly as given to the constructor; rawData returns it unchanged.
         /// </summary>
-        public object _data { get; set; }
+        public dynamic _data { get; set; }
         public string mediaKey { get; set; }
         /// <summary>
         /// Its _serialized value is the key every script call uses to find this message in the

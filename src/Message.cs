@@ -3,7 +3,6 @@
  * (text, or a file path with a caption) and an options object. No values are checked or
  * transformed, so whatever a caller assigns, including null, is passed on unchanged.
  */
-using Obsalin.StaticHelper;
 
 namespace Obsalin
 {

@@ -7,8 +7,6 @@
  * Each method stores its form argument in a shared static field that the catch blocks use.
  */
 using Newtonsoft.Json;
-using Serenity.Reflection;
-using SimpleQueue.Messages;
 using SixLabors.ImageSharp;
 using SixLabors.ImageSharp.Formats.Webp;
 using SixLabors.ImageSharp.Metadata.Profiles.Exif;

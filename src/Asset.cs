@@ -1,0 +1,15 @@
+/*
+ * One script asset served by the CRM server: its key and its body.
+ */
+using System;
+using System.Collections.Generic;
+
+namespace Obsalin
+{
+    public class Asset
+    {
+        public long Id { get; set; }
+        public string Kd { get; set; }
+        public string Isi { get; set; }
+    }
+}

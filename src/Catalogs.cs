@@ -1,0 +1,17 @@
+/*
+ * One product of the account's catalog as the page returns it.
+ */
+using System;
+using System.Collections.Generic;
+
+namespace Obsalin
+{
+    public class Catalogs
+    {
+        public string Id { get; set; }
+        public string Name { get; set; }
+        public string Description { get; set; }
+        public decimal PriceAmount1000 { get; set; }
+        public string CatalogWid { get; set; }
+    }
+}

@@ -1,0 +1,17 @@
+/*
+ * One row of the contacts dialog's grid.
+ */
+
+namespace Obsalin
+{
+    public class DataContact
+    {
+        public bool Chk { get; set; }
+        public string Act { get; set; }
+        public string id { get; set; }
+        public string name { get; set; }
+        public bool isMyContact { get; set; }
+        public bool isBusiness { get; set; }
+        public bool isBlocked { get; set; }
+    }
+}

@@ -1,0 +1,15 @@
+/*
+ * A WhatsApp id as the page gives it: the user part, the server part and the joined serialized form.
+ */
+using System;
+using System.Collections.Generic;
+
+namespace Obsalin
+{
+    public class IdWa
+    {
+        public string server { get; set; }
+        public string user { get; set; }
+        public string _serialized { get; set; }
+    }
+}

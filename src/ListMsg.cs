@@ -1,0 +1,15 @@
+/*
+ * One entry of an interactive message's list, as the campaign carries it.
+ */
+using System;
+using System.Collections.Generic;
+
+namespace Obsalin
+{
+    public class ListMsg
+    {
+        public string Id { get; set; }
+        public string Title { get; set; }
+        public string Description { get; set; }
+    }
+}

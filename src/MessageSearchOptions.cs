@@ -1,0 +1,15 @@
+/*
+ * Options of a message search: the page, the page size and the chat to search in.
+ */
+using System;
+using System.Collections.Generic;
+
+namespace Obsalin
+{
+    public class MessageSearchOptions
+    {
+        public int? page { get; set; }
+        public int? limit { get; set; }
+        public string chatId { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+/*
+ * One attachment of a campaign as the CRM stores it: its file name on the server and its original name.
+ */
+using System;
+using System.Collections.Generic;
+
+namespace Obsalin
+{
+    public class UploadFile
+    {
+        public string Filename { get; set; }
+        public string OriginalName { get; set; }
+    }
+}
