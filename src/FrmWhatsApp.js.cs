@@ -243,7 +243,7 @@ namespace Obsalin
                                 // type not listed in the switch keeps whatever options object was
                                 // already there: the default for the first file, or the previous
                                 // file's options for later ones.
-                                string jenis = media.mimetype.Split('/')[0];
+                                string jenis = media.mimetype.Split("/")[0];
                                 switch (jenis)
                                 {
                                     case "image":
@@ -353,7 +353,7 @@ namespace Obsalin
                         else
                             media = await new MessageMedia().fromFilePath(sm.Filename);
                         MessageSendOptions options = new MessageSendOptions();
-                        string jenis = media.mimetype.Split('/')[0];
+                        string jenis = media.mimetype.Split("/")[0];
                         switch (jenis)
                         {
                             case "image":

@@ -3,8 +3,8 @@
 // BaseConfig<T>.Current) is the one T instance, made on first use with T's own defaults and then
 // overlaid with the values of its file if that exists. The file (ConfigFile, by default
 // "<T's name>.ini" beside the program) has "Name=Value" lines for T's public read-write
-// properties of simple types; Save writes them. Lines starting with # or ; and [sections] are
-// skipped; \n, \r and \\ in values stand for a line break, a carriage return and a backslash.
+// properties of simple types. Lines starting with # or ; and [sections] are skipped; \n, \r and
+// \\ in values stand for a line break, a carriage return and a backslash.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -43,7 +43,7 @@ public abstract class BaseConfig<T> where T : BaseConfig<T>, new()
 
     /// <summary>Path of the file this instance is loaded from and saved to.</summary>
     [Browsable(false)]
-    public virtual string ConfigFile => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, typeof(T).Name + ".ini");
+    protected virtual string ConfigFile => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, typeof(T).Name + ".ini");
 
     private IEnumerable<PropertyInfo> Settings() =>
         GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance)
@@ -57,7 +57,7 @@ public abstract class BaseConfig<T> where T : BaseConfig<T>, new()
     }
 
     /// <summary>Overlays this instance with the values in ConfigFile; false when there is no such file.</summary>
-    public virtual bool Load()
+    protected virtual bool Load()
     {
         string file = ConfigFile;
         if (string.IsNullOrEmpty(file) || !File.Exists(file)) return false;
@@ -84,26 +84,6 @@ public abstract class BaseConfig<T> where T : BaseConfig<T>, new()
         }
         return true;
     }
-
-    /// <summary>Writes this instance's values to ConfigFile.</summary>
-    public virtual void Save()
-    {
-        var text = new StringBuilder();
-        text.AppendLine("[" + typeof(T).Name + "]");
-        foreach (var prop in Settings())
-        {
-            var value = prop.GetValue(this);
-            var type = Nullable.GetUnderlyingType(prop.PropertyType) ?? prop.PropertyType;
-            string s = value == null ? "" : type == typeof(string) ? (string)value
-                : TypeDescriptor.GetConverter(type).ConvertToString(null, CultureInfo.InvariantCulture, value);
-            text.Append(prop.Name).Append('=').AppendLine(Escape(s));
-        }
-        var dir = Path.GetDirectoryName(ConfigFile);
-        if (!string.IsNullOrEmpty(dir)) Directory.CreateDirectory(dir);
-        File.WriteAllText(ConfigFile, text.ToString(), Encoding.UTF8);
-    }
-
-    private static string Escape(string s) => s.Replace("\\", "\\\\").Replace("\r", "\\r").Replace("\n", "\\n");
 
     private static string Unescape(string s)
     {

@@ -109,9 +109,6 @@ public class UIRichTextBox : RichTextBox
 /// <summary>A context menu (ContextMenuStrip).</summary>
 public class UIContextMenuStrip : ContextMenuStrip
 {
-    public UIContextMenuStrip() { }
-    public UIContextMenuStrip(IContainer container) : base(container) { }
-
     public bool IsScaled { get; set; }
     public UIStyle Style { get; set; }
     public Rectangle ZoomScaleRect { get; set; }

@@ -10,7 +10,7 @@ using System.Windows.Forms;
 
 namespace Sunny.UI;
 
-/// <summary>A round lamp: lit in Color when On; with Blink it turns on and off every BlinkInterval ms.</summary>
+/// <summary>A round lamp: lit green when On; with Blink it turns on and off every BlinkInterval ms.</summary>
 public class UILedBulb : Control
 {
     private readonly Timer timer = new Timer();
@@ -26,9 +26,6 @@ public class UILedBulb : Control
         timer.Interval = 1000;
         timer.Tick += (s, e) => { blinkPhase = !blinkPhase; Invalidate(); };
     }
-
-    /// <summary>Colour of the lit lamp.</summary>
-    public Color Color { get; set; } = Color.FromArgb(0, 190, 0);
 
     public Rectangle ZoomScaleRect { get; set; }
 
@@ -71,7 +68,7 @@ public class UILedBulb : Control
         int d = Math.Max(2, Math.Min(ClientSize.Width, ClientSize.Height) - 2);
         var r = new Rectangle((ClientSize.Width - d) / 2, (ClientSize.Height - d) / 2, d, d);
         e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
-        using (var brush = new SolidBrush(Lit ? Color : Color.FromArgb(160, 160, 160)))
+        using (var brush = new SolidBrush(Lit ? Color.FromArgb(0, 190, 0) : Color.FromArgb(160, 160, 160)))
             e.Graphics.FillEllipse(brush, r);
         using (var pen = new Pen(Color.FromArgb(100, 100, 100)))
             e.Graphics.DrawEllipse(pen, r);

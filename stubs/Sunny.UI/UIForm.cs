@@ -21,7 +21,6 @@ public class UIForm : Form
     public UIStyle Style { get; set; }
     public Color RectColor { get; set; }
     public Color TitleColor { get; set; } = Color.FromArgb(80, 160, 255);
-    public Color TitleForeColor { get; set; } = Color.White;
     public Color ControlBoxFillHoverColor { get; set; }
     public Rectangle ZoomScaleRect { get; set; }
     public bool AllowShowTitle { get; set; } = true;
@@ -47,7 +46,7 @@ public class UIForm : Form
         var strip = new Rectangle(0, 0, ClientSize.Width, Padding.Top);
         using (var brush = new SolidBrush(TitleColor)) e.Graphics.FillRectangle(brush, strip);
         strip.Inflate(-8, 0);
-        TextRenderer.DrawText(e.Graphics, Text, Font, strip, TitleForeColor,
+        TextRenderer.DrawText(e.Graphics, Text, Font, strip, Color.White,
             TextFormatFlags.Left | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis | TextFormatFlags.NoPrefix);
     }
 
@@ -64,7 +63,6 @@ public class UIForm : Form
     }
 
     /// <summary>Applies Style to the form and its controls; the stand-in only repaints them.</summary>
-    public void Render() => Invalidate(true);
 
     /// <summary>Runs f on this form's UI thread (directly when already there or without a window handle).</summary>
     private T OnUi<T>(Func<T> f)

@@ -52,7 +52,7 @@ public class UINavMenu : TreeView
     public Color ScrollFillColor { get; set; }
     public Color SecondBackColor { get; set; }
     public Color SelectedColor { get; set; }
-    public Color SelectedColor2 { get; set; }
+    public Color SelectedColor2 { get; set; } = Color.FromArgb(230, 245, 243);
     public Color SelectedForeColor { get; set; } = Color.FromArgb(0, 190, 172);
     public Color SelectedHighColor { get; set; }
     public bool ShowTips { get; set; }
@@ -103,6 +103,9 @@ public class UINavMenu : TreeView
         node.ToolTipText = tipsText ?? "";
         Invalidate();
     }
+
+    /// <summary>The page index a node was created with, -1 for a node the menu did not create.</summary>
+    public int GetPageIndex(TreeNode node) => ItemOf(node).PageIndex;
 
     private NavMenuItem ItemOf(TreeNode node)
     {
@@ -173,8 +176,8 @@ public class UINavMenu : TreeView
             var tips = item.TipsText.Trim();
             using var small = new Font(font.FontFamily, Math.Max(6f, font.Size * 0.7f));
             var tipsSize = tips.Length == 0 ? new Size(0, 0) : TextRenderer.MeasureText(e.Graphics, tips, small);
-            int h = Math.Max(8, Math.Min(e.Bounds.Height - 8, tipsSize.Height + 2));
-            int w = Math.Max(h, tipsSize.Width + 6);
+            int h = Math.Max(8, Math.Min(e.Bounds.Height - 2, tipsSize.Height));
+            int w = Math.Max(h, tipsSize.Width + 8);
             if (tips.Length == 0) w = h = Math.Max(8, e.Bounds.Height / 3);
             var badge = new Rectangle(textRect.X + textSize.Width + 6, e.Bounds.Y + (e.Bounds.Height - h) / 2, w, h);
             e.Graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;

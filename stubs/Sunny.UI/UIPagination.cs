@@ -60,8 +60,7 @@ public class UIPagination : UIPanel
     }
 
     /// <summary>Number of pages (at least 1).</summary>
-    [Browsable(false)]
-    public int PageCount => Math.Max(1, (totalCount + pageSize - 1) / pageSize);
+    private int PageCount => Math.Max(1, (totalCount + pageSize - 1) / pageSize);
 
     /// <summary>The list to page through (an IList or other IEnumerable).</summary>
     [Browsable(false)]

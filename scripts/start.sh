@@ -1,0 +1,17 @@
+#!/usr/bin/env bash
+# Starts RabbitMQ when it is not running, builds the program and shows its window on the current
+# DISPLAY, or in a virtual X display when there is none.
+set -euo pipefail
+cd "$(dirname "$0")/.."
+if ! rabbitmqctl -q status >/dev/null 2>&1; then
+  rabbitmq-server -detached
+  rabbitmqctl -q await_startup
+fi
+dotnet build src -c Release -nologo -v q
+cd src/bin/Release/net48
+export MONO_IOMAP=all
+if [ -n "${DISPLAY:-}" ]; then
+  exec mono Obsalin.exe
+else
+  exec xvfb-run -a -s "-screen 0 1280x800x24" mono Obsalin.exe
+fi
