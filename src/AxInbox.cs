@@ -2,32 +2,17 @@
  * The inbox panel: the received messages in a grid.
  */
 using System;
-using System.Windows.Forms;
 
 namespace Obsalin
 {
-    public class AxInbox : UserControl
+    public class AxInbox : AxPanel
     {
         private readonly FrmWhatsApp FrmPlugin;
         public AppSettings Cfg;
-        public readonly DataGridView Grid = new DataGridView
-        {
-            Dock = DockStyle.Fill,
-            ReadOnly = true,
-            AllowUserToAddRows = false,
-            RowHeadersVisible = false,
-            SelectionMode = DataGridViewSelectionMode.FullRowSelect,
-        };
 
-        public AxInbox(FrmWhatsApp frmPlugin)
+        public AxInbox(FrmWhatsApp frmPlugin) : base("From", "Name", "Message", "Type")
         {
             FrmPlugin = frmPlugin;
-            Grid.Columns.Add("cFrom", "From");
-            Grid.Columns.Add("cName", "Name");
-            Grid.Columns.Add("cMessage", "Message");
-            Grid.Columns.Add("cType", "Type");
-            Grid.Columns["cMessage"].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
-            Controls.Add(Grid);
         }
 
         public void FormInit()

@@ -4,34 +4,19 @@
  */
 using System;
 using System.Collections.Generic;
-using System.Windows.Forms;
 
 namespace Obsalin
 {
-    public class AxLog : UserControl
+    public class AxLog : AxPanel
     {
         private readonly FrmWhatsApp FrmPlugin;
         private readonly List<Log> Datas;
         private bool IsStopped = false;
-        public readonly DataGridView Grid = new DataGridView
-        {
-            Dock = DockStyle.Fill,
-            ReadOnly = true,
-            AllowUserToAddRows = false,
-            RowHeadersVisible = false,
-            SelectionMode = DataGridViewSelectionMode.FullRowSelect,
-        };
 
-        public AxLog(FrmWhatsApp frmPlugin, List<Log> datas)
+        public AxLog(FrmWhatsApp frmPlugin, List<Log> datas) : base("Time", "Source", "Message", "Category")
         {
             FrmPlugin = frmPlugin;
             Datas = datas;
-            Grid.Columns.Add("cTime", "Time");
-            Grid.Columns.Add("cSource", "Source");
-            Grid.Columns.Add("cMessage", "Message");
-            Grid.Columns.Add("cCategory", "Category");
-            Grid.Columns["cMessage"].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
-            Controls.Add(Grid);
         }
 
         /// <summary>
@@ -43,13 +28,11 @@ namespace Obsalin
             lock (Datas) Datas.Add(log);
             if (addToDebug) App.Debug(source + " : " + message, category);
             if (IsStopped || IsDisposed) return;
-            void add()
+            OnPanelThread(() =>
             {
                 int i = Grid.Rows.Add(log.Waktu.ToString("HH:mm:ss"), log.Source, log.Message, log.Category);
                 Grid.FirstDisplayedScrollingRowIndex = i;
-            }
-            if (InvokeRequired && IsHandleCreated) BeginInvoke((MethodInvoker)add);
-            else add();
+            });
         }
 
         public void Translate()

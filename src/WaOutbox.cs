@@ -5,33 +5,19 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Windows.Forms;
 
 namespace Obsalin
 {
-    public class WaOutbox : UserControl
+    public class WaOutbox : AxPanel
     {
         private readonly FrmWhatsApp FrmPlugin;
         public AppSettings Cfg;
         public string myQueue;
         public readonly List<Outbox> Items = new List<Outbox>();
-        public readonly DataGridView Grid = new DataGridView
-        {
-            Dock = DockStyle.Fill,
-            ReadOnly = true,
-            AllowUserToAddRows = false,
-            RowHeadersVisible = false,
-            SelectionMode = DataGridViewSelectionMode.FullRowSelect,
-        };
 
-        public WaOutbox(FrmWhatsApp frmPlugin)
+        public WaOutbox(FrmWhatsApp frmPlugin) : base("To", "Message", "File")
         {
             FrmPlugin = frmPlugin;
-            Grid.Columns.Add("cTo", "To");
-            Grid.Columns.Add("cMessage", "Message");
-            Grid.Columns.Add("cFile", "File");
-            Grid.Columns["cMessage"].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
-            Controls.Add(Grid);
         }
 
         public void FormInit()
@@ -44,15 +30,13 @@ namespace Obsalin
         /// </summary>
         public void LoadData()
         {
-            void load()
+            OnPanelThread(() =>
             {
                 Grid.Rows.Clear();
                 lock (Items)
                     foreach (Outbox item in Items)
                         Grid.Rows.Add(string.Join(", ", item.Ids.Select(x => x.Id)), string.Join(" | ", item.Messages), string.Join(", ", item.Files.Select(x => x.Filename)));
-            }
-            if (InvokeRequired && IsHandleCreated) BeginInvoke((MethodInvoker)load);
-            else load();
+            });
         }
 
         public void Translate()
