@@ -1,10 +1,7 @@
 /*
- * One configured messaging account of the CRM tool, read from the settings file: its id and
- * code name the account's settings key and session folder, and the bot fields configure the chatbot.
+ * One configured messaging account of the CRM tool, read from the settings file: its id and code
+ * name the account's settings key and session folder, and the bot fields configure the chatbot.
  */
-using System;
-using System.Collections.Generic;
-
 namespace Obsalin
 {
     public class Account

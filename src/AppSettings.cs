@@ -1,8 +1,7 @@
 /*
- * One account's settings, stored on the CRM server as its plugin setting (key Code-Id): how media is
- * sent and whether the browser loads images.
+ * One account's settings, stored on the CRM server as its plugin setting (key Code-Id): how media
+ * is sent and whether the browser loads images.
  */
-
 namespace Obsalin
 {
     public class AppSettings

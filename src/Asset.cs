@@ -1,9 +1,6 @@
 /*
  * One script asset served by the CRM server: its key and its body.
  */
-using System;
-using System.Collections.Generic;
-
 namespace Obsalin
 {
     public class Asset

@@ -1,6 +1,6 @@
 /*
- * One client event as Emit handles it: its type (the event's description), message, data, source and
- * category, and whether it is logged.
+ * One client event as Emit handles it: its type (the event's description), message, data, source
+ * and category, and whether it is logged.
  */
 using System;
 

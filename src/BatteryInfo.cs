@@ -1,9 +1,6 @@
 /*
  * The phone's battery state.
  */
-using System;
-using System.Collections.Generic;
-
 namespace Obsalin
 {
     public class BatteryInfo

@@ -1,7 +1,6 @@
 /*
  * One button of a buttons message: its id and its text.
  */
-
 namespace Obsalin
 {
     public class ButtonSpec

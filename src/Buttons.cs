@@ -1,6 +1,6 @@
 /*
- * A message with buttons: its body (a text, or a media whose type is not chat), the buttons, a title
- * and a footer.
+ * A message with buttons: its body (a text, or a media whose type is not chat), the buttons, a
+ * title and a footer.
  */
 using System.Collections.Generic;
 

@@ -1,7 +1,6 @@
 /*
  * A message handed back to a window through its OnReceiveMsg callback.
  */
-
 namespace Obsalin
 {
     public class CallBackMsg

@@ -1,8 +1,8 @@
 /*
- * A campaign as the CRM sends it over RabbitMQ: what to send, to which channel, with which attachments.
+ * A campaign as the CRM sends it over RabbitMQ: what to send, to which channel, with which
+ * attachments.
  */
 using System;
-using System.Collections.Generic;
 
 namespace Obsalin
 {

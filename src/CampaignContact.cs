@@ -1,9 +1,6 @@
 /*
  * The contact a campaign message goes to.
  */
-using System;
-using System.Collections.Generic;
-
 namespace Obsalin
 {
     public class CampaignContact

@@ -2,7 +2,6 @@
  * One recipient's message of a campaign: its text, status and the account that processes it.
  */
 using System;
-using System.Collections.Generic;
 
 namespace Obsalin
 {

@@ -1,9 +1,6 @@
 /*
  * One product of the account's catalog as the page returns it.
  */
-using System;
-using System.Collections.Generic;
-
 namespace Obsalin
 {
     public class Catalogs

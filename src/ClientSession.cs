@@ -1,9 +1,6 @@
 /*
  * The four local-storage values of a linked web session, written to Session.json.
  */
-using System;
-using System.Collections.Generic;
-
 namespace Obsalin
 {
     public class ClientSession

@@ -1,9 +1,6 @@
 /*
  * A value and its text, as offered in a selection list.
  */
-using System;
-using System.Collections.Generic;
-
 namespace Obsalin
 {
     public class ComboboxItem

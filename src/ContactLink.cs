@@ -1,7 +1,6 @@
 /*
  * One contact of a CRM list: its channel, its id on that channel and its name.
  */
-
 namespace Obsalin
 {
     public class ContactLink

@@ -1,7 +1,6 @@
 /*
  * One row of the contacts dialog's grid.
  */
-
 namespace Obsalin
 {
     public class DataContact

@@ -1,7 +1,6 @@
 /*
  * One contact as the contacts dialog exports it to Excel.
  */
-
 namespace Obsalin
 {
     public class DataContactExport

@@ -1,7 +1,6 @@
 /*
  * One row of the group members dialog's grid.
  */
-
 namespace Obsalin
 {
     public class DataGroupMember

@@ -1,7 +1,6 @@
 /*
  * One group member as the members dialog exports it to Excel.
  */
-
 namespace Obsalin
 {
     public class DataGroupMemberExport

@@ -1,13 +1,9 @@
 /*
- * The CRM's answer to a subscription check: the level and how many rows it allows.
+ * The data of the CRM's answer to a subscription check; the callers read only its error.
  */
-using System;
-using System.Collections.Generic;
-
 namespace Obsalin
 {
     public class FinalBerlangganan
     {
-        public int Jumlah { get; set; }
     }
 }

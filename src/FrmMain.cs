@@ -4,7 +4,6 @@
  * application's windows that the code reaches as App.FrmMain, App.FrmAutomation and
  * FrmMenu.frmMain.
  */
-using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
@@ -15,7 +14,6 @@ namespace Obsalin
     {
         public ObsalinThreads ObsalinThreads = new ObsalinThreads();
         public readonly ListView LstAccounts = new ListView { Dock = DockStyle.Fill, View = View.List, ShowItemToolTips = true };
-        public readonly List<FrmWhatsApp> AccountForms = new List<FrmWhatsApp>();
 
         public FrmMain frmMain => this;
 
@@ -39,7 +37,6 @@ namespace Obsalin
         public FrmWhatsApp OpenAccount(Account account)
         {
             FrmWhatsApp frm = new FrmWhatsApp(account, this);
-            AccountForms.Add(frm);
             frm.Show();
             frm.Start();
             return frm;

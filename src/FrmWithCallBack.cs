@@ -12,10 +12,5 @@ namespace Obsalin
     {
         public event ReceiveMsgHandler OnReceiveMsg;
         protected int pageCurrent = 0;
-
-        public void ReceiveMsg(CallBackMsg model)
-        {
-            OnReceiveMsg?.Invoke(model);
-        }
     }
 }

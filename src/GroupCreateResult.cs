@@ -1,9 +1,6 @@
 /*
  * The result of creating a group: its id.
  */
-using System;
-using System.Collections.Generic;
-
 namespace Obsalin
 {
     public class GroupCreateResult

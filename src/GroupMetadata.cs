@@ -1,7 +1,6 @@
 /*
  * What a group chat holds about itself: owner, creation, description, participants and settings.
  */
-using System;
 using System.Collections.Generic;
 
 namespace Obsalin

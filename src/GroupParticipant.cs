@@ -1,9 +1,6 @@
 /*
  * One participant of a group chat.
  */
-using System;
-using System.Collections.Generic;
-
 namespace Obsalin
 {
     public class GroupParticipant

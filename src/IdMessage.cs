@@ -1,9 +1,7 @@
 /*
- * A message id as the page gives it: sender flag, remote chat, the message key and the serialized form.
+ * A message id as the page gives it: sender flag, remote chat, the message key and the serialized
+ * form.
  */
-using System;
-using System.Collections.Generic;
-
 namespace Obsalin
 {
     public class IdMessage

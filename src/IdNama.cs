@@ -1,9 +1,6 @@
 /*
  * A chat or contact id paired with its display name, as picked in the dialogs.
  */
-using System;
-using System.Collections.Generic;
-
 namespace Obsalin
 {
     public class IdNama

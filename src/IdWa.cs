@@ -1,9 +1,7 @@
 /*
- * A WhatsApp id as the page gives it: the user part, the server part and the joined serialized form.
+ * A WhatsApp id as the page gives it: the user part, the server part and the joined serialized
+ * form.
  */
-using System;
-using System.Collections.Generic;
-
 namespace Obsalin
 {
     public class IdWa

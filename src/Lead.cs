@@ -1,9 +1,6 @@
 /*
  * A contact saved into one of the CRM's lists.
  */
-using System;
-using System.Collections.Generic;
-
 namespace Obsalin
 {
     public class Lead

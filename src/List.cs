@@ -1,9 +1,6 @@
 /*
  * One of the CRM's contact lists.
  */
-using System;
-using System.Collections.Generic;
-
 namespace Obsalin
 {
     public class List

@@ -1,9 +1,6 @@
 /*
  * One entry of an interactive message's list, as the campaign carries it.
  */
-using System;
-using System.Collections.Generic;
-
 namespace Obsalin
 {
     public class ListMsg

@@ -1,10 +1,7 @@
 /*
- * A message taken from the queue and sent, kept until the page reports it sent so that the agent and
- * message ids can be published with it.
+ * A message taken from the queue and sent, kept until the page reports it sent so that the agent
+ * and message ids can be published with it.
  */
-using System;
-using System.Collections.Generic;
-
 namespace Obsalin
 {
     public class ListRabbit

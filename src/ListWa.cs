@@ -1,5 +1,6 @@
 /*
- * A list message: its body, the text of the button that opens it, its sections, a title and a footer.
+ * A list message: its body, the text of the button that opens it, its sections, a title and a
+ * footer.
  */
 using System.Collections.Generic;
 

@@ -1,7 +1,6 @@
 /*
  * One row of a list message's section.
  */
-
 namespace Obsalin
 {
     public class ListWaSectionItem

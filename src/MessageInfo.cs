@@ -1,7 +1,6 @@
 /*
  * Delivery information of a sent message: who received, read and played it.
  */
-using System;
 using System.Collections.Generic;
 
 namespace Obsalin

@@ -1,6 +1,6 @@
 /*
- * A media attachment: its mime type, its base64 data and its file name, read from a file, an address
- * or the page.
+ * A media attachment: its mime type, its base64 data and its file name, read from a file, an
+ * address or the page.
  */
 using System;
 using System.Threading.Tasks;

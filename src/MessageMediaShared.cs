@@ -1,7 +1,6 @@
 /*
  * A media attachment of the shared message types: mime type, base64 data and file name.
  */
-
 namespace Obsalin
 {
     public class MessageMediaShared

@@ -1,9 +1,6 @@
 /*
  * Options of a message search: the page, the page size and the chat to search in.
  */
-using System;
-using System.Collections.Generic;
-
 namespace Obsalin
 {
     public class MessageSearchOptions

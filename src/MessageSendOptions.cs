@@ -2,7 +2,6 @@
  * Options of one send, passed to the page's send script as JSON; with the account's settings it
  * starts from their document, voice and GIF flags.
  */
-using System;
 using System.Collections.Generic;
 
 namespace Obsalin

@@ -1,9 +1,6 @@
 /*
  * A file to send: its path or address and its caption.
  */
-using System;
-using System.Collections.Generic;
-
 namespace Obsalin
 {
     public class ObsalinFile

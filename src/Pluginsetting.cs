@@ -2,9 +2,6 @@
  * One plugin setting stored on the CRM server: the key (account code and id), the plugin code and
  * the settings JSON.
  */
-using System;
-using System.Collections.Generic;
-
 namespace Obsalin
 {
     public class Pluginsetting

@@ -1,9 +1,6 @@
 /*
  * A product saved into the CRM from the account's catalog.
  */
-using System;
-using System.Collections.Generic;
-
 namespace Obsalin
 {
     public class ProductCRM

@@ -3,7 +3,6 @@
  * command and source, and the campaign, result and contact it carries.
  */
 using System;
-using System.Collections.Generic;
 
 namespace Obsalin
 {

@@ -1,9 +1,6 @@
 /*
  * A plain result: an error flag and text, or an output text.
  */
-using System;
-using System.Collections.Generic;
-
 namespace Obsalin
 {
     public class Rs

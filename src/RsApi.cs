@@ -2,7 +2,6 @@
  * The answer of a CRM server call: an error flag and text, the data read into T, and the server's
  * extra values (such as the Insert and Update counts of a save).
  */
-using System;
 using System.Collections.Generic;
 
 namespace Obsalin

@@ -1,7 +1,6 @@
 /*
  * The body type of a campaign message.
  */
-
 namespace Obsalin
 {
     public enum TipeBody

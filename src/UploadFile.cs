@@ -1,9 +1,7 @@
 /*
- * One attachment of a campaign as the CRM stores it: its file name on the server and its original name.
+ * One attachment of a campaign as the CRM stores it: its file name on the server and its original
+ * name.
  */
-using System;
-using System.Collections.Generic;
-
 namespace Obsalin
 {
     public class UploadFile
