@@ -4,9 +4,8 @@
  * its matching Js field. InitScript then injects those scripts into the page, saves the session,
  * optionally starts the chatbot and raises READY. Emit turns each event into log output; on ready
  * it opens the outbox, starts the send and queue timers and offers to requeue messages saved from
- * an unfinished run. The remaining methods run single scripts in the page, and a successful send
- * also raises the campaign and sender counters. The catalog method copies products into the CRM
- * one request at a time.
+ * an unfinished run. The remaining methods run single scripts in the page. The catalog method
+ * copies products into the CRM one request at a time.
  */
 using Mapster;
 using Microsoft.Web.WebView2.Core;
