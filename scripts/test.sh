@@ -1,7 +1,9 @@
 #!/usr/bin/env bash
-# Builds the program and its tests and runs the tests under Mono in a virtual X display.
+# Starts the stand-in server, builds the program and its tests and runs the tests under Mono in a
+# virtual X display.
 set -euo pipefail
 cd "$(dirname "$0")/.."
+bash scripts/server.sh
 dotnet build tests/Obsalin.Tests -c Release -nologo -v q
 packages=$(dotnet nuget locals global-packages --list | sed 's/^global-packages: //')
 cd tests/Obsalin.Tests/bin/Release/net48

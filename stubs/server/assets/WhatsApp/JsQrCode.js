@@ -1,0 +1,4 @@
+() => {
+  const canvas = document.querySelector("canvas[aria-label='Scan me!']");
+  return canvas ? canvas.toDataURL('image/png') : null;
+}
