@@ -39,8 +39,8 @@ namespace Obsalin
         public static Dictionary<string, object> LstCache = new Dictionary<string, object>();
 
         /// <summary>
-        /// Reads the settings file; the folders are under the program's folder and are created
-        /// when missing.
+        /// Reads the settings file and the plugin settings from the CRM server; the folders are
+        /// under the program's folder and are created when missing.
         /// </summary>
         public static void Load()
         {
@@ -71,6 +71,12 @@ namespace Obsalin
 
             string json = File.ReadAllText(Path.Combine(root, "appsettings.json"));
             Accounts = JObject.Parse(json)["Accounts"].ToObject<List<Account>>();
+
+            // The accounts' settings live on the CRM server; without it each account keeps its
+            // defaults.
+            var rs = new Api().GetPluginSetting("", 0, 1000, true).GetAwaiter().GetResult();
+            if (rs.IsError) Debug("Load plugin settings : " + rs.ErrMsg, "Error");
+            else Pluginsettings = rs.Data;
         }
 
         /// <summary>
