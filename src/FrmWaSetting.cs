@@ -3,7 +3,6 @@
  * current values; OK writes the ticks back into the same AppSettings object and closes with IsOK,
  * Cancel leaves it as it was.
  */
-using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
@@ -14,7 +13,6 @@ namespace Obsalin
     public class FrmWaSetting : UIEditForm
     {
         private readonly AppSettings Cfg;
-        private readonly FrmWhatsApp FrmPlugin;
         private readonly Dictionary<string, CheckBox> CheckBoxes = new Dictionary<string, CheckBox>();
 
         /// <summary>
@@ -33,7 +31,6 @@ namespace Obsalin
         public FrmWaSetting(AppSettings cfg, FrmWhatsApp frmPlugin)
         {
             Cfg = cfg;
-            FrmPlugin = frmPlugin;
             Text = BaseConfig<CT>.Current.Settings + " - " + frmPlugin.ToolName;
             Icon = App.FrmMain?.Icon;
             Style = UIStyle.LayuiGreen;

@@ -130,13 +130,11 @@ namespace Obsalin.Tests
         public void AnErrorAnswerAsksWhetherToContinue()
         {
             var frm = NewWindow("1");
-            var asked = new List<string>();
             using (var dialogs = new Dialogs(f => { if (f.Text == CT.Current.AddToList) Pick(f, 0); else f.DialogResult = DialogResult.No; }))
             {
                 Dialogs.Await(frm.SaveUserToMyObsaLin(new List<IdNama> { new IdNama { Id = "", Nama = "No number" } }));
-                asked.AddRange(dialogs.Titles);
+                Assert.Equal(new[] { CT.Current.AddToList, CT.Current.ContinueNextProcess + "?" }, dialogs.Titles);
             }
-            Assert.Equal(new[] { CT.Current.AddToList, CT.Current.ContinueNextProcess + "?" }, asked);
             Assert.True(Logged(frm, "ExtId is required."));
 
             using (var dialogs = new Dialogs(f => f.DialogResult = DialogResult.No))
