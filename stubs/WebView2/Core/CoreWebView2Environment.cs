@@ -1,7 +1,7 @@
 /*
  * Stand-in for Microsoft.Web.WebView2.Core, which needs Windows and the Edge runtime.
- * Holds CoreWebView2Environment: where the browser is and which user data folder (profile) it
- * uses; CreateAsync only records the two folders, the browser starts in
+ * Holds CoreWebView2Environment: the folder of chromium (null: /usr/bin) and the user data
+ * folder (profile) it uses; CreateAsync only records the two folders, the browser starts in
  * WebView2.EnsureCoreWebView2Async.
  */
 using System.Threading.Tasks;

@@ -1,7 +1,7 @@
 /*
  * Stand-in for Microsoft.Web.WebView2.Core.DevToolsProtocolExtension (the WebView2 DevTools
- * protocol wrapper), which needs Windows and the Edge runtime; the later issue sends the call
- * through PuppeteerSharp.
+ * protocol wrapper), which needs Windows and the Edge runtime; the call goes to chromium through
+ * PuppeteerSharp's DevTools session of the page.
  * Holds GetDevToolsProtocolHelper on CoreWebView2 and, of the protocol, only Network's
  * ClearBrowserCacheAsync, for clearing the browser cache.
  */
@@ -46,7 +46,7 @@ namespace Microsoft.Web.WebView2.Core.DevToolsProtocolExtension
         /// </summary>
         public Task ClearBrowserCacheAsync()
         {
-            throw new NotImplementedException("WebView2 stand-in: Network.ClearBrowserCacheAsync is not implemented yet.");
+            return _coreWebView2.Page.Client.SendAsync("Network.clearBrowserCache");
         }
     }
 }

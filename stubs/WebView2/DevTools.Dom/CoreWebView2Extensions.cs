@@ -1,10 +1,9 @@
 /*
- * Stand-in for WebView2.DevTools.Dom, which needs Windows and the Edge runtime; the later issue
- * attaches PuppeteerSharp to the page shown by the CoreWebView2.
+ * Stand-in for WebView2.DevTools.Dom, which needs Windows and the Edge runtime; the context drives
+ * the page the CoreWebView2 shows through PuppeteerSharp.
  * Holds CreateDevToolsContextAsync, the extension method that makes a WebView2DevToolsContext for
  * a CoreWebView2.
  */
-using System;
 using System.Threading.Tasks;
 using Microsoft.Web.WebView2.Core;
 
@@ -14,7 +13,7 @@ namespace WebView2.DevTools.Dom
     {
         public static Task<WebView2DevToolsContext> CreateDevToolsContextAsync(this CoreWebView2 coreWebView2)
         {
-            throw new NotImplementedException("WebView2 stand-in: CreateDevToolsContextAsync is not implemented yet.");
+            return Task.FromResult(new WebView2DevToolsContext(coreWebView2));
         }
     }
 }

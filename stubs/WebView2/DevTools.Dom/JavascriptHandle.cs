@@ -1,35 +1,38 @@
 /*
- * Stand-in for WebView2.DevTools.Dom, which needs Windows and the Edge runtime; the later issue
- * backs it with PuppeteerSharp.
+ * Stand-in for WebView2.DevTools.Dom, which needs Windows and the Edge runtime; backed by
+ * PuppeteerSharp's handles.
  * Holds JavascriptHandle, a reference to a value that stays in the page, and HtmlElement, a
  * handle to a page element: running a script function on it (the element is the first argument)
  * and clicking it.
  */
-using System;
 using System.Threading.Tasks;
 using Newtonsoft.Json.Linq;
+using PuppeteerSharp;
 
 namespace WebView2.DevTools.Dom
 {
     public class JavascriptHandle
     {
-        internal JavascriptHandle()
+        internal readonly IJSHandle Handle;
+
+        internal JavascriptHandle(IJSHandle handle)
         {
+            Handle = handle;
         }
 
         /// <summary>
         /// Calls the script function with this handle's value as first argument, then args, and
         /// returns its result as JSON.
         /// </summary>
-        public Task<JToken> EvaluateFunctionAsync(string script, params object[] args)
+        public async Task<JToken> EvaluateFunctionAsync(string script, params object[] args)
         {
-            throw new NotImplementedException("WebView2 stand-in: JavascriptHandle.EvaluateFunctionAsync is not implemented yet.");
+            return Json.Parse(await Handle.EvaluateFunctionAsync<string>(Json.CallFunctionOn, Json.Source(script), Json.Arguments(args)).ConfigureAwait(false));
         }
     }
 
     public class HtmlElement : JavascriptHandle
     {
-        internal HtmlElement()
+        internal HtmlElement(IElementHandle element) : base(element)
         {
         }
 
@@ -38,7 +41,7 @@ namespace WebView2.DevTools.Dom
         /// </summary>
         public Task ClickAsync()
         {
-            throw new NotImplementedException("WebView2 stand-in: HtmlElement.ClickAsync is not implemented yet.");
+            return ((IElementHandle)Handle).ClickAsync();
         }
     }
 }

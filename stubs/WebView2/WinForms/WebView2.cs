@@ -1,10 +1,10 @@
 /*
- * Stand-in for Microsoft.Web.WebView2.WinForms, which needs Windows and the Edge runtime; the later
- * issue hands the work to PuppeteerSharp driving Debian's chromium headless, with the account's
- * session folder as profile.
+ * Stand-in for Microsoft.Web.WebView2.WinForms, which needs Windows and the Edge runtime; the work
+ * is handed to PuppeteerSharp driving Debian's chromium headless, with the account's session
+ * folder as profile.
  * Holds the WebView2 control: a plain WinForms Control that the program adds to a tab page, with
  * the CoreWebView2 it gets once initialised, EnsureCoreWebView2Async to start the browser on an
- * environment (the user data folder) and Stop.
+ * environment (the user data folder), Stop, and Dispose, which ends the browser process.
  */
 using System;
 using System.Threading.Tasks;
@@ -24,9 +24,11 @@ namespace Microsoft.Web.WebView2.WinForms
         /// Starts the browser with the environment's user data folder as profile and sets
         /// CoreWebView2. Null takes a default environment.
         /// </summary>
-        public Task EnsureCoreWebView2Async(CoreWebView2Environment environment = null)
+        public async Task EnsureCoreWebView2Async(CoreWebView2Environment environment = null)
         {
-            throw new NotImplementedException("WebView2 stand-in: EnsureCoreWebView2Async is not implemented yet.");
+            if (CoreWebView2 != null) return;
+            environment = environment ?? await CoreWebView2Environment.CreateAsync();
+            CoreWebView2 = await CoreWebView2.StartAsync(environment);
         }
 
         /// <summary>
@@ -34,7 +36,27 @@ namespace Microsoft.Web.WebView2.WinForms
         /// </summary>
         public void Stop()
         {
-            throw new NotImplementedException("WebView2 stand-in: Stop is not implemented yet.");
+            CoreWebView2?.Stop();
+        }
+
+        /// <summary>
+        /// Closes the browser and ends its process.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            var browser = CoreWebView2?.Browser;
+            CoreWebView2 = null;
+            if (disposing && browser != null)
+            {
+                try
+                {
+                    if (!Task.Run(() => browser.CloseAsync()).Wait(5000)) browser.Process?.Kill();
+                }
+                catch (Exception)
+                {
+                }
+            }
+            base.Dispose(disposing);
         }
     }
 }
