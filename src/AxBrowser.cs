@@ -3,8 +3,11 @@
  * the events that tell the form each stage.
  */
 using System;
+using System.IO;
+using System.Threading;
 using System.Threading.Tasks;
-using Microsoft.Web.WebView2.WinForms;
+using System.Windows.Forms;
+using Microsoft.Web.WebView2.Core;
 using WebView2.DevTools.Dom;
 
 namespace Obsalin
@@ -19,29 +22,78 @@ namespace Obsalin
         public event Action BrowserReady;
         public event Action DriverInitiated;
 
+        /// <summary>
+        /// Makes the control, filling its parent; the browser starts here only with
+        /// AutoInitBrowser, otherwise when InitBrowser is called.
+        /// </summary>
         public AxBrowser(ObsalinBrowserConfig cfg)
         {
-            throw new NotImplementedException();
+            Cfg = cfg;
+            WebView = new Microsoft.Web.WebView2.WinForms.WebView2 { Dock = DockStyle.Fill };
+            if (Cfg.AutoInitBrowser) _ = InitBrowser();
         }
 
-        public Task InitBrowser()
+        /// <summary>
+        /// Starts the browser on the session folder, applies the settings and raises
+        /// BrowserInitiated; with AutoInitDriver the DevTools context follows (DriverInitiated);
+        /// BrowserReady comes last.
+        /// </summary>
+        public async Task InitBrowser()
         {
-            throw new NotImplementedException();
+            if (Cfg.DeleteFolderBeforeStart && Directory.Exists(Cfg.SessionFolder)) Directory.Delete(Cfg.SessionFolder, true);
+            Directory.CreateDirectory(Cfg.SessionFolder);
+            var env = await CoreWebView2Environment.CreateAsync(null, Cfg.SessionFolder);
+            await WebView.EnsureCoreWebView2Async(env);
+            CoreWebView2Settings settings = WebView.CoreWebView2.Settings;
+            settings.AreDevToolsEnabled = Cfg.AreDevToolsEnabled;
+            settings.AreDefaultContextMenusEnabled = Cfg.AreDefaultContextMenusEnabled;
+            if (!string.IsNullOrEmpty(Cfg.UserAgent)) settings.UserAgent = Cfg.UserAgent;
+            BrowserInitiated?.Invoke();
+
+            if (Cfg.AutoInitDriver)
+            {
+                Ct = await WebView.CoreWebView2.CreateDevToolsContextAsync();
+                DriverInitiated?.Invoke();
+            }
+            BrowserReady?.Invoke();
         }
 
+        /// <summary>
+        /// Loads the address and completes when the page has loaded.
+        /// </summary>
         public Task NavigateToAsync(string url)
         {
-            throw new NotImplementedException();
+            return NavigateAndWaitAsync(url, Timeout.Infinite);
         }
 
-        public Task NavigateAndWaitAsync(string url, int timeoutMs)
+        /// <summary>
+        /// Loads the address and completes when the page has loaded or after timeoutMs, whichever
+        /// comes first.
+        /// </summary>
+        public async Task NavigateAndWaitAsync(string url, int timeoutMs)
         {
-            throw new NotImplementedException();
+            var loaded = new TaskCompletionSource<bool>();
+            void completed(object sender, CoreWebView2NavigationCompletedEventArgs e) => loaded.TrySetResult(e.IsSuccess);
+            CoreWebView2 core = WebView.CoreWebView2;
+            core.NavigationCompleted += completed;
+            try
+            {
+                core.Navigate(url);
+                await Task.WhenAny(loaded.Task, Task.Delay(timeoutMs));
+            }
+            finally
+            {
+                core.NavigationCompleted -= completed;
+            }
         }
 
+        /// <summary>
+        /// Closes the browser; the control goes with it.
+        /// </summary>
         public void DisposeBrowser()
         {
-            throw new NotImplementedException();
+            Ct = null;
+            WebView.Dispose();
         }
     }
 }

@@ -545,7 +545,7 @@ namespace Obsalin
                 AddLog (BaseConfig<CT>.Current.WaitReady.Replace("{ToolCode}", this.ToolCode) + "...", "Info");
                 // Finding the intro logo means the session is already linked, so AUTHENTICATED is
                 // emitted and the QR handling is skipped.
-                var introImgSelector = await WebView2Helper.FindElementSafe(Driver, INTRO_IMG_SELECTOR, true);
+                var introImgSelector = await WebView2Helper.FindElementSafe(Driver, INTRO_IMG_SELECTOR, false);
                 if (introImgSelector != null) {
                     Emit (Obsalin.Events.AUTHENTICATED);
                 } else {
@@ -602,7 +602,7 @@ namespace Obsalin
                             Step = 5;
                             AddLog (BaseConfig<CT>.Current.WaitReady + "...", "Info");
                             var introImgSelector2 = await WebView2Helper.FindElementSafe(Driver,
-                                    INTRO_IMG_SELECTOR, true);
+                                    INTRO_IMG_SELECTOR, false);
                             // Without the logo, AUTHENTICATION_FAILURE is emitted and
                             // initialisation stops; no ready marker is checked afterwards.
                             if (introImgSelector2 == null)
