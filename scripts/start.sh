@@ -14,6 +14,8 @@ bash scripts/server.sh
 dotnet build src -c Release -nologo -v q
 cd src/bin/Release/net48
 export MONO_IOMAP=all
+# The browser stand-in answers WhatsApp Web from the stand-in server.
+export WEBVIEW2_SITE_MAP=web.whatsapp.com=http://127.0.0.1:5080/wa/
 if [ -n "${DISPLAY:-}" ]; then
   exec mono Obsalin.exe
 else

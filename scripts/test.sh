@@ -8,6 +8,8 @@ dotnet build tests/Obsalin.Tests -c Release -nologo -v q
 packages=$(dotnet nuget locals global-packages --list | sed 's/^global-packages: //')
 cd tests/Obsalin.Tests/bin/Release/net48
 rc=0
+# The browser stand-in answers WhatsApp Web from the stand-in server.
+export WEBVIEW2_SITE_MAP=web.whatsapp.com=http://127.0.0.1:5080/wa/
 MONO_IOMAP=all xvfb-run -a -s "-screen 0 1280x800x24" \
   mono "$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" Obsalin.Tests.dll \
   -noshadow -parallel none -xml results.xml || rc=$?
