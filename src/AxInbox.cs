@@ -1,7 +1,7 @@
 /*
  * The inbox panel: the received messages in a grid.
  */
-using System;
+using System.Collections.Generic;
 
 namespace Obsalin
 {
@@ -9,6 +9,7 @@ namespace Obsalin
     {
         private readonly FrmWhatsApp FrmPlugin;
         public AppSettings Cfg;
+        private readonly List<string[]> Rows = new List<string[]>();
 
         public AxInbox(FrmWhatsApp frmPlugin) : base("From", "Name", "Message", "Type")
         {
@@ -17,12 +18,20 @@ namespace Obsalin
 
         public void FormInit()
         {
-            throw new NotImplementedException();
+            LoadData();
         }
 
+        /// <summary>
+        /// Shows the received messages, the latest first.
+        /// </summary>
         public void LoadData()
         {
-            throw new NotImplementedException();
+            OnPanelThread(() =>
+            {
+                Grid.Rows.Clear();
+                lock (Rows)
+                    for (int i = Rows.Count - 1; i >= 0; i--) Grid.Rows.Add(Rows[i]);
+            });
         }
 
         public void Translate()
@@ -34,14 +43,20 @@ namespace Obsalin
             Grid.Columns["cType"].HeaderText = c.Type;
         }
 
+        /// <summary>
+        /// Adds a received message's row; the two flags are not shown.
+        /// </summary>
         public void AddMessage(string from, string name, string body, string type, bool isRead, bool isReplied)
         {
-            throw new NotImplementedException();
+            lock (Rows) Rows.Add(new[] { from, name, body, type });
+            LoadData();
         }
 
+        /// <summary>
+        /// The inbox panel runs no worker of its own, so there is nothing to end; its rows stay.
+        /// </summary>
         public void Stop()
         {
-            throw new NotImplementedException();
         }
     }
 }

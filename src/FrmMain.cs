@@ -34,6 +34,15 @@ namespace Obsalin
             foreach (Account account in App.Accounts) OpenAccount(account);
         }
 
+        /// <summary>
+        /// Each open account window stops (timers, panels, browser) before the program ends.
+        /// </summary>
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            foreach (FrmWhatsApp frm in App.LstFormBrowser.ToList()) frm.Stop();
+            base.OnFormClosing(e);
+        }
+
         public FrmWhatsApp OpenAccount(Account account)
         {
             FrmWhatsApp frm = new FrmWhatsApp(account, this);

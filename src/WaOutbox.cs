@@ -2,9 +2,11 @@
  * The outbox panel: the queued messages in a grid, and the worker that hands each due item to the
  * window's send queue.
  */
-using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Windows.Forms;
+using Newtonsoft.Json;
 
 namespace Obsalin
 {
@@ -14,15 +16,42 @@ namespace Obsalin
         public AppSettings Cfg;
         public string myQueue;
         public readonly List<Outbox> Items = new List<Outbox>();
+        private readonly Timer Worker = new Timer { Interval = 1000 };
 
         public WaOutbox(FrmWhatsApp frmPlugin) : base("To", "Message", "File")
         {
             FrmPlugin = frmPlugin;
+            Worker.Tick += (sender, e) => HandOver();
         }
 
+        /// <summary>
+        /// Shows the queue and starts the worker.
+        /// </summary>
         public void FormInit()
         {
-            throw new NotImplementedException();
+            LoadData();
+            Worker.Start();
+        }
+
+        /// <summary>
+        /// When the window's send queue is empty, the first item goes there: for each recipient its
+        /// texts as WaSendMessage, then its files as WaSendMedia with their captions.
+        /// </summary>
+        private void HandOver()
+        {
+            Outbox item;
+            lock (Items)
+            {
+                if (Items.Count == 0 || FrmPlugin.LstSendMessage.Count > 0) return;
+                item = Items[0];
+                Items.RemoveAt(0);
+            }
+            foreach (IdNama id in item.Ids)
+            {
+                foreach (string text in item.Messages) FrmPlugin.LstSendMessage.Enqueue(new WaSendMessage(id.Id, text, null));
+                foreach (ObsalinFile file in item.Files) FrmPlugin.LstSendMessage.Enqueue(new WaSendMedia(id.Id, file.Filename, file.Caption, null));
+            }
+            LoadData();
         }
 
         /// <summary>
@@ -49,22 +78,41 @@ namespace Obsalin
 
         public void AddMessage(List<IdNama> ids, List<string> texts, List<ObsalinFile> files, bool isBroadcast, bool isAddToCampaign, long campaignId = 0, long campaignResultId = 0, long processBy = 0)
         {
-            throw new NotImplementedException();
+            AddMessage(new Outbox
+            {
+                Ids = ids,
+                Messages = texts,
+                Files = files,
+                IsBroadcast = isBroadcast,
+                IsAddToCampaign = isAddToCampaign,
+                CampaignId = campaignId,
+                CampaignResultId = campaignResultId,
+                ProcessBy = processBy,
+            });
         }
 
         public void AddMessage(Outbox item)
         {
-            throw new NotImplementedException();
+            lock (Items) Items.Add(item);
+            LoadData();
         }
 
         public void StopWorker()
         {
-            throw new NotImplementedException();
+            Worker.Stop();
         }
 
+        /// <summary>
+        /// Stops the worker and writes the items not handed over yet to the account's .obsalin
+        /// file, encrypted with the key that READY decrypts it with.
+        /// </summary>
         public void Stop()
         {
-            throw new NotImplementedException();
+            StopWorker();
+            string json;
+            lock (Items) json = JsonConvert.SerializeObject(Items);
+            string path = App.PathSessions + FrmPlugin.Account.Code + "-" + FrmPlugin.Account.Id + ".obsalin";
+            File.WriteAllText(path, Cmd.Encrypt(json, "SESSION_DECRYPTION_KEY_PLACEHOLDER"));
         }
     }
 }
