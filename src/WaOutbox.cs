@@ -25,12 +25,13 @@ namespace Obsalin
         }
 
         /// <summary>
-        /// Shows the queue and starts the worker.
+        /// Shows the queue and starts the worker; the window's indicator follows it.
         /// </summary>
         public void FormInit()
         {
             LoadData();
             Worker.Start();
+            FrmPlugin.SetIndikator(true);
         }
 
         /// <summary>
@@ -100,6 +101,7 @@ namespace Obsalin
         public void StopWorker()
         {
             Worker.Stop();
+            FrmPlugin.SetIndikator(false);
         }
 
         /// <summary>

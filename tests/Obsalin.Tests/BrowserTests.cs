@@ -24,9 +24,9 @@ namespace Obsalin.Tests
 
         /// <summary>
         /// Starts the account window as FrmMain.OpenAccount does, with its sessions in a new
-        /// folder, unshown, so that no RabbitMQ consumer starts (its connection thread blocks the
-        /// test runner's unloading); with assets, the server's answer to the scripts' request is
-        /// taken to be that list.
+        /// folder, its handle made but unshown, so that no RabbitMQ consumer starts (its connection
+        /// thread blocks the test runner's unloading); with assets, the server's answer to the
+        /// scripts' request is taken to be that list.
         /// </summary>
         private static FrmWhatsApp Start(out string sessions, List<Asset> assets = null)
         {
@@ -41,6 +41,7 @@ namespace Obsalin.Tests
         private static FrmWhatsApp Open(Account account)
         {
             var frm = new FrmWhatsApp(account, new FrmMain());
+            _ = frm.Handle;
             frm.Start();
             return frm;
         }
@@ -121,6 +122,7 @@ namespace Obsalin.Tests
                 Assert.Equal("6281200000001@c.us", frm.Info.wid._serialized);
                 Assert.True(Logged(frm, CT.Current.ToolReady.Replace("{ToolCode}", frm.ToolCode)));
                 Assert.Same(frm.Outbox.Parent, ((TabControl)frm.Controls.Find("MainContainer", true)[0]).SelectedTab);
+                Assert.Equal(CT.Current.Worker + " " + CT.Current.On, frm.Controls.Find("LblProgres", true)[0].Text);
 
                 Assert.True(BrowserRuns(sessions));
             }
