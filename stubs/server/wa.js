@@ -1,7 +1,9 @@
 // Stand-in for WhatsApp Web under /wa/ (the browser stand-in answers https://web.whatsapp.com/
 // from here): the page (wa/index.html, wa/app.js), the account it holds (seeded from
-// data/wa.json), and the phone's part: POST /wa/scan links the account whose QR code is shown,
-// POST /wa/incoming {from, body, type} delivers a message from a contact, which the page fetches.
+// data/wa.json; WA_PLATFORM, when set, replaces the seed's platform), and the phone's part:
+// POST /wa/scan links the account whose QR code is shown, POST /wa/incoming {from, body, type}
+// delivers a message from a contact, which the page fetches (in a group: from is the group,
+// author the sender; a file: mimetype, base64 data, filename).
 'use strict';
 const path = require('path');
 const fs = require('fs');
@@ -33,7 +35,9 @@ function handle(method, pathname, body, res) {
     return res.end(fs.readFileSync(file));
   }
   if (method === 'GET' && name === 'account') {
-    return json(res, 200, JSON.parse(fs.readFileSync(path.join(ctx.data, 'wa.json'), 'utf8')));
+    const account = JSON.parse(fs.readFileSync(path.join(ctx.data, 'wa.json'), 'utf8'));
+    if (process.env.WA_PLATFORM) account.me.platform = process.env.WA_PLATFORM;
+    return json(res, 200, account);
   }
   if (method === 'GET' && name === 'qr') {
     const ref = crypto.randomBytes(16).toString('hex');
@@ -57,7 +61,8 @@ function handle(method, pathname, body, res) {
   if (method === 'POST' && name === 'incoming') {
     const message = JSON.parse(body.toString('utf8') || '{}');
     if (!message.from) return json(res, 400, { error: 'from is required.' });
-    incoming.push({ from: message.from, body: message.body || '', type: message.type || 'chat' });
+    const { from, type = 'chat', author, mimetype, data, filename } = message;
+    incoming.push({ from, body: message.body || '', type, author, mimetype, data, filename });
     return json(res, 200, { queued: incoming.length });
   }
   if (method === 'GET' && name === 'incoming') {

@@ -1,0 +1,1 @@
+(inviteCode) => window.WWebJS.join(inviteCode)

@@ -1,0 +1,4 @@
+() => {
+  window.Store.Cmd.drawer = null;
+  return true;
+}

@@ -1,0 +1,6 @@
+(chatId) => {
+  const chat = window.WWebJS.chat(chatId);
+  window.WWebJS.chatMessages(chat).forEach((m) => window.Store.Msg.remove(m, true));
+  window.Store.Chat.remove(chat);
+  return true;
+}

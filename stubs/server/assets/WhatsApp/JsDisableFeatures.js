@@ -1,0 +1,1 @@
+(features) => window.WWebJS.setFeatures(features, false)

@@ -1,0 +1,1 @@
+() => ({ battery: window.Store.Conn.battery, plugged: window.Store.Conn.plugged })

@@ -1,0 +1,1 @@
+() => window.Store.Contact.getModelsArray().filter((c) => c.blocked).map(window.WWebJS.getContactModel)

@@ -1,0 +1,1 @@
+() => window.Store.Chat.getModelsArray().map(window.WWebJS.getChatModel)

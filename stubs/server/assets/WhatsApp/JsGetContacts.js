@@ -1,0 +1,1 @@
+() => window.Store.Contact.getModelsArray().map(window.WWebJS.getContactModel)

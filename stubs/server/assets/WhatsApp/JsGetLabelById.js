@@ -1,0 +1,1 @@
+(labelId) => window.Store.Label.get(labelId) || null

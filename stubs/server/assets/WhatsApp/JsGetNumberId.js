@@ -1,0 +1,4 @@
+(number) => {
+  const contact = window.Store.Contact.get(number);
+  return contact ? contact.id : null;
+}

@@ -1,0 +1,1 @@
+(productId) => window.Store.Product.get(productId) || null

@@ -1,0 +1,5 @@
+(groupId) => {
+  const group = window.WWebJS.group(groupId);
+  window.WWebJS.requireAdmin(group);
+  return group.groupMetadata.inviteCode;
+}

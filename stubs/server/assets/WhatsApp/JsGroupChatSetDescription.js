@@ -1,0 +1,1 @@
+(groupId, description) => window.WWebJS.setGroupInfo(groupId, 'desc', description, 'description', false)

@@ -1,0 +1,1 @@
+(groupId, adminsOnly) => window.WWebJS.setGroupInfo(groupId, 'restrict', adminsOnly, 'restrict', true)

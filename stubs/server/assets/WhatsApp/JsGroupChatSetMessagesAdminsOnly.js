@@ -1,0 +1,1 @@
+(groupId, adminsOnly) => window.WWebJS.setGroupInfo(groupId, 'announce', adminsOnly, 'announce', true)

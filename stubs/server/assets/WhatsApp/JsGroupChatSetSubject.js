@@ -1,0 +1,1 @@
+(groupId, subject) => window.WWebJS.setGroupInfo(groupId, 'subject', subject, 'subject', false)

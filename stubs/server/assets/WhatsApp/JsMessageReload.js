@@ -1,0 +1,4 @@
+(msgId) => {
+  const msg = window.Store.Msg.get(msgId);
+  return msg ? window.WWebJS.getMessageModel(msg) : null;
+}

@@ -1,0 +1,4 @@
+(chatId) => {
+  Object.assign(window.Store.Cmd, { chat: window.WWebJS.chat(chatId).id._serialized, drawer: 'search' });
+  return true;
+}

@@ -1,0 +1,5 @@
+(msgId) => {
+  const msg = window.WWebJS.msg(msgId);
+  Object.assign(window.Store.Cmd, { chat: msg.id.remote, msg: msg.id._serialized });
+  return true;
+}

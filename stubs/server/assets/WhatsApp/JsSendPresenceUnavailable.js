@@ -1,0 +1,4 @@
+() => {
+  window.Store.Conn.presence = 'unavailable';
+  return true;
+}

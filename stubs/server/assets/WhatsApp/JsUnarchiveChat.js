@@ -1,0 +1,5 @@
+(chatId) => {
+  const chat = window.WWebJS.chat(chatId);
+  window.Store.Chat.change(chat, { archive: false });
+  return true;
+}
