@@ -155,7 +155,7 @@ namespace Obsalin
                 // other actions, which pass only id._serialized. A non-null result is read as a
                 // JSON array of messages.
                 dynamic result = await FrmPlugin.Driver.EvaluateFunctionAsync<dynamic>(FrmPlugin.JsFetchMessages, id, searchOptions);
-                if (result != null) return (JArray.FromObject(result)).ToObject<List<Message>>();
+                if (result != null) foreach (dynamic msg in result) Hasil.Add(new Message(FrmPlugin, msg));
             }
             catch (Exception ex)
             {

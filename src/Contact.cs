@@ -41,6 +41,10 @@ namespace Obsalin
         public bool isBlocked { get; set; }
         //End Detection
 
+        public Contact()
+        {
+        }
+
         public Contact(FrmWhatsApp frmPlugin) : base(frmPlugin)
         {
             

@@ -113,7 +113,7 @@ namespace Obsalin
             {
                 dynamic result = await Driver.EvaluateFunctionAsync<object>(JsGetGroupChatById, chatId);
                 if (result != null)
-                    return Newtonsoft.Json.Linq.JObject.FromObject(result).ToObject<GroupChat>();
+                    return new GroupChat(this, result);
 
             }
             catch (Exception ex)

@@ -311,8 +311,8 @@ namespace Obsalin
         #endregion 
 
         /// <summary>
-        /// Calls getNumberId for the id; any exception it throws synchronously is reported, and
-        /// false is returned.
+        /// Calls getNumberId for the id and is true when it finds the number; any exception it
+        /// throws is reported, and false is returned.
         /// </summary>
         public async Task<bool> isRegisteredUser(string id)
         {
@@ -321,7 +321,7 @@ namespace Obsalin
             try
             {
 
-                Task<Object> result = getNumberId(id);
+                Object result = await getNumberId(id);
 
                 if (result != null) Hasil =true;
             }

@@ -126,7 +126,7 @@ namespace Obsalin
                 dynamic result = await Driver.EvaluateFunctionAsync<object>(JsGetLabels);
                 if (result != null)
                 {
-                    Hasil = ((JToken)JArray.FromObject(result)).ToObject<List<Label>>();
+                    foreach (dynamic label in result) Hasil.Add(new Label(this, label));
                 }
             }
             catch (Exception ex)
@@ -146,7 +146,7 @@ namespace Obsalin
                 dynamic result = await Driver.EvaluateFunctionAsync<object>(JsGetLabelById, labelId);
                 if (result != null)
                 {
-                    Hasil = ((JToken)JObject.FromObject(result)).ToObject<Label>();
+                    Hasil = new Label(this, result);
                 }
             }
             catch (Exception ex)
@@ -166,7 +166,7 @@ namespace Obsalin
                 dynamic result = await Driver.EvaluateFunctionAsync<object>(JsGetChatLabels, chatId);
                 if (result != null)
                 {
-                    Hasil = ((JToken)JArray.FromObject(result)).ToObject<List<Label>>();
+                    foreach (dynamic label in result) Hasil.Add(new Label(this, label));
                 }
             }
             catch (Exception ex)

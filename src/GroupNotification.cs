@@ -80,7 +80,7 @@ namespace Obsalin
                 chatId = data.from.GetType().Equals(typeof(object)) ? data.from : data.from;
                 author = data.author.GetType().Equals(typeof(object)) ? data.author : data.author;
                 // When the event has no recipientIds, an empty list is stored.
-                recipientIds = data.recipientIds == null ? new List<string>() : data.recipients;
+                recipientIds = data.recipientIds == null ? new List<string>() : data.recipientIds.ToObject<List<string>>();
             }
         }
 

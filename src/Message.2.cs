@@ -48,8 +48,8 @@ namespace Obsalin
         public string duration { get; set; }
         public Location location { get; set; }
         /// <summary>
-        /// vCards and the properties below are never set by the data constructor; they get values
-        /// only when a Message is built by JSON conversion, as reload and getQuotedMessage do.
+        /// vCards and the properties below are not set by the data constructor, except inviteV4,
+        /// mentionedIds, orderId and token, which the calls below read.
         /// </summary>
         public List<string> vCards { get; set; }
         /// <summary>
@@ -143,6 +143,10 @@ namespace Obsalin
                     // Kept as a string, with "0" when absent.
                     duration = data.duration != null ? (string)data.duration : "0";
                     location = data.type == MessageTypes.LOCATION ? new Location(data.lat, data.lng, data.loc) : null;
+                    mentionedIds = data.mentionedIds == null ? new List<string>() : data.mentionedIds.ToObject<List<string>>();
+                    orderId = data.orderId;
+                    token = data.token;
+                    inviteV4 = data.inviteV4 == null ? null : data.inviteV4.ToObject<System.Dynamic.ExpandoObject>();
                 }
             }
             catch (Exception e)
@@ -163,11 +167,11 @@ namespace Obsalin
             Message Hasil = null;
             try
             {
-                // Builds a new Message whose properties are mapped by name from the script result;
+                // Builds a new Message for this form from the script result's message data;
                 // this instance is not updated, and a null result or an exception gives null.
                 object result = await FrmPlugin.Driver.EvaluateFunctionAsync<object>(FrmPlugin.JsMessageReload, id._serialized);
                 if (result != null)
-                    return JObject.FromObject(result).ToObject<Message>();
+                    return new Message(FrmPlugin, result);
             }
             catch (Exception ex) { FrmPlugin.AddLog("reload : " + ex.Message, "Error", true); }
             return Hasil;
@@ -209,10 +213,10 @@ namespace Obsalin
                 if (!hasQuotedMsg)
                     return null;
 
-                // The quoted message is mapped by property name, as in reload.
+                // The quoted message is built from the script result, as in reload.
                 dynamic result = await FrmPlugin.Driver.EvaluateFunctionAsync<object>(FrmPlugin.JsMessageGetQuotedMessage, id._serialized);
                 if (result != null)
-                    return JObject.FromObject(result).ToObject<Message>();
+                    return new Message(FrmPlugin, result);
             }
             catch (Exception ex) { FrmPlugin.AddLog("getQuotedMessage '" + id._serialized + "' : " + ex.Message, "Error", true); }
             return Hasil;

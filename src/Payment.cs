@@ -40,9 +40,9 @@ namespace Obsalin
             paymentTransactionTimestamp = data.paymentTransactionTimestamp;
             paymentStatus = data.paymentStatus;
             paymentTxnStatus = data.paymentTxnStatus;
-            // A null or empty note object yields an empty string; otherwise the note's body text
-            // is taken.
-            paymentNote = string.IsNullOrEmpty(data.paymentNoteMsg) ? "" : data.paymentNoteMsg.body;
+            // A missing note object yields an empty string; otherwise the note's body text is
+            // taken.
+            paymentNote = data.paymentNoteMsg == null ? "" : data.paymentNoteMsg.body;
         }
     }
 }
