@@ -26,36 +26,36 @@ namespace Obsalin.Tests
         /// Starts the account window as FrmMain.OpenAccount does, with its sessions in a new
         /// folder, its handle made but unshown, so that no RabbitMQ consumer starts (its connection
         /// thread blocks the test runner's unloading); with assets, the server's answer to the
-        /// scripts' request is taken to be that list.
+        /// scripts' request is taken to be that list; make builds the window instead of FrmWhatsApp.
         /// </summary>
-        private static FrmWhatsApp Start(out string sessions, List<Asset> assets = null)
+        internal static FrmWhatsApp Start(out string sessions, List<Asset> assets = null, Func<Account, FrmWhatsApp> make = null)
         {
             App.Load();
             App.LstCache.Clear();
             if (assets != null) App.LstCache["AssetWhatsApp"] = new RsApi<List<Asset>> { Data = assets };
             sessions = Path.Combine(Path.GetTempPath(), "obsalin-" + Guid.NewGuid().ToString("N")) + "/";
             App.PathSessions = sessions;
-            return Open(new Account { Id = "1", Code = "WA", Name = "Team #1" });
+            return Open(new Account { Id = "1", Code = "WA", Name = "Team #1" }, make);
         }
 
-        private static FrmWhatsApp Open(Account account)
+        internal static FrmWhatsApp Open(Account account, Func<Account, FrmWhatsApp> make = null)
         {
-            var frm = new FrmWhatsApp(account, new FrmMain());
+            var frm = make?.Invoke(account) ?? new FrmWhatsApp(account, new FrmMain());
             _ = frm.Handle;
             frm.Start();
             return frm;
         }
 
-        private static bool Logged(FrmWhatsApp frm, string text) => frm.DataLog.ToList().Any(l => l.Message.Contains(text));
+        internal static bool Logged(FrmWhatsApp frm, string text) => frm.DataLog.ToList().Any(l => l.Message.Contains(text));
 
-        private static bool Post(string path, object body)
+        internal static bool Post(string path, object body)
         {
             var content = new StringContent(JObject.FromObject(body).ToString(), Encoding.UTF8, "application/json");
             return Http.PostAsync(path, content).Result.IsSuccessStatusCode;
         }
 
         /// <summary>Waits until the page shows an element the CSS selector finds.</summary>
-        private static void WaitPage(FrmWhatsApp frm, string selector)
+        internal static void WaitPage(FrmWhatsApp frm, string selector)
         {
             Dialogs.Pump(() =>
             {
@@ -65,14 +65,14 @@ namespace Obsalin.Tests
         }
 
         /// <summary>The phone scans the QR code the page shows; the page then shows the chats.</summary>
-        private static void Scan(FrmWhatsApp frm)
+        internal static void Scan(FrmWhatsApp frm)
         {
             WaitPage(frm, "canvas[aria-label='Scan me!']");
             Assert.True(Post("wa/scan", new { }));
             WaitPage(frm, "h1");
         }
 
-        private static void WaitReady(FrmWhatsApp frm)
+        internal static void WaitReady(FrmWhatsApp frm)
         {
             Dialogs.Pump(() => frm.IsWaReady && Logged(frm, CT.Current.StartListenBroadcast), 60000);
         }
@@ -93,7 +93,7 @@ namespace Obsalin.Tests
             });
         }
 
-        private static void Click(FrmWhatsApp frm, int pageIndex)
+        internal static void Click(FrmWhatsApp frm, int pageIndex)
         {
             UINavMenu aside = (UINavMenu)frm.Controls.Find("Aside", true)[0];
             TreeNode node = TreeviewHelper.GetAllNodes(aside).First(n => aside.GetPageIndex(n) == pageIndex);
