@@ -262,9 +262,11 @@ namespace Obsalin.Tests
                 Assert.Null(Run(question.downloadMedia()));
 
                 Run(image.forward(Siti));
-                Message forwarded = Run(Run(frm.getChatById(Siti)).fetchMessages(new MessageSearchOptions { limit = 1 }))[0];
-                Assert.True(forwarded.isForwarded && forwarded.fromMe);
-                Assert.Equal(MessageTypes.IMAGE, forwarded.type);
+                Run(messages[3].forward(Run(frm.getChatById(Siti))));
+                List<Message> forwarded = Run(Run(frm.getChatById(Siti)).fetchMessages(new MessageSearchOptions { limit = 2 }));
+                Assert.All(forwarded, m => Assert.True(m.isForwarded && m.fromMe));
+                Assert.Equal(new[] { MessageTypes.IMAGE, MessageTypes.LOCATION }, forwarded.Select(m => m.type).ToArray());
+                Assert.Equal("image/png", Run(forwarded[0].downloadMedia()).mimetype);
 
                 Run(image.star());
                 Assert.True(Run(image.reload()).isStarred);

@@ -106,11 +106,16 @@ window.WWebJS = {
     return meta.id;
   },
 
+  // Throws unless I may write to the chat: not to a group that is read-only for me, nor to a
+  // contact I blocked.
+  canSend: (chat) => {
+    if (chat.isGroup && window.WWebJS.getChatModel(chat).isReadOnly) throw new Error(`Only admins can send messages to ${chat.id._serialized}`);
+    if (!chat.isGroup && window.Store.Contact.get(chat.id._serialized).blocked) throw new Error(`Unblock ${chat.id._serialized} to send a message`);
+  },
   // Sends content (text) or what options carry (attachment, location, contactCard, buttons, list) to chat.
   sendMessage: (chat, content, options) => {
     const o = options || {};
-    if (chat.isGroup && window.WWebJS.getChatModel(chat).isReadOnly) throw new Error(`Only admins can send messages to ${chat.id._serialized}`);
-    if (!chat.isGroup && window.Store.Contact.get(chat.id._serialized).blocked) throw new Error(`Unblock ${chat.id._serialized} to send a message`);
+    window.WWebJS.canSend(chat);
     const props = { fromMe: true, isNewMsg: true, type: 'chat', body: content };
     const quoted = o.quotedMessageId && window.Store.Msg.get(o.quotedMessageId);
     if (quoted && quoted.id.remote === chat.id._serialized) props.quotedMsgId = quoted.id.id;
