@@ -1,7 +1,6 @@
 (number) => {
-  const digits = String(number).split('@')[0].replace(/\D/g, '');
-  const code = [3, 2, 1].map((n) => digits.slice(0, n)).find((c) => window.WWebJS.callingCodes.includes(c));
+  const code = window.WWebJS.callingCode(number);
   if (!code) throw new Error(`No country calling code in ${number}`);
-  const rest = digits.slice(code.length);
+  const rest = String(number).split('@')[0].replace(/\D/g, '').slice(code.length);
   return `+${code} ` + [rest.slice(0, 3), rest.slice(3, 7), rest.slice(7)].filter((p) => p).join('-');
 }

@@ -23,12 +23,24 @@ window.WWebJS = {
     if (!chat.isGroup) throw new Error(`Not a group: ${id}`);
     return chat;
   },
+  quotedMsg: (msg) => msg.quotedMsgId && window.Store.Msg.getModelsArray().find((m) => m.id.id === msg.quotedMsgId && m.id.remote === msg.id.remote),
+  // The country calling code a number starts with (the longest known one), or undefined.
+  callingCode: (number) => {
+    const digits = String(number).split('@')[0].replace(/\D/g, '');
+    return [3, 2, 1].map((n) => digits.slice(0, n)).find((code) => window.WWebJS.callingCodes.includes(code));
+  },
   chatMessages: (chat) => window.Store.Msg.getModelsArray().filter((m) => m.id.remote === chat.id._serialized).sort((a, b) => a.t - b.t),
 
   participant: (group, id) => group.groupMetadata.participants.find((p) => p.id._serialized === id),
   isAdmin: (group) => {
     const me = window.WWebJS.participant(group, window.WWebJS.me());
     return !!me && me.isAdmin;
+  },
+  // A group I left, or one where only admins send and I am none, is read-only for me.
+  isReadOnly: (chat) => {
+    if (!chat.isGroup) return false;
+    const member = window.WWebJS.participant(chat, window.WWebJS.me());
+    return !member || (chat.groupMetadata.announce && !member.isAdmin);
   },
   requireAdmin: (group) => {
     if (!window.WWebJS.isAdmin(group)) throw new Error(`You are not an admin of ${group.id._serialized}`);
@@ -70,7 +82,7 @@ window.WWebJS = {
   getMessageModel: (msg) => {
     const model = Object.assign({}, msg, { ack: window.WWebJS.ackNames[msg.ack] });
     delete model.mediaData;
-    const quoted = msg.quotedMsgId && window.Store.Msg.getModelsArray().find((m) => m.id.id === msg.quotedMsgId && m.id.remote === msg.id.remote);
+    const quoted = window.WWebJS.quotedMsg(msg);
     if (quoted) model.quotedMsg = { id: quoted.id, type: quoted.type, body: quoted.body };
     model.mentionedIds = msg.mentionedJidList || [];
     if (msg.type === 'groups_v4_invite') {
@@ -80,12 +92,9 @@ window.WWebJS = {
   },
   getChatModel: (chat) => {
     const last = window.WWebJS.chatMessages(chat).pop();
-    const model = Object.assign({}, chat, { formattedTitle: chat.name, lastMessage: last ? window.WWebJS.getMessageModel(last) : null });
-    if (chat.isGroup) {
-      const member = window.WWebJS.participant(chat, window.WWebJS.me());
-      model.isReadOnly = !member || (chat.groupMetadata.announce && !member.isAdmin);
-    }
-    return model;
+    return Object.assign({}, chat, {
+      formattedTitle: chat.name, isReadOnly: window.WWebJS.isReadOnly(chat), lastMessage: last ? window.WWebJS.getMessageModel(last) : null,
+    });
   },
   getContactModel: (contact) => Object.assign({
     userid: contact.id.user, number: contact.id.user, isMe: false, isUser: true, isGroup: false, isWAContact: true, labels: [], type: 'in',
@@ -109,7 +118,7 @@ window.WWebJS = {
   // Throws unless I may write to the chat: not to a group that is read-only for me, nor to a
   // contact I blocked.
   canSend: (chat) => {
-    if (chat.isGroup && window.WWebJS.getChatModel(chat).isReadOnly) throw new Error(`Only admins can send messages to ${chat.id._serialized}`);
+    if (window.WWebJS.isReadOnly(chat)) throw new Error(`Only admins can send messages to ${chat.id._serialized}`);
     if (!chat.isGroup && window.Store.Contact.get(chat.id._serialized).blocked) throw new Error(`Unblock ${chat.id._serialized} to send a message`);
   },
   // Sends content (text) or what options carry (attachment, location, contactCard, buttons, list) to chat.

@@ -1,5 +1,5 @@
 (msgId) => {
   const msg = window.WWebJS.msg(msgId);
-  const quoted = msg.quotedMsgId && window.Store.Msg.getModelsArray().find((m) => m.id.id === msg.quotedMsgId && m.id.remote === msg.id.remote);
+  const quoted = window.WWebJS.quotedMsg(msg);
   return quoted ? window.WWebJS.getMessageModel(quoted) : null;
 }
