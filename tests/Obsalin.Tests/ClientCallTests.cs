@@ -145,6 +145,7 @@ namespace Obsalin.Tests
                 Assert.Equal("Tim Penjualan", Run(joined.getChat()).name);
                 Assert.True(Run(joined.getContact()).isMe);
                 Assert.Equal(new[] { "Andi" }, Run(joined.getRecipients()).Select(c => c.pushname));
+                // reply takes a MessageContent, which goes out as its number, to the group.
                 Assert.Equal(Team, Run(joined.reply(MessageContent.Location, null)).to);
                 Assert.True(BrowserTests.Logged(frm, "group_join"));
 
