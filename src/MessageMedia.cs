@@ -3,6 +3,9 @@
  * address or the page.
  */
 using System;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
 using System.Threading.Tasks;
 
 namespace Obsalin
@@ -24,14 +27,32 @@ namespace Obsalin
             this.filename = filename;
         }
 
+        /// <summary>
+        /// Reads the file; its extension gives the mime type. Either slash separates the folders,
+        /// as the callers' paths use backslashes.
+        /// </summary>
         public Task<MessageMedia> fromFilePath(string filePath)
         {
-            throw new NotImplementedException();
+            string name = filePath.Split('\\', '/').Last();
+            return Task.FromResult(new MessageMedia(FrmPlugin, MimeTypes.GetMimeType(name), Convert.ToBase64String(File.ReadAllBytes(filePath)), name));
         }
 
-        public Task<MessageMedia> fromUrl(string url, object options = null, string filename = null)
+        /// <summary>
+        /// Downloads the address. The mime type is the answer's own; an answer without one, or with
+        /// only octet-stream, takes the file name's. With no file name given, the address's last
+        /// part is the name.
+        /// </summary>
+        public async Task<MessageMedia> fromUrl(string url, object options = null, string filename = null)
         {
-            throw new NotImplementedException();
+            using (var http = new HttpClient())
+            using (HttpResponseMessage response = await http.GetAsync(url))
+            {
+                response.EnsureSuccessStatusCode();
+                string name = string.IsNullOrEmpty(filename) ? Uri.UnescapeDataString(new Uri(url).Segments.Last()) : filename;
+                string type = response.Content.Headers.ContentType?.MediaType;
+                if (type == null || type == "application/octet-stream") type = MimeTypes.GetMimeType(name);
+                return new MessageMedia(FrmPlugin, type, Convert.ToBase64String(await response.Content.ReadAsByteArrayAsync()), name);
+            }
         }
     }
 }

@@ -120,12 +120,15 @@ const routes = {
   'Inbox/UploadFile/ConvertBase64ToFile': upload,
 };
 
+// The types of the files the stand-in serves; others go as octet-stream.
+const types = { '.jpg': 'image/jpeg', '.png': 'image/png', '.pdf': 'application/pdf', '.mp3': 'audio/mpeg', '.mp4': 'video/mp4' };
+
 function sendFile(res, file) {
   if (!fs.existsSync(file) || !fs.statSync(file).isFile()) {
     res.writeHead(404);
     return res.end();
   }
-  res.writeHead(200, { 'Content-Type': 'application/octet-stream' });
+  res.writeHead(200, { 'Content-Type': types[path.extname(file).toLowerCase()] || 'application/octet-stream' });
   fs.createReadStream(file).pipe(res);
 }
 
