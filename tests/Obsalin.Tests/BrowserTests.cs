@@ -84,7 +84,7 @@ namespace Obsalin.Tests
         }
 
         /// <summary>True while a chromium process runs with a profile in the folder.</summary>
-        private static bool BrowserRuns(string folder)
+        internal static bool BrowserRuns(string folder)
         {
             return Directory.GetDirectories("/proc").Any(dir =>
             {

@@ -34,7 +34,7 @@ namespace Obsalin.Tests
             }
         }
 
-        private static FrmWhatsApp Ready(Func<Account, FrmWhatsApp> make = null)
+        internal static FrmWhatsApp Ready(Func<Account, FrmWhatsApp> make = null)
         {
             var frm = BrowserTests.Start(out _, null, make);
             BrowserTests.Scan(frm);
@@ -47,7 +47,7 @@ namespace Obsalin.Tests
         private static void Run(Task task) => Dialogs.Await(task);
 
         /// <summary>Reads a value of the page's account.</summary>
-        private static JToken Page(FrmWhatsApp frm, string expression) => Dialogs.Await(frm.Driver.EvaluateExpressionAsync(expression));
+        internal static JToken Page(FrmWhatsApp frm, string expression) => Dialogs.Await(frm.Driver.EvaluateExpressionAsync(expression));
 
         private static bool Failed(FrmWhatsApp frm, string text) => frm.DataLog.ToList().Any(l => l.Category == "Error" && l.Message.Contains(text));
 
