@@ -35,17 +35,25 @@ namespace Obsalin
         }
 
         /// <summary>
-        /// Each open account window stops (timers, panels, browser) before the program ends.
+        /// Each open account window closes, and so stops, before the program ends.
         /// </summary>
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
-            foreach (FrmWhatsApp frm in App.LstFormBrowser.ToList()) frm.Stop();
+            foreach (FrmWhatsApp frm in App.LstFormBrowser.ToList()) frm.Close();
             base.OnFormClosing(e);
         }
 
+        /// <summary>
+        /// An account window that closes stops (timers, panels, browser; its unsent outbox is saved).
+        /// </summary>
         public FrmWhatsApp OpenAccount(Account account)
         {
             FrmWhatsApp frm = new FrmWhatsApp(account, this);
+            frm.FormClosing += (sender, e) =>
+            {
+                App.LstFormBrowser.Remove(frm);
+                frm.Stop();
+            };
             frm.Show();
             frm.Start();
             return frm;
