@@ -105,14 +105,18 @@ namespace Obsalin
         }
 
         /// <summary>
-        /// Stops the worker and writes the items not handed over yet to the account's .obsalin
-        /// file, encrypted with the key that READY decrypts it with.
+        /// Stops the worker and writes the items not sent yet to the account's .obsalin file,
+        /// encrypted with the key that READY decrypts it with: first what waits in the window's send
+        /// queue, one item per text or file, then the items not handed over.
         /// </summary>
         public void Stop()
         {
             StopWorker();
+            IEnumerable<Outbox> queued = FrmPlugin.LstSendMessage.Cast<object>().Select(x => x is WaSendMedia media
+                ? new Outbox { Ids = { new IdNama(media.ToId, "") }, Files = { new ObsalinFile { Filename = media.Filename, Caption = media.Caption } } }
+                : new Outbox { Ids = { new IdNama(((WaSendMessage)x).ToId, "") }, Messages = { ((WaSendMessage)x).Message } });
             string json;
-            lock (Items) json = JsonConvert.SerializeObject(Items);
+            lock (Items) json = JsonConvert.SerializeObject(queued.Concat(Items));
             string path = App.PathSessions + FrmPlugin.Account.Code + "-" + FrmPlugin.Account.Id + ".obsalin";
             File.WriteAllText(path, Cmd.Encrypt(json, "SESSION_DECRYPTION_KEY_PLACEHOLDER"));
         }

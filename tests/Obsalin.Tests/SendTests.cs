@@ -132,6 +132,8 @@ namespace Obsalin.Tests
         public void UnsentOutboxIsSavedOnStopAndOfferedAgainOnReady()
         {
             var frm = ClientCallTests.Ready();
+            // A file the worker has handed to the send timer, and an item not handed over yet.
+            frm.LstSendMessage.Enqueue(new WaSendMedia(Budi, App.PathAssets + "Test\\test.pdf", "Brosur", null));
             frm.Outbox.AddMessage(new List<IdNama> { new IdNama(Budi, "Budi") }, new List<string> { "Pesan tertunda" }, new List<ObsalinFile>(), false, false);
             frm.Stop();
             Dialogs.Pump(() => !BrowserTests.BrowserRuns(App.PathSessions));
@@ -151,7 +153,7 @@ namespace Obsalin.Tests
                     int mark = Mark(again, Budi);
 
                     BrowserTests.Click(again, 143);
-                    Assert.Equal(new[] { "chat: Pesan tertunda" }, WaitSent(again, Budi, mark, 1));
+                    Assert.Equal(new[] { "document: Brosur", "chat: Pesan tertunda" }, WaitSent(again, Budi, mark, 2));
                     Assert.Equal(2, dialogs.Titles.Count);
                 }
                 finally { again.Stop(); }
