@@ -47,7 +47,7 @@ namespace Obsalin.Tests
         };
 
         [Fact]
-        public void TestMenuSendsEachKindWithTheSettingsFlagsAndButtonsAndListsWarnOnBusiness()
+        public void TestMenuSendsEachKindWithTheSettingsFlagsButtonsAndListsWarnOnBusinessAndOthersLooksUp()
         {
             var frm = ClientCallTests.Ready();
             try
@@ -85,6 +85,11 @@ namespace Obsalin.Tests
                     Assert.Equal(new[] { "Warning", "Warning" }, dialogs.Titles);
                 }
                 Assert.Equal(count, Mark(frm, Budi) - mark);
+
+                frm.Test("Others");
+                Dialogs.Pump(() => BrowserTests.Logged(frm, "getWWebVersion -> "));
+                foreach (string line in new[] { $"getChatById '{Budi}' -> Budi Santoso", "getContactById '6289999999999@c.us' -> Not Found", "isRegisteredUser '6289999999999@c.us' -> False" })
+                    Assert.True(BrowserTests.Logged(frm, line), line);
             }
             finally { frm.Stop(); }
         }
