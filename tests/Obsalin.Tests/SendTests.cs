@@ -37,6 +37,15 @@ namespace Obsalin.Tests
             return Sent(frm, chatId, mark);
         }
 
+        /// <summary>Sets the account's media settings; no sticker ones.</summary>
+        private static void Flags(FrmWhatsApp frm, bool document = false, bool voice = false, bool gif = false)
+        {
+            frm.Cfg.IsSendMediaAsDocument = document;
+            frm.Cfg.IsSendAudioAsVoice = voice;
+            frm.Cfg.IsSendVideoAsGif = gif;
+            frm.Cfg.IsSendImageAsSticker = frm.Cfg.IsSendVideoAsSticker = false;
+        }
+
         private static RabbitMsg Queued(string source, string toId, string body, params string[] files) => new RabbitMsg
         {
             Source = source,
@@ -52,11 +61,7 @@ namespace Obsalin.Tests
             var frm = ClientCallTests.Ready();
             try
             {
-                frm.Cfg.IsSendMediaAsDocument = true;
-                frm.Cfg.IsSendAudioAsVoice = true;
-                frm.Cfg.IsSendVideoAsGif = true;
-                frm.Cfg.IsSendImageAsSticker = false;
-                frm.Cfg.IsSendVideoAsSticker = false;
+                Flags(frm, document: true, voice: true, gif: true);
                 int mark = Mark(frm, Budi), count = 0;
                 foreach (var entry in new[] { (121, 1), (122, 2), (123, 1), (124, 1), (125, 1), (126, 2), (127, 1), (128, 1) })
                 {
@@ -100,10 +105,7 @@ namespace Obsalin.Tests
             var frm = ClientCallTests.Ready();
             try
             {
-                frm.Cfg.IsSendMediaAsDocument = true;
-                frm.Cfg.IsSendVideoAsGif = true;
-                frm.Cfg.IsSendImageAsSticker = false;
-                frm.Cfg.IsSendVideoAsSticker = false;
+                Flags(frm, document: true, gif: true);
                 int mark = Mark(frm, Siti);
                 App.MsgQueues.Add(Queued("Campaign", "6281298765432", "Promo akhir tahun", "katalog.jpg", "promo.mp4"));
                 // The image follows the document flag; the GIF flag takes the video from it.
@@ -119,10 +121,7 @@ namespace Obsalin.Tests
             var frm = ClientCallTests.Ready();
             try
             {
-                frm.Cfg.IsSendMediaAsDocument = false;
-                frm.Cfg.IsSendVideoAsGif = false;
-                frm.Cfg.IsSendImageAsSticker = false;
-                frm.Cfg.IsSendVideoAsSticker = false;
+                Flags(frm);
                 int mark = Mark(frm, Budi);
                 App.MsgQueues.Add(Queued("OutboxCRM", "6281234567890", "Ini katalog kami", "katalog.jpg", "promo.mp4"));
                 Assert.Equal(new[] { "chat: Ini katalog kami", "image: ", "video: " }, WaitSent(frm, Budi, mark, 3));
