@@ -38,9 +38,8 @@ namespace Obsalin
         }
 
         /// <summary>
-        /// Downloads the address. The mime type is the answer's own; an answer without one, or with
-        /// only octet-stream, takes the file name's. With no file name given, the address's last
-        /// part is the name.
+        /// Downloads the address. The mime type is the answer's own, else the file name's. With no
+        /// file name given, the address's last part is the name.
         /// </summary>
         public async Task<MessageMedia> fromUrl(string url, object options = null, string filename = null)
         {
@@ -49,8 +48,7 @@ namespace Obsalin
             {
                 response.EnsureSuccessStatusCode();
                 string name = string.IsNullOrEmpty(filename) ? Uri.UnescapeDataString(new Uri(url).Segments.Last()) : filename;
-                string type = response.Content.Headers.ContentType?.MediaType;
-                if (type == null || type == "application/octet-stream") type = MimeTypes.GetMimeType(name);
+                string type = response.Content.Headers.ContentType?.MediaType ?? MimeTypes.GetMimeType(name);
                 return new MessageMedia(FrmPlugin, type, Convert.ToBase64String(await response.Content.ReadAsByteArrayAsync()), name);
             }
         }
