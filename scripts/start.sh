@@ -1,15 +1,8 @@
 #!/usr/bin/env bash
-# Starts RabbitMQ when it is not running and the stand-in server, builds the program and shows
+# Starts RabbitMQ and the stand-in server (scripts/server.sh), builds the program and shows
 # its window on the current DISPLAY, or in a virtual X display when there is none.
 set -euo pipefail
 cd "$(dirname "$0")/.."
-if ! rabbitmqctl -q status >/dev/null 2>&1; then
-  rabbitmq-server -detached
-  for _ in $(seq 30); do
-    rabbitmqctl -q await_startup >/dev/null 2>&1 && break
-    sleep 1
-  done
-fi
 bash scripts/server.sh
 dotnet build src -c Release -nologo -v q
 cd src/bin/Release/net48
