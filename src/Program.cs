@@ -19,6 +19,7 @@ namespace Obsalin
             Application.ThreadException += (sender, e) => App.Debug(e.Exception.Message, "Error");
             App.Load();
             Application.Run(new FrmMain());
+            WhatsappQueue.Stop();
         }
     }
 }

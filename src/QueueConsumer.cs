@@ -20,6 +20,18 @@ namespace Obsalin
         public string QueueName => App.Queue_WhatsApp + "-" + App.Cfg.Rabbit_Domain;
 
         /// <summary>
+        /// The broker of the settings.
+        /// </summary>
+        public static ConnectionFactory Factory() => new ConnectionFactory()
+        {
+            HostName = App.Cfg.Rabbit_HostName,
+            Port = App.Rabbit_Port,
+            UserName = App.Rabbit_UserName,
+            Password = App.Rabbit_Password,
+            VirtualHost = AppConfig.Config["Rabbit:VHost"]
+        };
+
+        /// <summary>
         /// Every account window calls this when shown; only the first call connects.
         /// </summary>
         public void Start()
@@ -27,15 +39,7 @@ namespace Obsalin
             if (channel != null && channel.IsOpen) return;
             try
             {
-                var factory = new ConnectionFactory()
-                {
-                    HostName = App.Cfg.Rabbit_HostName,
-                    Port = App.Rabbit_Port,
-                    UserName = App.Rabbit_UserName,
-                    Password = App.Rabbit_Password,
-                    VirtualHost = AppConfig.Config["Rabbit:VHost"]
-                };
-                connection = factory.CreateConnection();
+                connection = Factory().CreateConnection();
                 channel = connection.CreateModel();
                 var argm = new Dictionary<string, object> { { "x-message-ttl", App.RabbitExpired } };
                 channel.QueueDeclare(QueueName, durable: true, exclusive: false, autoDelete: false, argm);
@@ -60,6 +64,24 @@ namespace Obsalin
             {
                 App.Debug("WhatsappQueue : " + ex.Message, "Error");
             }
+        }
+
+        /// <summary>
+        /// Closes the connection when the program ends: its thread, left open, keeps the process
+        /// from exiting.
+        /// </summary>
+        public void Stop()
+        {
+            try
+            {
+                connection?.Close();
+            }
+            catch (Exception ex)
+            {
+                App.Debug("WhatsappQueue : " + ex.Message, "Error");
+            }
+            connection = null;
+            channel = null;
         }
     }
 }
