@@ -4,6 +4,7 @@
  */
 using System;
 using System.Threading.Tasks;
+using Newtonsoft.Json;
 
 namespace Obsalin
 {
@@ -32,9 +33,28 @@ namespace Obsalin
             Channel = channel;
         }
 
-        public Task<Rs> BotInit()
+        /// <summary>
+        /// Posts the bot's settings with its user name and password to the engine's init address;
+        /// the engine answers with Output, or with IsError and ErrMsg. An engine that cannot be
+        /// reached or answers with an HTTP error gives IsError with the step and the text.
+        /// </summary>
+        public async Task<Rs> BotInit()
         {
-            throw new NotImplementedException();
+            int Step = 0;
+            try
+            {
+                Step = 1;
+                var body = new { Name, Engine, BotChannel, Username, Password, Options, Channel };
+                Step = 2;
+                string answer = await ApiHelper.PostAsync(Endpoint + "init", body);
+                return JsonConvert.DeserializeObject<Rs>(answer);
+            }
+            catch (Exception ex)
+            {
+                Rs Hasil = new Rs();
+                Hasil.Error($"BotInit step {Step} : {ex.Message}");
+                return Hasil;
+            }
         }
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the CRM server behind App.Cfg.BaseUrl (the Api and ApiHelper calls): script assets,
 // lists and their members, plugin settings, contact and product saves, the QR code per account,
-// the subscription check of an unpaid trial account, campaign reports, uploads and the file/ and
-// upload/ downloads. The state starts as a copy of data/crm.json and is kept in state/crm.json.
+// the subscription check of an unpaid trial account, campaign reports, uploads, the file/ and
+// upload/ downloads, and the chatbot engine's sign-in under bot/. The state starts as a copy of data/crm.json and is kept in state/crm.json.
 'use strict';
 const path = require('path');
 const fs = require('fs');
@@ -118,6 +118,10 @@ const routes = {
     return ok(null);
   },
   'Inbox/UploadFile/ConvertBase64ToFile': upload,
+  // Chatbot.BotInit: the bot's user name and password must be the engine's.
+  'bot/init': (q) => (q.Username === db.bot.Username && q.Password === db.bot.Password
+    ? { IsError: false, ErrMsg: '', Output: `${q.Name} (${q.Engine}) is ready on ${q.BotChannel}.` }
+    : error(`Bot ${q.Name} : wrong user name or password.`)),
 };
 
 // The types of the files the stand-in serves; others go as octet-stream.
