@@ -383,7 +383,7 @@ namespace Obsalin
                     if (FrmPlugin.LastMessage != null)
                     {
                         Message oldMessage = new Message(FrmPlugin, FrmPlugin.LastMessage);
-                        if (message.id == oldMessage.id) FrmPlugin.RevokedMessage = oldMessage;
+                        if (message.id._serialized == oldMessage.id._serialized) FrmPlugin.RevokedMessage = oldMessage;
                     }
 
                     Step = 6;
