@@ -1,7 +1,7 @@
 /*
  * Sending after READY on the WhatsApp Web stand-in: the test menu, campaign and CRM messages taken
  * from App.MsgQueues through the outbox or at once, the saved outbox of a closed window, and a send
- * that fails with its campaign report.
+ * that fails with its campaign report and its record on the web queue.
  */
 using System;
 using System.Collections.Generic;
@@ -18,19 +18,19 @@ namespace Obsalin.Tests
         private const string Budi = "6281234567890@c.us", Siti = "6281298765432@c.us";
 
         /// <summary>Counts the messages I have sent to the chat on the page.</summary>
-        private static int Mark(FrmWhatsApp frm, string chatId) => Sent(frm, chatId, 0).Count;
+        internal static int Mark(FrmWhatsApp frm, string chatId) => Sent(frm, chatId, 0).Count;
 
         /// <summary>
         /// The messages I sent to the chat after the mark, each as its type (" gif" added for a GIF)
         /// and its caption, card name, place or text.
         /// </summary>
-        private static List<string> Sent(FrmWhatsApp frm, string chatId, int mark) =>
+        internal static List<string> Sent(FrmWhatsApp frm, string chatId, int mark) =>
             ClientCallTests.Page(frm, "window.Store.Msg.getModelsArray()" +
                 $".filter(m => m.id.fromMe && m.id.remote === '{chatId}').slice({mark})" +
                 ".map(m => m.type + (m.isGif ? ' gif' : '') + ': ' + (m.caption || m.vcardFormattedName || m.loc || m.body || ''))")
             .ToObject<List<string>>();
 
-        private static List<string> WaitSent(FrmWhatsApp frm, string chatId, int mark, int count)
+        internal static List<string> WaitSent(FrmWhatsApp frm, string chatId, int mark, int count)
         {
             // A reload of the page may be under way.
             Dialogs.Pump(() => { try { return Sent(frm, chatId, mark).Count >= count; } catch (Exception) { return false; } }, 60000);
@@ -46,7 +46,7 @@ namespace Obsalin.Tests
             frm.Cfg.IsSendImageAsSticker = frm.Cfg.IsSendVideoAsSticker = false;
         }
 
-        private static RabbitMsg Queued(string source, string toId, string body, params string[] files) => new RabbitMsg
+        internal static RabbitMsg Queued(string source, string toId, string body, params string[] files) => new RabbitMsg
         {
             Source = source,
             ToId = toId,
@@ -170,6 +170,7 @@ namespace Obsalin.Tests
             var frm = ClientCallTests.Ready();
             try
             {
+                RabbitTests.PurgeWebQueue();
                 Assert.Equal("Terima kasih", Dialogs.Await(frm.sendMessage(Budi, "Terima kasih", null, 4201, 11, 1)).body);
                 Assert.Null(Dialogs.Await(frm.sendMessage("6289999999999@c.us", "Halo", null, 4202, 12, 1)));
                 var reports = JObject.Parse(File.ReadAllText(Path.Combine(Dialogs.Root(), "stubs/server/state/crm.json")))["reports"];
@@ -178,6 +179,9 @@ namespace Obsalin.Tests
 
                 Assert.Null(Dialogs.Await(frm.sendMessage(Budi, null)));
                 Assert.Contains(frm.DataLog.ToList(), l => l.Category == "Error" && l.Message.StartsWith($"sendMessage '{Budi}' step 4 : "));
+                RabbitMsg failed = RabbitTests.Published(m => m.Source == "Failed");
+                Assert.Equal(("Account", "6281234567890", 1L), (failed.Cmd, failed.ToId, failed.Detail.ProcessBy));
+                Assert.StartsWith($"sendMessage '{Budi}' step 4 : ", failed.Detail.Subject);
             }
             finally { frm.Stop(); }
         }
