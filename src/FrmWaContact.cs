@@ -625,7 +625,7 @@ namespace Obsalin
                             LstTextMsgFinal.Add(textMessage.Replace("{name}", idnama.Nama));
                         }
                         
-                        List<IdNama> SendToIds = new List<IdNama> { idnama };
+                        List<IdNama> SendToIds = new List<IdNama> { new IdNama(strId, idnama.Nama) };
                         // One outbox entry per contact, so each personalised text goes to exactly
                         // one recipient; the files are shared.
                         FrmPlugin.Outbox.AddMessage(SendToIds, LstTextMsgFinal, lFiles, IsBroadcast, IsAddToCampaign, 0L, 0L, 0L);
