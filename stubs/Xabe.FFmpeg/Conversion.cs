@@ -1,11 +1,12 @@
 /*
- * Stand-in for Xabe.FFmpeg, whose licence rules the real package out; the later issue makes Start
- * build the ffmpeg command line from what was stored here and run Debian's ffmpeg.
+ * Stand-in for Xabe.FFmpeg, whose licence rules the real package out; Start builds the ffmpeg
+ * command line from what was stored here and runs Debian's ffmpeg.
  * Holds the conversion builder: IConversion (streams, extra parameters before or after the inputs,
  * the output file, Start), its one implementation, ParameterPosition and IConversionResult.
  */
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 
 namespace Xabe.FFmpeg
@@ -46,6 +47,10 @@ namespace Xabe.FFmpeg
     {
     }
 
+    internal sealed class ConversionResult : IConversionResult
+    {
+    }
+
     internal sealed class Conversion : IConversion
     {
         internal readonly List<IStream> Streams = new List<IStream>();
@@ -76,9 +81,28 @@ namespace Xabe.FFmpeg
             return this;
         }
 
-        public Task<IConversionResult> Start()
+        /// <summary>
+        /// ffmpeg -y -hide_banner -loglevel error, each input file once (-i), each stream mapped
+        /// (-map input:index) with its codec (-c:n), the PostInput parameters word by word, the
+        /// output file.
+        /// </summary>
+        public async Task<IConversionResult> Start()
         {
-            throw new NotImplementedException("Xabe.FFmpeg stand-in: Start is not implemented yet.");
+            List<string> inputs = Streams.Cast<MediaStream>().Select(s => s.Path).Distinct().ToList();
+            var words = new List<string> { "-y", "-hide_banner", "-loglevel", "error" };
+            foreach (string input in inputs)
+                words.AddRange(new[] { "-i", input });
+            for (int n = 0; n < Streams.Count; n++)
+            {
+                var stream = (MediaStream)Streams[n];
+                words.AddRange(new[] { "-map", $"{inputs.IndexOf(stream.Path)}:{stream.Index}" });
+                if (stream.Codec != null) words.AddRange(new[] { $"-c:{n}", stream.Codec });
+            }
+            foreach (var parameter in Parameters.Where(p => p.Value == ParameterPosition.PostInput))
+                words.AddRange(parameter.Key.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
+            words.Add(OutputPath.Replace('\\', '/'));
+            await FFmpeg.Run(FFmpeg.FFmpegExecutableName, string.Join(" ", words.Select(FFmpeg.Quote))).ConfigureAwait(false);
+            return new ConversionResult();
         }
     }
 }

@@ -1,5 +1,5 @@
 /*
- * Stand-in for Xabe.FFmpeg, whose licence rules the real package out; the later issue fills these
+ * Stand-in for Xabe.FFmpeg, whose licence rules the real package out; GetMediaInfo fills these
  * from ffprobe's output.
  * Holds what probing a file gives: IMediaInfo with its video and audio streams, the stream
  * interfaces (a stream can be given the codec to encode it with) and the codec names used.
@@ -52,5 +52,38 @@ namespace Xabe.FFmpeg
     public enum AudioCodec
     {
         aac,
+    }
+
+    internal sealed class MediaInfo : IMediaInfo
+    {
+        internal readonly List<IVideoStream> Videos = new List<IVideoStream>();
+        internal readonly List<IAudioStream> Audios = new List<IAudioStream>();
+
+        public IEnumerable<IVideoStream> VideoStreams => Videos;
+
+        public IEnumerable<IAudioStream> AudioStreams => Audios;
+    }
+
+    /// <summary>
+    /// Stream number Index of the file Path, with the codec (its ffmpeg name) to encode it with,
+    /// if one was set.
+    /// </summary>
+    internal sealed class MediaStream : IVideoStream, IAudioStream
+    {
+        internal string Path;
+        internal int Index;
+        internal string Codec;
+
+        public IVideoStream SetCodec(VideoCodec codec)
+        {
+            Codec = codec.ToString();
+            return this;
+        }
+
+        public IAudioStream SetCodec(AudioCodec codec)
+        {
+            Codec = codec.ToString();
+            return this;
+        }
     }
 }
