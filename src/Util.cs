@@ -150,7 +150,6 @@ namespace Obsalin
                     .AddParameter("-preset default", ParameterPosition.PostInput)
                     .AddParameter("-an", ParameterPosition.PostInput)
                     .AddParameter("-vsync 0", ParameterPosition.PostInput)
-                    .AddParameter("-s 512:512", ParameterPosition.PostInput)
                     .SetOutput(outputFile)
                     .Start();
 
