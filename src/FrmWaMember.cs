@@ -813,7 +813,7 @@ namespace Obsalin
                             // applies only to the caption, so a null name removes the placeholder.
                             Messages.Add(item.Replace("{name}", sel.Nama));
                         }
-                        var ls = new List<IdNama>() { sel };
+                        var ls = new List<IdNama>() { new IdNama(ToUser, sel.Nama) };
                         // Each recipient is queued separately with a one-entry list, and all share
                         // the same attachments and flags.
                         FrmPlugin.Outbox.AddMessage(ls, Messages, datasAtc, isPreview, isVcard);
