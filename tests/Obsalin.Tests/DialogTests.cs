@@ -20,9 +20,10 @@ namespace Obsalin.Tests
     {
         private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
 
-        private static T Field<T>(Form dialog, string name) => (T)dialog.GetType().GetField(name, Private).GetValue(dialog);
+        internal static T Field<T>(Form dialog, string name) => (T)dialog.GetType().GetField(name, Private).GetValue(dialog);
 
-        private static void Handler(Form dialog, string name, EventArgs e = null) =>
+        /// <summary>Runs the dialog's event handler as its control would.</summary>
+        internal static void Handler(Form dialog, string name, EventArgs e = null) =>
             dialog.GetType().GetMethod(name, Private).Invoke(dialog, new object[] { dialog, e ?? EventArgs.Empty });
 
         private static DataGridView Grid(Form dialog) => Field<DataGridView>(dialog, "Grid1");
@@ -38,7 +39,7 @@ namespace Obsalin.Tests
             return Grid(dialog).Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["cId"].Value).ToList();
         }
 
-        private static void Tick(Form dialog, params string[] ids)
+        internal static void Tick(Form dialog, params string[] ids)
         {
             foreach (DataGridViewRow row in Grid(dialog).Rows)
                 if (ids.Contains((string)row.Cells["cId"].Value)) row.Cells["X"].Value = true;

@@ -22,12 +22,6 @@ namespace Obsalin.Tests
         private const string Team = "120363000000000001@g.us", Unregistered = "6289999999999";
         private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
 
-        private static T Field<T>(object form, string name) => (T)form.GetType().GetField(name, Private).GetValue(form);
-
-        /// <summary>Runs the form's event handler as its control would.</summary>
-        private static void Handle(Form form, string handler, EventArgs e = null) =>
-            form.GetType().GetMethod(handler, Private).Invoke(form, new object[] { form, e ?? EventArgs.Empty });
-
         private static List<GroupParticipant> People(params string[] numbers) =>
             numbers.Select(n => new GroupParticipant { id = new IdWa { server = "c.us", user = n, _serialized = n + "@c.us" } }).ToList();
 
@@ -36,8 +30,8 @@ namespace Obsalin.Tests
         {
             var dlg = new FrmWaMember(frm, participants);
             dlg.Show();
-            Dialogs.Pump(() => Field<List<DataGroupMember>>(dlg, "members") != null && !Field<Timer>(dlg, "TimerExtract").Enabled
-                && !Field<UIProcessBar>(dlg, "Progress2").Visible, 60000);
+            Dialogs.Pump(() => DialogTests.Field<List<DataGroupMember>>(dlg, "members") != null && !DialogTests.Field<Timer>(dlg, "TimerExtract").Enabled
+                && !DialogTests.Field<UIProcessBar>(dlg, "Progress2").Visible, 60000);
             return dlg;
         }
 
@@ -57,19 +51,14 @@ namespace Obsalin.Tests
             finally { frm.Stop(); }
         }
 
-        private static List<DataGridViewRow> Rows(Form dlg) => Field<UIDataGridView>(dlg, "Grid1").Rows.Cast<DataGridViewRow>().ToList();
+        private static List<DataGridViewRow> Rows(Form dlg) => DialogTests.Field<UIDataGridView>(dlg, "Grid1").Rows.Cast<DataGridViewRow>().ToList();
 
         private static List<string> Shown(FrmWaMember dlg) => Rows(dlg).Select(r => (string)r.Cells["cId"].Value).ToList();
 
-        private static void Tick(FrmWaMember dlg, params string[] numbers)
-        {
-            foreach (var row in Rows(dlg).Where(r => numbers.Contains((string)r.Cells["cId"].Value))) row.Cells["X"].Value = true;
-        }
-
         private static void Search(FrmWaMember dlg, string text)
         {
-            Field<UITextBox>(dlg, "TxtCari").Text = text;
-            Handle(dlg, "CmdCari_Click");
+            DialogTests.Field<UITextBox>(dlg, "TxtCari").Text = text;
+            DialogTests.Handler(dlg, "CmdCari_Click");
         }
 
         private static bool LoggedSince(FrmWhatsApp frm, int mark, string text) => frm.DataLog.ToList().Skip(mark).Any(l => l.Message.Contains(text));
@@ -90,9 +79,9 @@ namespace Obsalin.Tests
                 Assert.True((bool)budi.Cells["cIsMyContact"].Value);
                 Assert.True((bool)budi.Cells["cIsAdmin"].Value);
 
-                Handle(dlg, "FltAdmin_Click");
+                DialogTests.Handler(dlg, "FltAdmin_Click");
                 Assert.Equal(new[] { Me, Budi }, Shown(dlg));
-                Handle(dlg, "FltSuperAdmin_Click");
+                DialogTests.Handler(dlg, "FltSuperAdmin_Click");
                 Assert.Equal(new[] { Me }, Shown(dlg));
                 Assert.Equal(CT.Current.GroupMembers + " : 1", dlg.Text);
             });
@@ -110,16 +99,16 @@ namespace Obsalin.Tests
                 Search(dlg, "62813");
                 Assert.Equal(new[] { Toko, Spam, Andi, Joko }, Shown(dlg));
 
-                Handle(dlg, "FltMyContact_Click");
+                DialogTests.Handler(dlg, "FltMyContact_Click");
                 Assert.Equal(new[] { Joko }, Shown(dlg));
                 Search(dlg, "");
                 Assert.Equal(new[] { Budi, Siti, Joko }, Shown(dlg));
-                Handle(dlg, "FltBusiness_Click");
+                DialogTests.Handler(dlg, "FltBusiness_Click");
                 Assert.Empty(Shown(dlg));
-                Handle(dlg, "FltMyContact_Click");
+                DialogTests.Handler(dlg, "FltMyContact_Click");
                 Assert.Equal(new[] { Toko }, Shown(dlg));
-                Handle(dlg, "FltBusiness_Click");
-                Handle(dlg, "FltBlocked_Click");
+                DialogTests.Handler(dlg, "FltBusiness_Click");
+                DialogTests.Handler(dlg, "FltBlocked_Click");
                 Assert.Equal(new[] { Spam }, Shown(dlg));
             }, People(Budi, Siti, Toko, Spam, Andi, Joko));
         }
@@ -129,23 +118,23 @@ namespace Obsalin.Tests
         {
             InMembers((frm, dlg) =>
             {
-                Handle(dlg, "CmdActSelectAll_Click");
-                Assert.All(Field<List<DataGroupMember>>(dlg, "datas"), d => Assert.True(d.Chk));
-                Handle(dlg, "CmdActDeselectAll_Click");
+                DialogTests.Handler(dlg, "CmdActSelectAll_Click");
+                Assert.All(DialogTests.Field<List<DataGroupMember>>(dlg, "datas"), d => Assert.True(d.Chk));
+                DialogTests.Handler(dlg, "CmdActDeselectAll_Click");
                 using (var dialogs = new Dialogs(f => f.DialogResult = DialogResult.OK))
                 {
-                    Handle(dlg, "CmdActSendMessage_Click");
+                    DialogTests.Handler(dlg, "CmdActSendMessage_Click");
                     Assert.Equal(new[] { "ObsaLin Desktop" }, dialogs.Titles);
                 }
 
-                Tick(dlg, Budi, Siti);
+                DialogTests.Tick(dlg, Budi, Siti);
                 int budi = SendTests.Mark(frm, Budi + "@c.us"), siti = SendTests.Mark(frm, Siti + "@c.us");
                 using (new Dialogs(f =>
                 {
                     f.Controls.Find("TxtMessage", true)[0].Text = "Halo {name}\r\n\r\nSalam";
                     f.DialogResult = DialogResult.OK;
                 }))
-                    Handle(dlg, "CmdActSendMessage_Click");
+                    DialogTests.Handler(dlg, "CmdActSendMessage_Click");
 
                 Assert.Equal(new[] { "chat: Halo Budi Santoso", "chat: Salam" }, SendTests.WaitSent(frm, Budi + "@c.us", budi, 2));
                 Assert.Equal(new[] { "chat: Halo Siti Rahma", "chat: Salam" }, SendTests.WaitSent(frm, Siti + "@c.us", siti, 2));
@@ -157,7 +146,7 @@ namespace Obsalin.Tests
         {
             InMembers((frm, dlg) =>
             {
-                Handle(dlg, "Grid1_CellDoubleClick", new DataGridViewCellEventArgs(3, 2));
+                DialogTests.Handler(dlg, "Grid1_CellDoubleClick", new DataGridViewCellEventArgs(3, 2));
                 Dialogs.Pump(() => (string)ClientCallTests.Page(frm, "window.Store.Cmd.chat") == Siti + "@c.us");
             });
         }
@@ -169,11 +158,11 @@ namespace Obsalin.Tests
             {
                 using (var dialogs = new Dialogs(f => f.DialogResult = DialogResult.OK))
                 {
-                    Handle(dlg, "CmdAddToList_Click");
+                    DialogTests.Handler(dlg, "CmdAddToList_Click");
                     Assert.Equal(new[] { "ObsaLin Desktop" }, dialogs.Titles);
                 }
 
-                Tick(dlg, Budi, Siti);
+                DialogTests.Tick(dlg, Budi, Siti);
                 int known = Dialogs.Await(new Api().GetListLink("1")).Data.Count(l => l.IdExt == Budi + "@c.us" || l.IdExt == Siti + "@c.us");
                 Func<string, int> save = total =>
                 {
@@ -184,7 +173,7 @@ namespace Obsalin.Tests
                         f.DialogResult = DialogResult.OK;
                     }))
                     {
-                        Handle(dlg, "CmdAddToList_Click");
+                        DialogTests.Handler(dlg, "CmdAddToList_Click");
                         Dialogs.Pump(() => LoggedSince(frm, mark, "Save to ObsaLin : " + total));
                     }
                     return mark;
@@ -204,7 +193,7 @@ namespace Obsalin.Tests
             {
                 Func<string[]> files = () => Directory.GetFiles(App.PathTemp, "DataGroupMemberExport-*.xlsx");
                 foreach (string old in files()) File.Delete(old);
-                Handle(dlg, "CmdActExport_Click");
+                DialogTests.Handler(dlg, "CmdActExport_Click");
                 Dialogs.Pump(() => files().Length == 1);
                 var rows = MiniExcelLibs.MiniExcel.Query(files()[0], useHeaderRow: true).Cast<IDictionary<string, object>>().ToList();
                 Assert.Equal(new[] { Me, Budi, Siti }, rows.Select(r => (string)r["id"]));
@@ -215,7 +204,7 @@ namespace Obsalin.Tests
                 string answer = null;
                 using (var dialogs = new Dialogs(f => { answer = Message(f); f.DialogResult = DialogResult.No; }))
                 {
-                    Handle(many, "CmdActExport_Click");
+                    DialogTests.Handler(many, "CmdActExport_Click");
                     Dialogs.Pump(() => dialogs.Titles.Count > 0);
                     Assert.Equal(new[] { "ObsaLin Desktop" }, dialogs.Titles);
                 }
@@ -257,8 +246,8 @@ namespace Obsalin.Tests
             {
                 var rows = Validate(frm, v =>
                 {
-                    Field<UIRadioButtonGroup>(v, "uiRadioButtonGroup1").SelectedIndex = 1;
-                    Field<UIRichTextBox>(v, "inputNoHp").Text = $"{Budi}\n{Unregistered}\n{Joko}";
+                    DialogTests.Field<UIRadioButtonGroup>(v, "uiRadioButtonGroup1").SelectedIndex = 1;
+                    DialogTests.Field<UIRichTextBox>(v, "inputNoHp").Text = $"{Budi}\n{Unregistered}\n{Joko}";
                 });
                 Assert.Equal(new[] { $"{Budi} {Budi} True", $"{Unregistered} {Unregistered} False", $"{Joko} {Joko} True" }, rows);
             }
@@ -275,7 +264,7 @@ namespace Obsalin.Tests
                 Func<string, bool> registered = id => (bool)ClientCallTests.Page(frm, $"!!window.Store.Contact.get('{id.Replace("@c.us", "")}@c.us')");
                 var rows = Validate(frm, v =>
                 {
-                    var lists = Field<UIComboTreeView>(v, "SaveToList");
+                    var lists = DialogTests.Field<UIComboTreeView>(v, "SaveToList");
                     Dialogs.Pump(() => lists.Nodes.Count > 0);
                     lists.Nodes["1"].Checked = lists.Nodes["2"].Checked = true;
                 });
@@ -300,10 +289,10 @@ namespace Obsalin.Tests
                     All(f).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
                     All(f).OfType<Button>().First(b => b.Text.Replace("&", "") == "Open").PerformClick();
                 }))
-                    Handle(v, "btnImport_Click");
-                var input = Field<UIRichTextBox>(v, "inputNoHp");
+                    DialogTests.Handler(v, "btnImport_Click");
+                var input = DialogTests.Field<UIRichTextBox>(v, "inputNoHp");
                 Assert.Equal(2, input.Lines.Count(l => l != ""));
-                Handle(v, "btnFixNumber_Click");
+                DialogTests.Handler(v, "btnFixNumber_Click");
                 Assert.Equal(new[] { Budi, Siti }, input.Lines);
             }
             finally
