@@ -281,6 +281,9 @@ namespace Obsalin.Tests
             var frm = new FrmWhatsApp(new Account { Id = "1", Code = "WA", Name = "Test #1" }, new FrmMain());
             string file = Path.Combine(Path.GetTempPath(), "numbers-" + Guid.NewGuid().ToString("N") + ".txt");
             File.WriteAllText(file, "+62 812-3456-7890\n\n0812 9876 5432\n");
+            // Mono's file dialog falls back to the desktop folder and refuses to open a file while
+            // that folder does not exist.
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
             var v = new FrmWaValidator(frm.Cfg, frm);
             try
             {
