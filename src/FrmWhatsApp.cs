@@ -609,7 +609,7 @@ namespace Obsalin
                 List<TreeNode> allNodes = TreeviewHelper.GetAllNodes(this.Aside);
                 foreach (TreeNode node in allNodes)
                 {
-                    if (node.Tag.ToString() == NodeTag) this.Aside.SetNodeTipsText(node, Nilai);
+                    if (node.Tag?.ToString() == NodeTag) this.Aside.SetNodeTipsText(node, Nilai);
                 }
             }
             catch (Exception ex)

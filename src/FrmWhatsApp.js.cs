@@ -600,7 +600,7 @@ namespace Obsalin
                             this.Emit (Obsalin.Events.QR_RECEIVED, base64Qr);
 
                             Step = 5;
-                            AddLog (BaseConfig<CT>.Current.WaitReady + "...", "Info");
+                            AddLog (BaseConfig<CT>.Current.WaitReady.Replace("{ToolCode}", this.ToolCode) + "...", "Info");
                             var introImgSelector2 = await WebView2Helper.FindElementSafe(Driver,
                                     INTRO_IMG_SELECTOR, false);
                             // Without the logo, AUTHENTICATION_FAILURE is emitted and
