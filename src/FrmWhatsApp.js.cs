@@ -324,7 +324,8 @@ namespace Obsalin
         /// <summary>
         /// Sends at most one item from LstSendMessage per tick, so the timer interval sets the
         /// sending rate. Media items get options by MIME type with the same rules as the campaign
-        /// path. Every other item is treated as WaSendMessage. Exceptions are swallowed, and
+        /// path. Every other item is treated as WaSendMessage. The item's campaign ids go with it to
+        /// sendMessage, which reports the campaign. Exceptions are swallowed, and
         /// finally restarts the timer unless the form is stopped.
         /// </summary>
         public async void OnTimerSendMessage(object sender, EventArgs e)
@@ -400,14 +401,14 @@ namespace Obsalin
                                 break;
                         }
                         options.caption = sm.Caption;
-                        var msgHasil = await this.sendMessage(sm.ToId, media, options);
+                        var msgHasil = await this.sendMessage(sm.ToId, media, options, sm.CampaignId, sm.CampaignResultId, sm.ProcessBy);
                     }
                     else
                     {
                         WaSendMessage sm = (WaSendMessage)msg;
                         // A text item is sent with its own Options unchanged; the configuration
                         // flags apply only to media.
-                        var msgHasil = await this.sendMessage(sm.ToId, sm.Message, sm.Options);
+                        var msgHasil = await this.sendMessage(sm.ToId, sm.Message, sm.Options, sm.CampaignId, sm.CampaignResultId, sm.ProcessBy);
                     }
                 }
             }

@@ -11,6 +11,9 @@ namespace Obsalin
         public string ToId { get; set; } //A string that identifies for whom the message was intended if it contains to
         public string Message { get; set; } // A string containing the message that was sent
         public MessageSendOptions Options { get; set; } // A Object that has more options on how to process the message before sending it
+        public long CampaignId { get; set; } // The campaign, its result and its sender account that sendMessage reports to, 0 when the message belongs to none
+        public long CampaignResultId { get; set; }
+        public long ProcessBy { get; set; }
 
         /// <summary>
         /// Leaves ToId, Message and Options null until they are assigned.
@@ -37,6 +40,9 @@ namespace Obsalin
         public string Filename { get; set; } // A string containing the path to the media that was sent
         public string Caption { get; set; } // A string containing the caption, the term caption is used in WhatsApp, but it could be just 'Text' in other platforms
         public MessageSendOptions Options { get; set; } // A Object that has more options on how to process the media before sending it
+        public long CampaignId { get; set; } // As for WaSendMessage
+        public long CampaignResultId { get; set; }
+        public long ProcessBy { get; set; }
 
         public WaSendMedia()
         {

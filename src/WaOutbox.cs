@@ -36,7 +36,8 @@ namespace Obsalin
 
         /// <summary>
         /// When the window's send queue is empty, the first item goes there: for each recipient its
-        /// texts as WaSendMessage, then its files as WaSendMedia with their captions.
+        /// texts as WaSendMessage, then its files as WaSendMedia with their captions, each with the
+        /// item's campaign ids. The saved outbox then no longer holds the item.
         /// </summary>
         private void HandOver()
         {
@@ -49,9 +50,10 @@ namespace Obsalin
             }
             foreach (IdNama id in item.Ids)
             {
-                foreach (string text in item.Messages) FrmPlugin.LstSendMessage.Enqueue(new WaSendMessage(id.Id, text, null));
-                foreach (ObsalinFile file in item.Files) FrmPlugin.LstSendMessage.Enqueue(new WaSendMedia(id.Id, file.Filename, file.Caption, null));
+                foreach (string text in item.Messages) FrmPlugin.LstSendMessage.Enqueue(new WaSendMessage(id.Id, text, null) { CampaignId = item.CampaignId, CampaignResultId = item.CampaignResultId, ProcessBy = item.ProcessBy });
+                foreach (ObsalinFile file in item.Files) FrmPlugin.LstSendMessage.Enqueue(new WaSendMedia(id.Id, file.Filename, file.Caption, null) { CampaignId = item.CampaignId, CampaignResultId = item.CampaignResultId, ProcessBy = item.ProcessBy });
             }
+            Save(Enumerable.Empty<Outbox>());
             LoadData();
         }
 
@@ -95,6 +97,7 @@ namespace Obsalin
         public void AddMessage(Outbox item)
         {
             lock (Items) Items.Add(item);
+            Save(Enumerable.Empty<Outbox>());
             LoadData();
         }
 
@@ -105,20 +108,31 @@ namespace Obsalin
         }
 
         /// <summary>
-        /// Stops the worker and writes the items not sent yet to the account's .obsalin file,
-        /// encrypted with the key that READY decrypts it with: first what waits in the window's send
-        /// queue, one item per text or file, then the items not handed over.
+        /// Stops the worker and saves the items not sent yet: first what waits in the window's send
+        /// queue, one item per text or file with its campaign ids, then the items not handed over.
         /// </summary>
         public void Stop()
         {
             StopWorker();
-            IEnumerable<Outbox> queued = FrmPlugin.LstSendMessage.Cast<object>().Select(x => x is WaSendMedia media
-                ? new Outbox { Ids = { new IdNama(media.ToId, "") }, Files = { new ObsalinFile { Filename = media.Filename, Caption = media.Caption } } }
-                : new Outbox { Ids = { new IdNama(((WaSendMessage)x).ToId, "") }, Messages = { ((WaSendMessage)x).Message } });
-            string json;
-            lock (Items) json = JsonConvert.SerializeObject(queued.Concat(Items));
+            Save(FrmPlugin.LstSendMessage.Cast<dynamic>().Select(x => new Outbox
+            {
+                Ids = { new IdNama(x.ToId, "") },
+                Messages = x is WaSendMedia ? new List<string>() : new List<string> { x.Message },
+                Files = x is WaSendMedia ? new List<ObsalinFile> { new ObsalinFile { Filename = x.Filename, Caption = x.Caption } } : new List<ObsalinFile>(),
+                CampaignId = x.CampaignId,
+                CampaignResultId = x.CampaignResultId,
+                ProcessBy = x.ProcessBy,
+            }));
+        }
+
+        /// <summary>
+        /// Writes the queued items and the items not handed over to the account's .obsalin file,
+        /// encrypted with the key that READY decrypts it with, so the file follows the outbox.
+        /// </summary>
+        private void Save(IEnumerable<Outbox> queued)
+        {
             string path = App.PathSessions + FrmPlugin.Account.Code + "-" + FrmPlugin.Account.Id + ".obsalin";
-            File.WriteAllText(path, Cmd.Encrypt(json, "SESSION_DECRYPTION_KEY_PLACEHOLDER"));
+            lock (Items) File.WriteAllText(path, Cmd.Encrypt(JsonConvert.SerializeObject(queued.Concat(Items)), "SESSION_DECRYPTION_KEY_PLACEHOLDER"));
         }
     }
 }

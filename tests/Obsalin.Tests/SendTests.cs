@@ -1,7 +1,7 @@
 /*
  * Sending after READY on the WhatsApp Web stand-in: the test menu, campaign and CRM messages taken
- * from App.MsgQueues through the outbox or at once, the saved outbox of a closed window, and a send
- * that fails with its campaign report and its record on the web queue.
+ * from App.MsgQueues through the outbox or at once with their campaign reports, the saved outbox of a
+ * closed window, and a send that fails before the script with its record on the web queue.
  */
 using System;
 using System.Collections.Generic;
@@ -44,6 +44,13 @@ namespace Obsalin.Tests
             frm.Cfg.IsSendAudioAsVoice = voice;
             frm.Cfg.IsSendVideoAsGif = gif;
             frm.Cfg.IsSendImageAsSticker = frm.Cfg.IsSendVideoAsSticker = false;
+        }
+
+        /// <summary>The campaign reports the stand-in server has recorded; none before it saves.</summary>
+        private static List<JToken> Reports()
+        {
+            string path = Path.Combine(Dialogs.Root(), "stubs/server/state/crm.json");
+            return File.Exists(path) ? JObject.Parse(File.ReadAllText(path))["reports"].ToList() : new List<JToken>();
         }
 
         internal static RabbitMsg Queued(string source, string toId, string body, params string[] files) => new RabbitMsg
@@ -106,11 +113,19 @@ namespace Obsalin.Tests
             try
             {
                 Flags(frm, document: true, gif: true);
-                int mark = Mark(frm, Siti);
+                int mark = Mark(frm, Siti), reported = Reports().Count;
                 App.MsgQueues.Add(Queued("Campaign", "6281298765432", "Promo akhir tahun", "katalog.jpg", "promo.mp4"));
                 // The image follows the document flag; the GIF flag takes the video from it.
                 Assert.Equal(new[] { "chat: Promo akhir tahun", "document: ", "video gif: " }, WaitSent(frm, Siti, mark, 3));
                 Assert.Empty(frm.Outbox.Items);
+
+                RabbitMsg unregistered = Queued("Campaign", "6289999999999", "Promo akhir tahun");
+                (unregistered.Data.Id, unregistered.Detail.Id) = (78, 6);
+                App.MsgQueues.Add(unregistered);
+                Dialogs.Pump(() => Reports().Count >= reported + 4, 60000);
+                // Each text and file of the campaign is reported, and the unknown chat as failed.
+                Assert.Equal(new[] { "77 5 1 Sent ", "77 5 1 Sent ", "77 5 1 Sent ", "78 6 1 Failed Sending message is failed" },
+                    Reports().Skip(reported).Select(r => $"{r["CampaignId"]} {r["CampaignResultId"]} {r["SenderAccountId"]} {r["Status"]} {r["Message"]}"));
             }
             finally { frm.Stop(); }
         }
@@ -137,7 +152,8 @@ namespace Obsalin.Tests
         {
             var frm = ClientCallTests.Ready();
             // A file the worker has handed to the send timer, and an item not handed over yet.
-            frm.LstSendMessage.Enqueue(new WaSendMedia(Budi, App.PathAssets + "Test\\test.pdf", "Brosur", null));
+            // The file belongs to a campaign, the item to no campaign.
+            frm.LstSendMessage.Enqueue(new WaSendMedia(Budi, App.PathAssets + "Test\\test.pdf", "Brosur", null) { CampaignId = 4201, CampaignResultId = 11, ProcessBy = 1 });
             frm.Outbox.AddMessage(new List<IdNama> { new IdNama(Budi, "Budi") }, new List<string> { "Pesan tertunda" }, new List<ObsalinFile>(), false, false);
             frm.Stop();
             Dialogs.Pump(() => !BrowserTests.BrowserRuns(App.PathSessions));
@@ -154,10 +170,17 @@ namespace Obsalin.Tests
                     BrowserTests.WaitReady(again);
                     Assert.Equal(new[] { "ObsaLin Desktop" }, dialogs.Titles);
                     Assert.Empty(again.Outbox.Items);
-                    int mark = Mark(again, Budi);
+                    int mark = Mark(again, Budi), reported = Reports().Count;
 
                     BrowserTests.Click(again, 143);
                     Assert.Equal(new[] { "document: Brosur", "chat: Pesan tertunda" }, WaitSent(again, Budi, mark, 2));
+                    Assert.Equal(2, dialogs.Titles.Count);
+                    Assert.Equal(new[] { "4201 11 1 Sent" }, Reports().Skip(reported).Select(r => $"{r["CampaignId"]} {r["CampaignResultId"]} {r["SenderAccountId"]} {r["Status"]}"));
+
+                    // The accepted items were handed over, so the next READY offers nothing.
+                    int readies = again.DataLog.ToList().Count(l => l.Message == CT.Current.StartListenBroadcast);
+                    BrowserTests.Click(again, 143);
+                    Dialogs.Pump(() => again.DataLog.ToList().Count(l => l.Message == CT.Current.StartListenBroadcast) > readies, 90000);
                     Assert.Equal(2, dialogs.Titles.Count);
                 }
                 finally { again.Stop(); }
@@ -165,18 +188,12 @@ namespace Obsalin.Tests
         }
 
         [Fact]
-        public void SendReportsTheCampaignAndASendThatFailsReportsFailed()
+        public void SendThatFailsBeforeTheScriptIsLoggedAndPublishedAsFailed()
         {
             var frm = ClientCallTests.Ready();
             try
             {
                 RabbitTests.PurgeWebQueue();
-                Assert.Equal("Terima kasih", Dialogs.Await(frm.sendMessage(Budi, "Terima kasih", null, 4201, 11, 1)).body);
-                Assert.Null(Dialogs.Await(frm.sendMessage("6289999999999@c.us", "Halo", null, 4202, 12, 1)));
-                var reports = JObject.Parse(File.ReadAllText(Path.Combine(Dialogs.Root(), "stubs/server/state/crm.json")))["reports"];
-                Assert.Equal("Sent", (string)reports.Last(r => (long)r["CampaignId"] == 4201)["Status"]);
-                Assert.Equal("Failed", (string)reports.Last(r => (long)r["CampaignId"] == 4202)["Status"]);
-
                 Assert.Null(Dialogs.Await(frm.sendMessage(Budi, null)));
                 Assert.Contains(frm.DataLog.ToList(), l => l.Category == "Error" && l.Message.StartsWith($"sendMessage '{Budi}' step 4 : "));
                 RabbitMsg failed = RabbitTests.Published(m => m.Source == "Failed");
