@@ -145,6 +145,7 @@ public class FrmWaValidator : UIEditForm
 					}
 					FrmWaValidatorResult frm = new FrmWaValidatorResult(FrmInduk, this);
 					frm.ShowDialog();
+					frm.Dispose();
 				}
 				return;
 			}
@@ -181,6 +182,7 @@ public class FrmWaValidator : UIEditForm
 			}
 			FrmWaValidatorResult frm2 = new FrmWaValidatorResult(FrmInduk, this);
 			frm2.ShowDialog();
+			frm2.Dispose();
 		}
 		catch (Exception ex)
 		{
@@ -310,6 +312,7 @@ public class FrmWaValidator : UIEditForm
 			// Start is pressed.
 			inputNoHp.Text = text;
 		}
+		openFileDialog.Dispose();
 	}
 
 	protected override bool ProcessKeyPreview(ref System.Windows.Forms.Message m)

@@ -68,8 +68,8 @@ namespace Obsalin
         }
 
         /// <summary>
-        /// async void cannot be awaited, and the DisposeAsync calls are not awaited, so Stop can
-        /// return before disposal finishes.
+        /// async void cannot be awaited, so Stop can return before disposal finishes; each
+        /// DisposeAsync is awaited before the browser goes.
         /// </summary>
         public async void Stop()
         {
@@ -81,12 +81,12 @@ namespace Obsalin
             this.Inbox?.Stop();
             this.Outbox?.Stop();
             if (Driver != null)
-                Driver.DisposeAsync();
+                await Driver.DisposeAsync();
 
             if (this.Browser != null)
             {
                 if (this.Browser.Ct != null)
-                    this.Browser.Ct.DisposeAsync();
+                    await this.Browser.Ct.DisposeAsync();
 
                 this.Browser.DisposeBrowser();
             }

@@ -463,6 +463,7 @@ namespace Obsalin
                     // The validator dialog is modal and receives Cfg and this form.
                     FrmWaValidator frm = new FrmWaValidator(Cfg,this);
                     frm.ShowDialog();
+                    frm.Dispose();
                     break;
                 case 133:
                     break;
