@@ -18,15 +18,15 @@ namespace Obsalin
 {
     public partial class AxCallback
     {
-        public Task RabbitContact(Message message, Account account)
+        public Task RabbitContact(Message message, Account account, dynamic grp, string desGrp, string nmWaBisnis, dynamic hasilUpload)
         {
-            Publish("RabbitContact", message, account, "Contact", "Received", "0", 0);
+            Publish("RabbitContact", message, account, "Contact", "Received", "0", 0, grp, desGrp, nmWaBisnis, hasilUpload);
             return Task.CompletedTask;
         }
 
-        public Task RabbitAccount(Message message, Account account, string idAgent, long idPesan, bool dariCRM)
+        public Task RabbitAccount(Message message, Account account, string idAgent, long idPesan, bool dariCRM, dynamic grp, string desGrp, string nmWaBisnis, dynamic hasilUpload)
         {
-            Publish("RabbitAccount", message, account, "Account", dariCRM ? "OutboxCRM" : "Sent", idAgent, idPesan);
+            Publish("RabbitAccount", message, account, "Account", dariCRM ? "OutboxCRM" : "Sent", idAgent, idPesan, grp, desGrp, nmWaBisnis, hasilUpload);
             return Task.CompletedTask;
         }
 
@@ -34,7 +34,7 @@ namespace Obsalin
         /// The shared connection is opened on the first message and again after it was lost; a
         /// broker that cannot be reached is logged with the step and the message is not published.
         /// </summary>
-        private void Publish(string caller, Message message, Account account, string cmd, string source, string idAgent, long idPesan)
+        private void Publish(string caller, Message message, Account account, string cmd, string source, string idAgent, long idPesan, dynamic grp, string desGrp, string nmWaBisnis, dynamic hasilUpload)
         {
             int Step = 0;
             try

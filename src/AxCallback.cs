@@ -1,9 +1,9 @@
 /*
  * Handles chat-session callbacks raised from the embedded web page and turns them into app events,
  * inbox entries and queue hand-offs. For a new message, the first phase runs at once: it looks up
- * group details, the contact's name, ciphertext text or an uploaded attachment, and saves them in
- * instance fields. A second phase is queued on the main form's thread queue and reads those fields
- * back to emit a log event, update the unread counter, and pass the message on. Separately,
+ * group details, the contact's name, ciphertext text or an uploaded attachment, and keeps them in
+ * that message's own locals. A second phase is queued on the main form's thread queue and reads
+ * them back to emit a log event, update the unread counter, and pass the message on. Separately,
  * onChangeMessageEvent remembers the latest message so that a later revoke event can recover its
  * content. Every handler keeps a Step counter so that an error log shows how far it got.
  */
@@ -33,16 +33,6 @@ namespace Obsalin
         /// </summary>
         private readonly FrmWhatsApp FrmPlugin;
 
-        /// <summary>
-        /// Scratch results from the first phase of onAddMessageEvent, reset for each new message
-        /// and read later by the queued closure: group chat, group description, contact display
-        /// name, ciphertext body and upload response JSON text.
-        /// </summary>
-        private dynamic grp = null;
-        private string desGrp = "";
-        private string nmWaBisnis = null;
-        private string ciphertext = null;
-        private dynamic hasilUpload = null;
 
 
         public AxCallback(FrmWhatsApp frmPlugin)
@@ -52,155 +42,166 @@ namespace Obsalin
 
         /// <summary>
         /// Work is split in two: lookups and upload are awaited here, then the rest is queued; the
-        /// closure captures message and Step, and reads the scratch fields only when it runs.
+        /// closure captures message, Step and this message's first-phase results.
         /// </summary>
         public async void onAddMessageEvent(string msgJson)
         {
             int Step = 0;
-            Step = 1;
-            if (FrmPlugin.IsDebug) FrmPlugin.AddLog($"onAddMessageEvent {Step} : {msgJson}", "Debug");
-            Step = 2;
-            dynamic msg = JObject.Parse(msgJson);
-            Step = 3;
-            // Group notifications take their own path and never reach the message handling below.
-            // Subtype "add" or "invite" emits GROUP_JOIN, "remove" or "leave" emits GROUP_LEAVE,
-            // and anything else emits GROUP_UPDATE.
-            if (msg.type == "gp2")
+            // Results of the first phase, kept per message for its queued closure: group chat,
+            // group description, contact display name, ciphertext body and upload response JSON
+            // text.
+            dynamic grp = null;
+            string desGrp = "";
+            string nmWaBisnis = null;
+            string ciphertext = null;
+            dynamic hasilUpload = null;
+            Message message = null;
+            try
             {
-                Step = 4;
-                GroupNotification notification = new GroupNotification(FrmPlugin, msg);
-                if (msg.subtype == "add" || msg.subtype == "invite") FrmPlugin.Emit(Events.GROUP_JOIN, "", notification);
-                else if (msg.subtype == "remove" || msg.subtype == "leave") FrmPlugin.Emit(Events.GROUP_LEAVE, "", notification);
-                else FrmPlugin.Emit(Events.GROUP_UPDATE, "", notification);
-                return;
-            }
-
-            Step = 5;
-            Message message = new Message(FrmPlugin, msg);
-            if (message != null)
-            {
-                // Clears the previous message's results so nothing from it is carried into this
-                // one.
-                grp = null;
-                desGrp = "";
-                nmWaBisnis = null;
-                ciphertext = null;
-                hasilUpload = null;
-
-                // Status broadcasts get no lookups, upload or queued work beyond this early
-                // return.
-                if (message.from == "status@broadcast") return;
-                if (message.from != null && message.to != null)
+                Step = 1;
+                if (FrmPlugin.IsDebug) FrmPlugin.AddLog($"onAddMessageEvent {Step} : {msgJson}", "Debug");
+                Step = 2;
+                dynamic msg = JObject.Parse(msgJson);
+                Step = 3;
+                // Group notifications take their own path and never reach the message handling below.
+                // Subtype "add" or "invite" emits GROUP_JOIN, "remove" or "leave" emits GROUP_LEAVE,
+                // and anything else emits GROUP_UPDATE.
+                if (msg.type == "gp2")
                 {
-                    // System-type messages (notifications, protocol, call log) skip the lookups
-                    // and the upload, so their scratch fields stay empty.
-                    if (message.type != MessageTypes.E2E_NOTIFICATION &&
-                        message.type != MessageTypes.PROTOCOL &&
-                        message.type != MessageTypes.NOTIFICATION &&
-                        message.type != MessageTypes.NOTIFICATION &&
-                        message.type != MessageTypes.CALL_LOG)
+                    Step = 4;
+                    GroupNotification notification = new GroupNotification(FrmPlugin, msg);
+                    if (msg.subtype == "add" || msg.subtype == "invite") FrmPlugin.Emit(Events.GROUP_JOIN, "", notification);
+                    else if (msg.subtype == "remove" || msg.subtype == "leave") FrmPlugin.Emit(Events.GROUP_LEAVE, "", notification);
+                    else FrmPlugin.Emit(Events.GROUP_UPDATE, "", notification);
+                    return;
+                }
+
+                Step = 5;
+                message = new Message(FrmPlugin, msg);
+                if (message != null)
+                {
+                    // Status broadcasts get no lookups, upload or queued work beyond this early
+                    // return.
+                    if (message.from == "status@broadcast") return;
+                    if (message.from != null && message.to != null)
                     {
-                        // A chat id containing "@g.us" marks a group. The sender is tested first,
-                        // so when both ids are groups the group is looked up by message.from.
-                        // desGrp stays "" unless the group metadata has a "desc" key.
-                        if (message.from.Contains("@g.us") || message.to.Contains("@g.us"))
+                        // System-type messages (notifications, protocol, call log) skip the lookups
+                        // and the upload, so their scratch fields stay empty.
+                        if (message.type != MessageTypes.E2E_NOTIFICATION &&
+                            message.type != MessageTypes.PROTOCOL &&
+                            message.type != MessageTypes.NOTIFICATION &&
+                            message.type != MessageTypes.NOTIFICATION &&
+                            message.type != MessageTypes.CALL_LOG)
                         {
-                            if (message.from.Contains("@g.us"))
+                            // A chat id containing "@g.us" marks a group. The sender is tested first,
+                            // so when both ids are groups the group is looked up by message.from.
+                            // desGrp stays "" unless the group metadata has a "desc" key.
+                            if (message.from.Contains("@g.us") || message.to.Contains("@g.us"))
                             {
-                                grp = await FrmPlugin.getGroupChatNewById(message.from);
-                                if (grp != null)
+                                if (message.from.Contains("@g.us"))
                                 {
-                                    JObject gmd = grp.groupMetadata;
-                                    if (gmd.ContainsKey("desc"))
-                                        desGrp = grp.groupMetadata.desc;
+                                    grp = await FrmPlugin.getGroupChatNewById(message.from);
+                                    if (grp != null)
+                                    {
+                                        JObject gmd = grp.groupMetadata;
+                                        if (gmd.ContainsKey("desc"))
+                                            desGrp = grp.groupMetadata.desc;
+                                    }
+                                }
+                                else if (message.to.Contains("@g.us"))
+                                {
+                                    grp = await FrmPlugin.getGroupChatNewById(message.to);
+                                    if (grp != null)
+                                    {
+                                        JObject gmd = grp.groupMetadata;
+                                        if (gmd.ContainsKey("desc"))
+                                            desGrp = grp.groupMetadata.desc;
+                                    }
                                 }
                             }
-                            else if (message.to.Contains("@g.us"))
-                            {
-                                grp = await FrmPlugin.getGroupChatNewById(message.to);
-                                if (grp != null)
-                                {
-                                    JObject gmd = grp.groupMetadata;
-                                    if (gmd.ContainsKey("desc"))
-                                        desGrp = grp.groupMetadata.desc;
-                                }
-                            }
-                        }
-                        // A name is looked up only when the message carries no notifyName. It is
-                        // taken from the other party: the sender for incoming messages and the
-                        // recipient for outgoing ones.
-                        if (message._data.notifyName == null)
-                        {
-                            if (message.fromMe == false)
-                            {
-                                Contact waBisnis = await FrmPlugin.getContactById(message.from);
-                                if (waBisnis != null)
-                                {
-                                    // The first non-null of name, verifiedName, pushname and
-                                    // shortName wins; for example, with name null and verifiedName
-                                    // "Shop", nmWaBisnis becomes "Shop".
-                                    nmWaBisnis = waBisnis.name ?? waBisnis.verifiedName ?? waBisnis.pushname ?? waBisnis.shortName;
-                                }
-                            }
-                            else
-                            {
-                                Contact waBisnis = await FrmPlugin.getContactById(message.to);
-                                if (waBisnis != null)
-                                {
-                                    nmWaBisnis = waBisnis.name ?? waBisnis.verifiedName ?? waBisnis.pushname ?? waBisnis.shortName;
-                                }
-                            }
-
-                        }
-
-                        // Text, interactive and order messages have no attachment to fetch.
-                        if (message.type != MessageTypes.TEXT && message.type != MessageTypes.INTERACTIVE && message.type != MessageTypes.ORDER)
-                        {
-                            // For ciphertext the readable text is taken from the chat's last
-                            // message body. The chat is that of the sender for incoming messages
-                            // and of the recipient for outgoing ones; ciphertext stays null if the
-                            // chat is not found.
-                            if (message.type == MessageTypes.CIPHERTEXT)
+                            // A name is looked up only when the message carries no notifyName. It is
+                            // taken from the other party: the sender for incoming messages and the
+                            // recipient for outgoing ones.
+                            if (message._data.notifyName == null)
                             {
                                 if (message.fromMe == false)
                                 {
-                                    var cipher = await FrmPlugin.getChatNewById(message.from);
-                                    if (cipher != null)
+                                    Contact waBisnis = await FrmPlugin.getContactById(message.from);
+                                    if (waBisnis != null)
                                     {
-                                        ciphertext = cipher.lastMessage.body;
+                                        // The first non-null of name, verifiedName, pushname and
+                                        // shortName wins; for example, with name null and verifiedName
+                                        // "Shop", nmWaBisnis becomes "Shop".
+                                        nmWaBisnis = waBisnis.name ?? waBisnis.verifiedName ?? waBisnis.pushname ?? waBisnis.shortName;
                                     }
                                 }
                                 else
                                 {
-                                    var cipher = await FrmPlugin.getChatNewById(message.to);
-                                    if (cipher != null)
+                                    Contact waBisnis = await FrmPlugin.getContactById(message.to);
+                                    if (waBisnis != null)
                                     {
-                                        ciphertext = cipher.lastMessage.body;
+                                        nmWaBisnis = waBisnis.name ?? waBisnis.verifiedName ?? waBisnis.pushname ?? waBisnis.shortName;
                                     }
                                 }
+
                             }
-                            else if (message.type == MessageTypes.PRODUCT)
+
+                            // Text, interactive and order messages have no attachment to fetch.
+                            if (message.type != MessageTypes.TEXT && message.type != MessageTypes.INTERACTIVE && message.type != MessageTypes.ORDER)
                             {
-                                // Product messages use their own download; the media is sent as
-                                // base64 with its mime type and file name, and the JSON text
-                                // returned is kept in hasilUpload.
-                                MessageMedia atc = await message.downloadMediaProduct();
-                                if (atc != null)
+                                // For ciphertext the readable text is taken from the chat's last
+                                // message body. The chat is that of the sender for incoming messages
+                                // and of the recipient for outgoing ones; ciphertext stays null if the
+                                // chat is not found.
+                                if (message.type == MessageTypes.CIPHERTEXT)
                                 {
-                                    hasilUpload = await new ApiHelper().Base64ToMyObsalinFileAsync("Inbox/UploadFile/ConvertBase64ToFile", atc.mimetype, atc.data, atc.filename, true);
+                                    if (message.fromMe == false)
+                                    {
+                                        var cipher = await FrmPlugin.getChatNewById(message.from);
+                                        if (cipher != null)
+                                        {
+                                            ciphertext = cipher.lastMessage.body;
+                                        }
+                                    }
+                                    else
+                                    {
+                                        var cipher = await FrmPlugin.getChatNewById(message.to);
+                                        if (cipher != null)
+                                        {
+                                            ciphertext = cipher.lastMessage.body;
+                                        }
+                                    }
                                 }
-                            }
-                            else
-                            {
-                                MessageMedia atc = await message.downloadMedia();
-                                if (atc != null)
+                                else if (message.type == MessageTypes.PRODUCT)
                                 {
-                                    hasilUpload = await new ApiHelper().Base64ToMyObsalinFileAsync("Inbox/UploadFile/ConvertBase64ToFile", atc.mimetype, atc.data, atc.filename, true);
+                                    // Product messages use their own download; the media is sent as
+                                    // base64 with its mime type and file name, and the JSON text
+                                    // returned is kept in hasilUpload.
+                                    MessageMedia atc = await message.downloadMediaProduct();
+                                    if (atc != null)
+                                    {
+                                        hasilUpload = await new ApiHelper().Base64ToMyObsalinFileAsync("Inbox/UploadFile/ConvertBase64ToFile", atc.mimetype, atc.data, atc.filename, true);
+                                    }
+                                }
+                                else
+                                {
+                                    MessageMedia atc = await message.downloadMedia();
+                                    if (atc != null)
+                                    {
+                                        hasilUpload = await new ApiHelper().Base64ToMyObsalinFileAsync("Inbox/UploadFile/ConvertBase64ToFile", atc.mimetype, atc.data, atc.filename, true);
+                                    }
                                 }
                             }
                         }
                     }
                 }
+            }
+            catch (Exception ex)
+            {
+                // A failed lookup or upload leaves its result empty and the message goes on to the
+                // queued work; a payload that cannot be read ends here.
+                FrmPlugin.AddLog($"onAddMessageEvent step {Step} : {ex.Message}", "Error");
+                if (message == null) return;
             }
 
             // Everything below runs later on the main form's thread queue, after this method has
@@ -247,7 +248,7 @@ namespace Obsalin
                                     if (message.type == MessageTypes.CIPHERTEXT)
                                     {
                                         message.body = ciphertext;
-                                        await RabbitContact(message, FrmPlugin.Account);
+                                        await RabbitContact(message, FrmPlugin.Account, grp, desGrp, nmWaBisnis, hasilUpload);
 
                                         Step = 9;
                                         // Inbox entries are added only when a bot is attached and
@@ -282,7 +283,7 @@ namespace Obsalin
                                         // RabbitContact is awaited before the inbox entry, so an
                                         // exception there stops the inbox update and is logged
                                         // with step 8.
-                                        await RabbitContact(message, FrmPlugin.Account);
+                                        await RabbitContact(message, FrmPlugin.Account, grp, desGrp, nmWaBisnis, hasilUpload);
 
                                         Step = 9;
                                         if (FrmPlugin.Bot != null)
@@ -339,11 +340,11 @@ namespace Obsalin
                                     if (rbts != null)
                                     {
                                         FrmPlugin.ListPsnRbt.Remove(rbts);
-                                        await RabbitAccount(message, FrmPlugin.Account, rbts.IdAgent, rbts.IdPesan, rbts.dariCRM);
+                                        await RabbitAccount(message, FrmPlugin.Account, rbts.IdAgent, rbts.IdPesan, rbts.dariCRM, grp, desGrp, nmWaBisnis, hasilUpload);
                                     }
                                     else
                                     {
-                                        await RabbitAccount(message, FrmPlugin.Account, "0", 0, false);
+                                        await RabbitAccount(message, FrmPlugin.Account, "0", 0, false, grp, desGrp, nmWaBisnis, hasilUpload);
                                     }
                                 }
                             }

@@ -415,62 +415,72 @@ namespace Obsalin
                 // again.
                 this.Invoke(new Action(async () =>
                 {
-
-                    Step = 1;
-                    TimerExtract.Enabled = false;
-
-                    // Progress2 counts the processed members, from 0 up to datas.Count.
-                    Progress2.Maximum = datas.Count;
-                    Progress2.Value = 0;
-                    Progress2.Visible = true;
-
-                    Step = 2;
-                    int Ke = 0;
-                    foreach (var data in datas)
+                    // Errors of this async lambda never reach the caller's catch below, so they
+                    // are caught here.
+                    try
                     {
-                        Step = 3;
-                        var Id = data.id;
-                        // Ids shown in the grid have had "@c.us" stripped, so it is put back
-                        // before the lookup; ids that already contain "@" are passed as they are.
-                        if (!Id.Contains("@")) Id += "@c.us";
+                        Step = 1;
+                        TimerExtract.Enabled = false;
+                        // The lookup keeps to the list shown when it started: a search, filter or
+                        // reload meanwhile gives datas a new list, which must not become members.
+                        List<DataGroupMember> datas = this.datas;
 
-                        Step = 4;
-                        var contact = await FrmPlugin.getContactById(Id);
-                        // A member with no contact found keeps its entry unchanged. A found one
-                        // gets its id, name, contact and blocked flags from the contact and its
-                        // tick cleared, and a null isBusiness is stored as false.
-                        if (contact != null)
+                        // Progress2 counts the processed members, from 0 up to datas.Count.
+                        Progress2.Maximum = datas.Count;
+                        Progress2.Value = 0;
+                        Progress2.Visible = true;
+
+                        Step = 2;
+                        int Ke = 0;
+                        foreach (var data in datas)
                         {
-                            data.Chk = false;
-                            data.Act = "...";
-                            data.id = contact.id._serialized;
-                            data.name = contact.name;
+                            Step = 3;
+                            var Id = data.id;
+                            // Ids shown in the grid have had "@c.us" stripped, so it is put back
+                            // before the lookup; ids that already contain "@" are passed as they are.
+                            if (!Id.Contains("@")) Id += "@c.us";
 
-                            data.isMyContact = contact.isMyContact;
-                            data.isBusiness = contact.isBusiness == null ? false : contact.isBusiness;
-                            data.isBlocked = contact.isBlocked;
-                            data.isAdmin = data.isAdmin;
-                            data.isSuperAdmin = data.isSuperAdmin;
+                            Step = 4;
+                            var contact = await FrmPlugin.getContactById(Id);
+                            // A member with no contact found keeps its entry unchanged. A found one
+                            // gets its id, name, contact and blocked flags from the contact and its
+                            // tick cleared, and a null isBusiness is stored as false.
+                            if (contact != null)
+                            {
+                                data.Chk = false;
+                                data.Act = "...";
+                                data.id = contact.id._serialized;
+                                data.name = contact.name;
+
+                                data.isMyContact = contact.isMyContact;
+                                data.isBusiness = contact.isBusiness == null ? false : contact.isBusiness;
+                                data.isBlocked = contact.isBlocked;
+                                data.isAdmin = data.isAdmin;
+                                data.isSuperAdmin = data.isSuperAdmin;
+                            }
+
+                            Ke++;
+                            Progress2.Value = Ke;
+                            // Lets the window repaint and handle input between lookups, since the loop
+                            // runs on the form's thread.
+                            Application.DoEvents();
+
                         }
 
-                        Ke++;
-                        Progress2.Value = Ke;
-                        // Lets the window repaint and handle input between lookups, since the loop
-                        // runs on the form's thread.
-                        Application.DoEvents();
+                        Step = 5;
+                        // The enriched list becomes the source for later searches. Because members is
+                        // no longer null, MemberGetList does not start this timer again; it is called
+                        // here without search text.
+                        members = datas;
+                        MemberGetList();
 
+                        Step = 6;
+                        Progress2.Visible = false;
                     }
-
-                    Step = 5;
-                    // The enriched list becomes the source for later searches. Because members is
-                    // no longer null, MemberGetList does not start this timer again; it is called
-                    // here without search text.
-                    members = datas;
-                    MemberGetList();
-
-                    Step = 6;
-                    Progress2.Visible = false;
-
+                    catch (Exception ex)
+                    {
+                        FrmPlugin.AddLog($"TimerExtract_Tick step {Step} : {ex.Message}", "Error", true);
+                    }
                 }));
 
             }

@@ -49,17 +49,17 @@ namespace Obsalin
                 object RsCached;
                 RsApi<List<Asset>> Rs;
                 // The asset list is kept in the application-wide cache under the key
-                // AssetWhatsApp, so only the first call in a run contacts the server and later
-                // calls reuse the same object.
+                // AssetWhatsApp, so only the first successful call in a run contacts the server
+                // and later calls reuse the same object.
                 var exist = App.LstCache.TryGetValue("AssetWhatsApp", out RsCached);
                 if (exist)
                     Rs = (RsApi<List<Asset>>)RsCached;
                 else
                 {
-                    // On a cache miss the list is fetched from the server and added to the cache
-                    // straight away.
+                    // On a cache miss the list is fetched from the server and, when the fetch
+                    // succeeded, added to the cache, so a failed one is tried again next call.
                     Rs = await new Api().GetAsset("WhatsApp", 0, 1000, true);
-                    App.LstCache.Add("AssetWhatsApp", Rs);
+                    if (!Rs.IsError) App.LstCache.Add("AssetWhatsApp", Rs);
                 }
 
                 Step = 3;
@@ -451,9 +451,9 @@ namespace Obsalin
 
         /// <summary>
         /// Builds an AxEventArgs whose Type is the description text of the Events value, then acts
-        /// on that text; the ready case carries all the start-up work. Every exception is
-        /// swallowed, so a failure in any branch ends the method silently and the caller carries
-        /// on.
+        /// on that text; the ready case carries all the start-up work. An exception ends the branch
+        /// and is logged, and the caller carries on; a failed ready branch still starts the queue
+        /// timer.
         /// </summary>
         public virtual void Emit(Events ev, string Message = "", object Data = null, string Source = "", string Category = "Event", bool AddToLog = true)
         {
@@ -473,8 +473,8 @@ namespace Obsalin
                         AddLog(Sunny.UI.BaseConfig<CT>.Current.AuthSuccess, "Info");
                         break;
                     case "ready":
-                        // IsWaReady is set first. If a later step in this branch throws, the flag
-                        // stays true even though TimerAntrian may not have started.
+                        // IsWaReady is set first. If a later step in this branch throws, the catch
+                        // below starts TimerAntrian, so the flag still holds.
                         IsWaReady = true;
                         MainContainer.SelectedTab = MainContainer.TabPages["TabOutbox"];
                         Outbox.FormInit();
@@ -524,7 +524,11 @@ namespace Obsalin
                         break;
                 }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                AddLog($"Emit {ev.GetDescriptionFromValue()} : {ex.Message}", "Error", true);
+                if (ev == Obsalin.Events.READY) TimerAntrian.Start();
+            }
         }
 
         /// <summary>

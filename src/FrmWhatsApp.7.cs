@@ -1,7 +1,7 @@
 /*
  * Publishes a failed chat send to a RabbitMQ web queue as a campaign result, and saves selected
  * chat contacts as leads one at a time through the web API. RabbitAccountFailed opens a connection
- * and channel, declares the queue, and builds a RabbitMsg that wraps a Campaign, a CampaignResult
+ * and channel once and reuses them, declares the queue, and builds a RabbitMsg that wraps a Campaign, a CampaignResult
  * and an empty CampaignContact. It then publishes that message as UTF-8 JSON. SaveUserToMyObsaLin
  * reads the target list id, then for each selected id resolves the chat contact, saves it as a
  * Lead, and keeps running insert/update totals. Both methods track a Step number so any caught
@@ -47,12 +47,15 @@ namespace Obsalin
                     VirtualHost = "/"
                 };
                 Step = 2;
-                // The new connection and channel are stored in the shared _connection and _channel
-                // fields, replacing whatever those fields held before.
-                _connection = factory.CreateConnection();
+                // The connection and channel are kept in the shared _connection and _channel
+                // fields and opened again only when there is none or it was lost.
+                if (_channel == null || !_channel.IsOpen)
+                {
+                    _connection = factory.CreateConnection();
 
-                Step = 3;
-                _channel = _connection.CreateModel();
+                    Step = 3;
+                    _channel = _connection.CreateModel();
+                }
 
                 Step = 4;
                 // The queue gets an x-message-ttl argument; RabbitMQ rejects a declaration whose

@@ -90,11 +90,11 @@ namespace Obsalin
 
         public void ShowStatus(string msg)
         {
-            // The lock serializes callers. Off the UI thread, Invoke runs the update there and
-            // waits for it to finish.
+            // The lock serializes callers. Off the UI thread, BeginInvoke queues the update there
+            // without waiting, so a UI thread waiting on the lock cannot deadlock with it.
             lock(this)
                 if (this.LblProgres.InvokeRequired)
-                this.LblProgres.Invoke(new Action(() =>
+                this.LblProgres.BeginInvoke(new Action(() =>
                 {
                     this.LblProgres.Text = msg;
                 }));

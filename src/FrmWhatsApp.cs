@@ -556,12 +556,12 @@ namespace Obsalin
                 if (!Directory.Exists(folderPath)) Directory.CreateDirectory(folderPath);
 
                 Step = 3;
-                // Extension comes from the URL text, e.g. photo.jpg gives .jpg; a URL without one
-                // gives an empty extension.
-                string sub = Path.GetExtension(Url);
-                // File name is the current time to the second in yyyyMMddHHmmss form followed by
-                // that extension.
-                string path = folderPath + @"\" + DateTime.Now.ToString("yyyyMMddHHmmss") + sub;
+                // Extension comes from the URL's path, e.g. photo.jpg?size=2 gives .jpg; a URL
+                // without one gives an empty extension.
+                string sub = Path.GetExtension(new Uri(Url).AbsolutePath);
+                // File name is the current time to the second in yyyyMMddHHmmss form, a unique id
+                // and that extension, so two downloads in the same second keep their own files.
+                string path = folderPath + @"\" + DateTime.Now.ToString("yyyyMMddHHmmss") + "-" + IdGenerator2.NextId() + sub;
 
                 using (var client = new WebClient())
                 {

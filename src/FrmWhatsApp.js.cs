@@ -231,13 +231,19 @@ namespace Obsalin
                                 MessageMedia media = new MessageMedia();
                                 
                                 // A name starting with http is downloaded with fromUrl, using the
-                                // first original name as the file name; any other name is read
+                                // first original name left as the file name; any other name is read
                                 // from disk. Every attachment was given the BaseUrl prefix above,
                                 // so BaseUrl decides which path is taken.
                                 if (StringHelper.Left(file.Filename.ToLower(), 4) == "http")
                                     media = await new MessageMedia().fromUrl(file.Filename, null, oriName.Count() > 0 ? oriName.FirstOrDefault() : "");
                                 else
                                     media = await new MessageMedia().fromFilePath(file.Filename);
+                                // Each file takes its own original name: the one used is removed
+                                // so the next file gets the next.
+                                if (oriName.Count() > 0)
+                                {
+                                    oriName.Remove(oriName.FirstOrDefault());
+                                }
                                 Step = 15;
                                 // The part of the MIME type before the slash picks the options. A
                                 // type not listed in the switch keeps whatever options object was
@@ -301,10 +307,6 @@ namespace Obsalin
                                 await this.sendMessage(msg.ToId, media, options, 0, 0, campaignResult.ProcessBy);
                             }
                         }                        
-                        if(oriName.Count() > 0)
-                        {
-                            oriName.Remove(oriName.FirstOrDefault());
-                        }                        
 
                     }
 
@@ -325,7 +327,7 @@ namespace Obsalin
         /// Sends at most one item from LstSendMessage per tick, so the timer interval sets the
         /// sending rate. Media items get options by MIME type with the same rules as the campaign
         /// path. Every other item is treated as WaSendMessage. The item's campaign ids go with it to
-        /// sendMessage, which reports the campaign. Exceptions are swallowed, and
+        /// sendMessage, which reports the campaign. Exceptions are logged, and
         /// finally restarts the timer unless the form is stopped.
         /// </summary>
         public async void OnTimerSendMessage(object sender, EventArgs e)
@@ -341,7 +343,7 @@ namespace Obsalin
                     // dropped, not retried.
                     object msg = LstSendMessage.Dequeue();
                     // The type is compared exactly. Any other type goes to the else branch, where
-                    // the cast throws, the exception is swallowed, and that item is lost.
+                    // the cast throws, the exception is logged, and that item is lost.
                     if (msg.GetType() == typeof(WaSendMedia))
                     {
                         WaSendMedia sm = (WaSendMedia)msg;
@@ -412,8 +414,9 @@ namespace Obsalin
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                AddLog($"OnTimerSendMessage : {ex.Message}", "Error", true);
             }
             finally
             {
@@ -628,11 +631,12 @@ namespace Obsalin
                     {
                         Step = 7;
                         InitScript();
+                        return;
                     }
                 }
 
                 // Checks for the heading whatever path came before, including after a QR login
-                // that was authenticated.
+                // that was authenticated, unless the second marker already started InitScript.
                 Step = 6;
                 var halChat3 = await WebView2Helper.FindElementSafe(Driver,
                                     WA_READY, true);

@@ -25,10 +25,9 @@ namespace Obsalin
         // represents the date and time when the group was created - ///
         public DateTime createdAt()
         {
-            // Unlike the neighbouring getters, this reads groupMetadata without a null check, so
-            // it needs the metadata to exist; a creation value of 0 gives the Unix epoch in local
+            // Missing metadata counts as a creation value of 0, which gives the Unix epoch in local
             // time.
-            return DateTimeOffset.FromUnixTimeSeconds(groupMetadata.creation).LocalDateTime;
+            return DateTimeOffset.FromUnixTimeSeconds(groupMetadata?.creation ?? 0).LocalDateTime;
         }
         // represents the description of the group - 			//
         public string description()

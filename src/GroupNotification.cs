@@ -78,7 +78,8 @@ namespace Obsalin
                 // A missing t gives a timestamp of 0; otherwise the value is cast to long.
                 timestamp = data.t == null ? 0 : (long)data.t;
                 chatId = data.from.GetType().Equals(typeof(object)) ? data.from : data.from;
-                author = data.author.GetType().Equals(typeof(object)) ? data.author : data.author;
+                // A system change carries no author, which is kept as null.
+                author = data.author;
                 // When the event has no recipientIds, an empty list is stored.
                 recipientIds = data.recipientIds == null ? new List<string>() : data.recipientIds.ToObject<List<string>>();
             }

@@ -120,9 +120,9 @@ namespace Obsalin
 
                     ke = 4;
                     author = data.author != null ? (string)data.author : "";
-                    // Chooses deviceType from the length of data.id: more than 21 gives "android",
-                    // anything else the other value.
-                    deviceType = data.id.length > 21 ? "android" : "lainnya";
+                    // Chooses deviceType from the length of the message's own id, data.id.id: more
+                    // than 21 gives "android", anything else the other value.
+                    deviceType = ((string)data.id.id ?? "").Length > 21 ? "android" : "lainnya";
 
                     // Each flag is false when its field is absent, and is cast to bool only when
                     // present.
@@ -142,7 +142,7 @@ namespace Obsalin
                     ke = 7;
                     // Kept as a string, with "0" when absent.
                     duration = data.duration != null ? (string)data.duration : "0";
-                    location = data.type == MessageTypes.LOCATION ? new Location(data.lat, data.lng, data.loc) : null;
+                    location = type == MessageTypes.LOCATION ? new Location((double)data.lat, (double)data.lng, (string)data.loc) : null;
                     mentionedIds = data.mentionedIds == null ? new List<string>() : data.mentionedIds.ToObject<List<string>>();
                     orderId = data.orderId;
                     token = data.token;
@@ -389,9 +389,11 @@ namespace Obsalin
                 chatId = _getChatId();
             }
             // The quoted id is written into the caller's options object, so the same instance now
-            // refers to this message; with null options nothing is set.
-            if (options != null)
-                options.quotedMessageId = id._serialized;
+            // refers to this message; null options become the account's defaults, as in
+            // sendMessage, carrying it.
+            if (options == null)
+                options = new MessageSendOptions(FrmPlugin.Cfg);
+            options.quotedMessageId = id._serialized;
             // Sending goes through FrmPlugin.sendMessage, and its result is returned unchanged.
             Message msg = await FrmPlugin.sendMessage(chatId, content, options);
             return msg;

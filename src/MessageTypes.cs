@@ -101,11 +101,11 @@ namespace Obsalin
         NOTIFICATION,
 
         /// <summary>
-        /// Pinned to 28, so the members after it count on from there: OVERSIZED is 29 through
-        /// POLL_CREATION at 33.
+        /// Follows NOTIFICATION at 28, so the members count on from 29: OVERSIZED is 30 through
+        /// POLL_CREATION at 34.
         /// </summary>
         [Description("notification_template")]
-        NOTIFICATION_TEMPLATE = 28,
+        NOTIFICATION_TEMPLATE = 29,
 
         [Description("oversized")]
         OVERSIZED,

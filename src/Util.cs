@@ -99,11 +99,11 @@ namespace Obsalin
             try
             {
                 Step = 1;
+                FrmPlugin = frmPlugin;
                 if (!media.mimetype.Contains("video"))
                     throw new Exception("media is not a video");
 
                 Step = 2;
-                FrmPlugin = frmPlugin;
                 // Points Xabe.FFmpeg at the bundled ffmpeg and ffprobe on every call, before any
                 // probe or conversion.
                 FFmpeg.SetExecutablesPath(App.PathFfmpegBin, "ffmpeg", "ffprobe");
@@ -210,13 +210,15 @@ namespace Obsalin
                             categories = Newtonsoft.Json.JsonConvert.SerializeObject(metadata.categories); // "emojis": "
                         var json = "{ 'sticker-pack-id': '" + stickerPackId + "', 'sticker-pack-name': '" + packname + "', 'sticker-pack-publisher': '" + author + "', 'emojis': '" + categories + "' };";
 
+                        // The pack's name, publisher, emojis and id, and the whole JSON text, go
+                        // into the profile.
                         var exif = new ExifProfile();
-                        exif.SetValue(ExifTag.XPTitle, "A bit of test metadata for image title");
-                        exif.SetValue(ExifTag.XPComment, "A bit of test metadata for image comment");
-                        exif.SetValue(ExifTag.XPAuthor, "Jane Sample");
-                        exif.SetValue(ExifTag.XPKeywords, "Keyword1;Keyword2");
-                        exif.SetValue(ExifTag.XPSubject, "This is a subject");
-                        exif.SetValue(ExifTag.UserComment, new EncodedString(EncodedString.CharacterCode.JIS, "eng comment text (JIS)"));
+                        exif.SetValue(ExifTag.XPTitle, packname ?? "");
+                        exif.SetValue(ExifTag.XPComment, json);
+                        exif.SetValue(ExifTag.XPAuthor, author ?? "");
+                        exif.SetValue(ExifTag.XPKeywords, categories);
+                        exif.SetValue(ExifTag.XPSubject, stickerPackId);
+                        exif.SetValue(ExifTag.UserComment, new EncodedString(EncodedString.CharacterCode.Unicode, json));
 
                         // Assigning a new profile replaces whatever EXIF the decoded image
                         // carried.

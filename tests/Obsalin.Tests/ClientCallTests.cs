@@ -148,6 +148,11 @@ namespace Obsalin.Tests
                 // reply takes a MessageContent, which goes out as its number, to the group.
                 Assert.Equal(Team, Run(joined.reply(MessageContent.Location, null)).to);
                 Assert.True(BrowserTests.Logged(frm, "group_join"));
+                // A change the system makes has no author.
+                Page(frm, $"window.Store.SendMessage.addMsg(window.Store.Chat.get('{Team}'), {{ isNewMsg: true, type: 'gp2', subtype: 'picture' }}) && true");
+                Dialogs.Pump(() => frm.Notifications.Any(n => n.type == GroupNotificationTypes.PICTURE));
+                Assert.Null(frm.Notifications.Single(n => n.type == GroupNotificationTypes.PICTURE).author);
+                Assert.Equal(DateTimeOffset.FromUnixTimeSeconds(0).LocalDateTime, new GroupChat(frm, null).createdAt());
 
                 var removed = JObject.FromObject(Run(team.removeParticipants(new List<string> { Andi, Me })));
                 Assert.Equal(new[] { 200, 406 }, new[] { Andi, Me }.Select(id => (int)removed[id]["code"]));
@@ -261,6 +266,14 @@ namespace Obsalin.Tests
                 Assert.Equal("transfer.png", media.filename);
                 Assert.Equal(0x89, Convert.FromBase64String(media.data)[0]);
                 Assert.Null(Run(question.downloadMedia()));
+                Assert.Equal(-6.9147, messages[3].location.latitude);
+
+                // A long message id marks an Android sender; both notification kinds keep their own type.
+                Page(frm, $"[{{ type: 'notification' }}, {{ type: 'notification_template' }}, {{ id: '3A5F0C9E27B14D8A6E3F1B2C7D9A0E4F', body: 'Dari Android' }}]" +
+                    $".every((props) => window.Store.SendMessage.addMsg(window.Store.Chat.get('{Budi}'), props))");
+                List<Message> added = Run(budi.fetchMessages(new MessageSearchOptions { limit = 3 }));
+                Assert.Equal(new[] { MessageTypes.NOTIFICATION, MessageTypes.NOTIFICATION_TEMPLATE, MessageTypes.TEXT }, added.Select(m => m.type).ToArray());
+                Assert.Equal(new[] { "lainnya", "android" }, new[] { question, added[2] }.Select(m => m.deviceType));
 
                 Run(image.forward(Siti));
                 Run(messages[3].forward(Run(frm.getChatById(Siti))));
@@ -284,7 +297,7 @@ namespace Obsalin.Tests
                 Assert.Equal(1, info.readRemaining);
                 Assert.Null(Run(question.getInfo()));
 
-                Message reply = Run(question.reply("Siap, dikirim hari ini", "", new MessageSendOptions()));
+                Message reply = Run(question.reply("Siap, dikirim hari ini", "", null));
                 Assert.True(reply.hasQuotedMsg);
                 Assert.Equal(question.body, Run(reply.getQuotedMessage()).body);
 
@@ -431,6 +444,13 @@ namespace Obsalin.Tests
 
                 Assert.True(BrowserTests.Post("wa/incoming", new { from = Joko, body = "Pak, pesan 2 dus" }));
                 Dialogs.Pump(() => frm.DataLog.ToList().Any(l => l.Message.StartsWith($"getContactById '{Joko}' : ") && l.Message.Contains("Pak Joko")));
+
+                // A payload that is no JSON is logged with its step.
+                using (new Dialogs(f => f.Close()))
+                {
+                    new AxCallback(frm).onAddMessageEvent("{ bukan json");
+                    Dialogs.Pump(() => Failed(frm, "onAddMessageEvent step 2 : "));
+                }
             }
             finally { frm.Stop(); }
         }

@@ -86,6 +86,14 @@ namespace Obsalin.Tests
                     frm.GetJs();
                     Dialogs.Pump(() => dialogs.Titles.Count > 0);
                     Assert.Equal(new[] { "Warning" }, dialogs.Titles);
+                    Assert.True(Logged(frm, "GetJs step 3 : Load assets script from TelleRex server is failed."));
+                    Assert.Equal("", frm.JsQrCode);
+
+                    // The failure is not kept: with the server back the next call loads the scripts.
+                    App.Load();
+                    frm.GetJs();
+                    Dialogs.Pump(() => frm.JsQrCode != "" || dialogs.Titles.Count > 1);
+                    Assert.Single(dialogs.Titles);
                 }
             }
             finally
@@ -93,8 +101,18 @@ namespace Obsalin.Tests
                 App.LstCache.Clear();
                 App.Load();
             }
-            Assert.True(Logged(frm, "GetJs step 3 : Load assets script from TelleRex server is failed."));
-            Assert.Equal("", frm.JsQrCode);
+        }
+
+        [Fact]
+        public void GetLocalFileKeepsEachDownloadInItsOwnFileAndReusesIt()
+        {
+            var frm = NewWindow("1");
+            string url = App.Cfg.BaseUrl + "file/katalog.jpg";
+            string first = frm.GetLocalFile(url), second = frm.GetLocalFile(url.Replace("127.0.0.1", "localhost")), third = frm.GetLocalFile(url + "?ukuran=2");
+            Assert.Equal(3, new[] { first, second, third }.Distinct().Count());
+            Assert.Equal(".jpg", Path.GetExtension(third));
+            Assert.Equal(File.ReadAllBytes(first), File.ReadAllBytes(third));
+            Assert.Equal(first, frm.GetLocalFile(url));
         }
 
         [Fact]

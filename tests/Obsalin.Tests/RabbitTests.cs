@@ -10,6 +10,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Newtonsoft.Json;
 using RabbitMQ.Client;
@@ -132,16 +133,25 @@ namespace Obsalin.Tests
             {
                 PurgeWebQueue();
                 Assert.True(BrowserTests.Logged(frm, "Obsalin Bot (Obsalin) is ready on WhatsApp."));
+                // The queued work waits until both messages' lookups and upload are done.
+                var gate = new TaskCompletionSource<bool>();
+                App.FrmAutomation.ObsalinThreads.Add(() => gate.Task);
+                string name = "rekap-" + Guid.NewGuid().ToString("N") + ".txt";
                 Assert.True(BrowserTests.Post("wa/incoming", new { from = Siti, body = "Mau pesan 2" }));
-                Assert.True(BrowserTests.Post("wa/incoming", new { from = "120363000000000001@g.us", author = "6281399990000@c.us", type = "document", mimetype = "text/plain", data = "UmVrYXAK", filename = "rekap.txt" }));
+                Assert.True(BrowserTests.Post("wa/incoming", new { from = "120363000000000001@g.us", author = "6281399990000@c.us", type = "document", mimetype = "text/plain", data = "UmVrYXAK", filename = name }));
+                Dialogs.Pump(() => Directory.GetFiles(Path.Combine(Dialogs.Root(), "stubs/server/state/upload"), "*-" + name).Length == 1, 60000);
+                var settle = DateTime.Now.AddSeconds(1);
+                Dialogs.Pump(() => DateTime.Now > settle);
+                gate.SetResult(true);
 
                 RabbitMsg received = Published(m => m.Cmd == "Contact" && m.Data.Body == "Mau pesan 2");
                 Assert.Equal(("Received", "6281298765432", "Siti", "6281200000001"), (received.Source, received.SenderId, received.SenderName, received.ToId));
+                Assert.Equal((null, "[]"), (received.Data.Name, received.Data.Attachment));
                 RabbitMsg file = Published(m => m.Cmd == "Contact" && m.Detail.Subject == "document");
                 Assert.Equal(("6281399990000", "Tim Penjualan"), (file.SenderId, file.Data.Name));
                 Assert.StartsWith("grup[-|<=GrupWA=>|-]{\"Author\":\"6281399990000@c.us\",\"Desc\":\"Koordinasi", file.Data.Desc);
                 var upload = JsonConvert.DeserializeObject<List<UploadFile>>(file.Data.Attachment).Single();
-                Assert.Equal("rekap.txt", upload.OriginalName);
+                Assert.Equal(name, upload.OriginalName);
                 Assert.Equal("Rekap\n", File.ReadAllText(Path.Combine(Dialogs.Root(), "stubs/server/state/upload", upload.Filename)));
 
                 Assert.True(BrowserTests.Logged(frm, "message_create -- Received from 6281298765432 - Mau pesan 2"));

@@ -140,6 +140,8 @@ namespace Obsalin.Tests
                 int mark = Mark(frm, Budi);
                 App.MsgQueues.Add(Queued("OutboxCRM", "6281234567890", "Ini katalog kami", "katalog.jpg", "promo.mp4"));
                 Assert.Equal(new[] { "chat: Ini katalog kami", "image: ", "video: " }, WaitSent(frm, Budi, mark, 3));
+                Assert.Equal(new[] { "katalog.jpg", "promo.mp4" }, ClientCallTests.Page(frm, "window.Store.Msg.getModelsArray()" +
+                    $".filter(m => m.id.fromMe && m.id.remote === '{Budi}').slice({mark + 1}).map(m => m.filename)").ToObject<string[]>());
 
                 App.MsgQueues.Add(Queued("OutboxCRMMedia", "6281234567890", "Lihat katalog", "katalog.jpg"));
                 Assert.Equal(new[] { "image: Lihat katalog" }, WaitSent(frm, Budi, mark + 3, 1));
@@ -185,6 +187,19 @@ namespace Obsalin.Tests
                 }
                 finally { again.Stop(); }
             }
+
+            // A saved outbox that cannot be read is logged, and the queue runs all the same.
+            Dialogs.Pump(() => !BrowserTests.BrowserRuns(App.PathSessions));
+            File.WriteAllText(path, "rusak");
+            var third = BrowserTests.Open(new Account { Id = "1", Code = "WA", Name = "Team #1" });
+            try
+            {
+                Dialogs.Pump(() => BrowserTests.Logged(third, "Emit ready : "), 60000);
+                int mark = Mark(third, Budi);
+                App.MsgQueues.Add(Queued("OutboxCRM", "6281234567890", "Pesan setelah berkas rusak"));
+                Assert.Equal(new[] { "chat: Pesan setelah berkas rusak" }, WaitSent(third, Budi, mark, 1));
+            }
+            finally { third.Stop(); }
         }
 
         [Fact]

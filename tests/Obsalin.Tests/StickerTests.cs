@@ -1,7 +1,7 @@
 /*
  * Stickers through sendMessage after READY on the WhatsApp Web stand-in: the test menu's WebP and
- * PNG (the image drawn as WebP in the page, the pack name and author re-encoding it with the EXIF
- * profile), a video made an animated WebP by ffmpeg, and a file that is neither.
+ * PNG (the image drawn as WebP in the page, the pack name and author re-encoding it with them in the
+ * EXIF profile), a video made an animated WebP by ffmpeg, and a file that is neither.
  */
 using System;
 using System.IO;
@@ -10,6 +10,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using SixLabors.ImageSharp;
 using SixLabors.ImageSharp.Formats;
+using SixLabors.ImageSharp.Metadata.Profiles.Exif;
 using Xunit;
 
 namespace Obsalin.Tests
@@ -26,7 +27,7 @@ namespace Obsalin.Tests
             .Select(m => ((string)m["mimetype"], Convert.FromBase64String((string)m["data"]))).ToArray();
 
         [Fact]
-        public void StickerMenuSendsTheWebpAsItIsAndThePngDrawnAsWebpWithTheExifProfile()
+        public void StickerMenuSendsTheWebpAsItIsAndThePngDrawnAsWebpWithThePackInTheExifProfile()
         {
             var frm = ClientCallTests.Ready();
             try
@@ -40,7 +41,8 @@ namespace Obsalin.Tests
                 using (Image png = Image.Load(sent[1].data, out IImageFormat format))
                 {
                     Assert.Equal(("Webp", 64), (format.Name, png.Width));
-                    Assert.NotNull(png.Metadata.ExifProfile);
+                    Assert.Equal("My Sticker", png.Metadata.ExifProfile.GetValue(ExifTag.XPTitle).Value);
+                    Assert.Equal("Obsalin", png.Metadata.ExifProfile.GetValue(ExifTag.XPAuthor).Value);
                 }
             }
             finally { frm.Stop(); }
