@@ -86,7 +86,7 @@ namespace Obsalin
                     if (message.from != null && message.to != null)
                     {
                         // System-type messages (notifications, protocol, call log) skip the lookups
-                        // and the upload, so their scratch fields stay empty.
+                        // and the upload, so their results stay empty.
                         if (message.type != MessageTypes.E2E_NOTIFICATION &&
                             message.type != MessageTypes.PROTOCOL &&
                             message.type != MessageTypes.NOTIFICATION &&
