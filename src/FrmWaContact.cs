@@ -723,12 +723,10 @@ namespace Obsalin
         /// </summary>
         private DataGridViewCellStyle CellStyleHyperLink()
         {
-            Font myFont = new Font(new FontFamily("Arial"), 12, FontStyle.Regular);
-
-            DataGridViewCellStyle cellStyleHyphery = new DataGridViewCellStyle();
-            cellStyleHyphery.Font = myFont;
-            cellStyleHyphery.ForeColor = System.Drawing.Color.Blue;
-            return cellStyleHyphery;
+            DataGridViewCellStyle cellStyleHyperLink = new DataGridViewCellStyle();
+            cellStyleHyperLink.Font = new Font(new FontFamily("Arial"), 12, FontStyle.Regular);
+            cellStyleHyperLink.ForeColor = System.Drawing.Color.Blue;
+            return cellStyleHyperLink;
         }
 
         /// <summary>

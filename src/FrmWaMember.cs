@@ -455,8 +455,6 @@ namespace Obsalin
                                 data.isMyContact = contact.isMyContact;
                                 data.isBusiness = contact.isBusiness == null ? false : contact.isBusiness;
                                 data.isBlocked = contact.isBlocked;
-                                data.isAdmin = data.isAdmin;
-                                data.isSuperAdmin = data.isSuperAdmin;
                             }
 
                             Ke++;
@@ -599,23 +597,23 @@ namespace Obsalin
                 if ((!string.IsNullOrEmpty(TxtSearch)))
                 {
                     Step = 5;
-                    List<DataGroupMember> datas2 = new List<DataGroupMember>();
+                    List<DataGroupMember> searchMatches = new List<DataGroupMember>();
                     foreach (var item in datas)
                     {
                         Step = 6;
                         if (item.id.Contains(TxtSearch))
                         {
-                            datas2.Add(item);
+                            searchMatches.Add(item);
                         }
                         else if (!string.IsNullOrEmpty(item.name))
                         {
                             if (item.name.ToUpper().Contains(TxtSearch.ToUpper()))
-                                datas2.Add(item);
+                                searchMatches.Add(item);
                         }
 
                     }
                     Step = 7;
-                    datas = datas2;
+                    datas = searchMatches;
                 }
 
 
@@ -792,13 +790,13 @@ namespace Obsalin
                 Step = 4;
                 var datasMsg = new List<string>();
                 var datasAtc = new List<ObsalinFile>();
-                var isPreview = false;
-                var isVcard = false;
+                var isBroadcast = false;
+                var isAddToCampaign = false;
                 var FrmSendMsg = new FrmSendMsg();
-                // GetMessage fills datasMsg, datasAtc and the preview and vCard flags through ref
+                // GetMessage fills datasMsg, datasAtc and the broadcast and add-to-campaign flags through ref
                 // and returns the dialog result; nothing is queued unless that result is OK and at
                 // least one message or attachment came back.
-                var DlgRS = FrmSendMsg.GetMessage(ref datasMsg, ref datasAtc, ref isPreview, ref isVcard, $"{BaseConfig<CT>.Current.SendMsgTo} {NamaContacts}");
+                var DlgRS = FrmSendMsg.GetMessage(ref datasMsg, ref datasAtc, ref isBroadcast, ref isAddToCampaign, $"{BaseConfig<CT>.Current.SendMsgTo} {NamaContacts}");
 
 
                 if ((datasMsg.Count > 0 || datasAtc.Count > 0) && DlgRS == System.Windows.Forms.DialogResult.OK)
@@ -823,10 +821,10 @@ namespace Obsalin
                             // applies only to the caption, so a null name removes the placeholder.
                             Messages.Add(item.Replace("{name}", sel.Nama));
                         }
-                        var ls = new List<IdNama>() { new IdNama(ToUser, sel.Nama) };
+                        var recipient = new List<IdNama>() { new IdNama(ToUser, sel.Nama) };
                         // Each recipient is queued separately with a one-entry list, and all share
                         // the same attachments and flags.
-                        FrmPlugin.Outbox.AddMessage(ls, Messages, datasAtc, isPreview, isVcard);
+                        FrmPlugin.Outbox.AddMessage(recipient, Messages, datasAtc, isBroadcast, isAddToCampaign);
                     }
                 }
             }
@@ -919,8 +917,7 @@ namespace Obsalin
             // Builds a fresh style with a blue Arial 12 pt regular font; each call creates a new
             // Font.
             DataGridViewCellStyle cellStyle = new DataGridViewCellStyle();
-            var font = new Font(new FontFamily("Arial"), 12, FontStyle.Regular);
-            cellStyle.Font = font;
+            cellStyle.Font = new Font(new FontFamily("Arial"), 12, FontStyle.Regular);
             cellStyle.ForeColor = Color.Blue;
             return cellStyle;
         }

@@ -130,8 +130,7 @@ public class FrmWaValidator : UIEditForm
 				if (inputNoHp_Validate())
 				{
 					string[] dataListNomor = inputNoHp.Lines;
-					string[] array = dataListNomor;
-					foreach (string item in array)
+					foreach (string item in dataListNomor)
 					{
 						// Lookups are awaited one by one in line order, so the result order
 						// matches the input order.
@@ -159,9 +158,9 @@ public class FrmWaValidator : UIEditForm
 			{
 				return;
 			}
-			foreach (string item2 in dataList)
+			foreach (string listId in dataList)
 			{
-				RsApi<List<ContactLink>> rs = await new Api().GetListLink(item2);
+				RsApi<List<ContactLink>> rs = await new Api().GetListLink(listId);
 				// A list whose fetch fails is skipped, and the remaining lists are still
 				// processed.
 				if (rs.IsError)
@@ -180,9 +179,9 @@ public class FrmWaValidator : UIEditForm
 					});
 				}
 			}
-			FrmWaValidatorResult frm2 = new FrmWaValidatorResult(FrmInduk, this);
-			frm2.ShowDialog();
-			frm2.Dispose();
+			FrmWaValidatorResult resultForm = new FrmWaValidatorResult(FrmInduk, this);
+			resultForm.ShowDialog();
+			resultForm.Dispose();
 		}
 		catch (Exception ex)
 		{
@@ -399,10 +398,10 @@ public class FrmWaValidator : UIEditForm
 				}
 				// Because every new node is unchecked, this leaves the picker text empty right
 				// after loading.
-				List<string> ListIdsStr = (from n in TreeviewHelper.Descendants(SaveToList.Nodes)
+				List<string> checkedListNames = (from n in TreeviewHelper.Descendants(SaveToList.Nodes)
 					where n.Checked
 					select n.Text).ToList();
-				SaveToList.Text = string.Join("; ", ListIdsStr);
+				SaveToList.Text = string.Join("; ", checkedListNames);
 				if (SaveToList.Text.Length > 0)
 				{
 					SaveToList.Text += ";";
