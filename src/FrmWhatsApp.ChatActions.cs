@@ -26,7 +26,6 @@ namespace Obsalin
 {
     public partial class FrmWhatsApp : FrmWithCallBack
     {
-        #region jswhatsp 3
         /// <summary>
         /// The invite object is read dynamically, so an object without inviteCode or inviteCodeExp
         /// raises a binder exception, which the catch reports. On success, only the _serialized
@@ -308,7 +307,6 @@ namespace Obsalin
                 await ErrorHandler(ex, "resetState : " + ex.Message);
             }
         }
-        #endregion 
 
         /// <summary>
         /// Calls getNumberId for the id and is true when it finds the number; any exception it

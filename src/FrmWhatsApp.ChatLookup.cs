@@ -55,7 +55,7 @@ namespace Obsalin
             Chat Hasil = null;
             try
             {
-                var result = (object) await Driver.EvaluateFunctionAsync<object>(JsGetChatById, chatId);
+                var result = await Driver.EvaluateFunctionAsync<object>(JsGetChatById, chatId);
                 if (result != null)
                 {
                     // JObject.FromObject needs an object-shaped result; an array or primitive
@@ -86,7 +86,7 @@ namespace Obsalin
             {
                 // Uses the same script as getChatById but hands back the parsed data as is,
                 // without going through ChatFactory.
-                var result = (object)await Driver.EvaluateFunctionAsync<object>(JsGetChatById, chatId);
+                var result = await Driver.EvaluateFunctionAsync<object>(JsGetChatById, chatId);
                 if (result != null)
                 {
                     dynamic dt = Newtonsoft.Json.Linq.JObject.FromObject(result).ToObject<object>();

@@ -57,20 +57,20 @@ namespace Obsalin
             Outbox.LoadData();
 
             // It focuses the failing control and shows "Minimal", then MinLength, then ErrorChars.
-            UISetting.onError += (Control ctl, IErrorProvider e1) =>
+            UISetting.onError += (Control ctl, IErrorProvider errorProvider) =>
             {
                 ctl.Focus();
-                e1.SetIconPadding(ctl, 0);
-                e1.SetError(ctl, "Minimal " + UISetting.MinLength + " " + UISetting.ErrorChars);
+                errorProvider.SetIconPadding(ctl, 0);
+                errorProvider.SetError(ctl, "Minimal " + UISetting.MinLength + " " + UISetting.ErrorChars);
 
 
               
 
             };
-            UISetting.onClear += (Control ctl, IErrorProvider e1) =>
+            UISetting.onClear += (Control ctl, IErrorProvider errorProvider) =>
             {
-                e1.SetIconPadding(ctl, 0);
-                e1.Clear();
+                errorProvider.SetIconPadding(ctl, 0);
+                errorProvider.Clear();
 
 
 

@@ -121,7 +121,7 @@ namespace Obsalin
                     Data.Tags = "";
                     Data.Subject = "";
                     Data.ShortLink = 0;
-                    Data.BodyType = 0;
+                    Data.BodyType = (int)TipeBody.TEXT;
                     Data.Body = "";
                     Data.BodyText = "";
                     Data.BodyHtml = "";
@@ -137,7 +137,7 @@ namespace Obsalin
                     // The error text travels in the result's Subject, and the failed message
                     // itself goes in Body.
                     Detail.Subject = ErrorMsg;
-                    Detail.BodyType = 0;
+                    Detail.BodyType = (int)TipeBody.TEXT;
                     Detail.Body = message;
                     Detail.Status = 1;
                     Detail.Tags = "";

@@ -18,7 +18,7 @@ namespace Obsalin
         
         public async Task<List<Chat>> getChats(dynamic frmCaller = null)
         {
-            List<Chat> Chats1 = new List<Chat>();
+            List<Chat> Hasil = new List<Chat>();
             try
             {
                 dynamic chats = await Driver.EvaluateFunctionAsync<dynamic>(JsGetChats);
@@ -26,13 +26,13 @@ namespace Obsalin
                 {
                     // Converts the dynamic script result into a plain list so each entry can be
                     // enumerated.
-                    var CC2 = Newtonsoft.Json.Linq.JArray.FromObject(chats).ToObject<List<object>>();
-                    foreach (var CC1 in CC2)
+                    var entries = Newtonsoft.Json.Linq.JArray.FromObject(chats).ToObject<List<object>>();
+                    foreach (var entry in entries)
                     {
-                        var rec = ChatFactory.create(this, CC1);
+                        var rec = ChatFactory.create(this, entry);
                         // Entries the factory turns down with null are skipped.
                         if (rec != null)
-                            Chats1.Add(rec);                        }
+                            Hasil.Add(rec);                        }
                 }
             }
             catch (Exception exp)
@@ -40,7 +40,7 @@ namespace Obsalin
                 await ErrorHandler(exp, $"getChats : {exp.Message}", frmCaller);
             }
             // Empty when the script returned null or the first entry failed.
-            return Chats1;
+            return Hasil;
         }
     }
 }

@@ -35,12 +35,12 @@ namespace Obsalin
             {
 
                 // A null result skips the loop, so the method returns an empty list.
-                var t = await Driver.EvaluateFunctionAsync<dynamic>(JsGetContacts);
-                if (t != null)
+                var result = await Driver.EvaluateFunctionAsync<dynamic>(JsGetContacts);
+                if (result != null)
                 {
                     // If the script's result is not array-shaped, this conversion throws and the
                     // catch path runs.
-                    var data = JArray.FromObject(t).ToObject<List<dynamic>>();
+                    var data = JArray.FromObject(result).ToObject<List<dynamic>>();
                     foreach (var d in data)
                     {
                         // A null from the factory is dropped, so one unusable entry does not stop

@@ -43,10 +43,7 @@ namespace Obsalin
                         if (ix > -1)
                         {
                             step = 4;
-                            var Val = (string)list[ix].Value;
-                            var Txt = list[ix].Text;
-
-                            Id = Val;
+                            Id = (string)list[ix].Value;
                             return Id;
                         }
                         // A confirmed dialog with no selection warns and falls through to return

@@ -36,7 +36,7 @@ namespace Obsalin
                 {
                     // Passing the dynamic result through a JObject maps it onto IdWa so its user
                     // field can be read.
-                    IdWa id = ((JToken)JObject.FromObject(result)).ToObject<IdWa>();
+                    IdWa id = JObject.FromObject(result).ToObject<IdWa>();
                     return id.user;
                 }
             }
@@ -98,7 +98,7 @@ namespace Obsalin
                 // given.
                 if (participants[0] is Contact)
                 {
-                    List<Contact> dts = ((JToken)JArray.FromObject(participants)).ToObject<List<Contact>>();
+                    List<Contact> dts = JArray.FromObject(participants).ToObject<List<Contact>>();
                     participants = dts.Select(x => x.id._serialized).ToList<object>();
                 }
                 Step = 3;

@@ -391,8 +391,8 @@ namespace Obsalin
                 Step = 6;
                 // The local-storage script must return a JSON object string; JObject.Parse throws
                 // on anything else, and the run then stops at step 6.
-                string localStorageX = await Driver.EvaluateFunctionAsync<string>(JsGetLocalStorage);
-                dynamic localStorage = JObject.Parse(localStorageX);
+                string localStorageJson = await Driver.EvaluateFunctionAsync<string>(JsGetLocalStorage);
+                dynamic localStorage = JObject.Parse(localStorageJson);
 
                 Step = 7;
                 // The four stored values are read by key. A key that is missing gives null rather
@@ -420,7 +420,7 @@ namespace Obsalin
                 if (IsDebug && Info != null) AddLog("Client Info: " + JsonConvert.SerializeObject(Info), "Debug", true);
 
                 Step = 12;
-                var RegisterScript2 = await Driver.EvaluateExpressionHandleAsync(JsHostObjectsBridge);
+                await Driver.EvaluateExpressionHandleAsync(JsHostObjectsBridge);
 
                 Step = 13;
                 // Bot is cleared first, so a run with the bot turned off keeps no chatbot from an

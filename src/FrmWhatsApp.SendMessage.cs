@@ -175,15 +175,9 @@ namespace Obsalin
                         categories = opt.stickerCategories
                     };
 
-                    var sendOption = opt;
-
                     // Converts the attachment to a WebP sticker that carries the name, author and
-                    // categories; the result replaces the attachment on sendOption.
-                    var FormatSticker = await Util.formatToWebpSticker(this, opt.attachment, metadata);
-                    sendOption.attachment = FormatSticker;
-                    sendOption = null;
-                    FormatSticker = null;
-                    metadata = null;
+                    // categories; the result replaces the attachment on opt.
+                    opt.attachment = await Util.formatToWebpSticker(this, opt.attachment, metadata);
                 }
 
                 Step = 14;
@@ -201,7 +195,7 @@ namespace Obsalin
                         if (result != null)
                         {
                             Step = 7;
-                            Hasil = new Message(this, (dynamic)result);
+                            Hasil = new Message(this, result);
                             dynamic jsonResult = JsonConvert.SerializeObject(result);
 
                             if (IsDebug) AddLog($"sendMessage '{chatId}' step {Step} : {jsonResult}", "Debug");
@@ -214,8 +208,6 @@ namespace Obsalin
                             {
                                 await new Api().ReportBroadcastCampaign(this, CampaigId, CampaignResultId, SenderAccountId, "Sent", "");
                             }
-
-                            jsonResult = null;
                         }
                         else
                         {
@@ -225,8 +217,6 @@ namespace Obsalin
                                 await new Api().ReportBroadcastCampaign(this, CampaigId, CampaignResultId, SenderAccountId, "Failed", "Sending message is failed");
                             }
                         }
-
-                        result = null;
                     }
                     catch (Exception ex)
                     {
@@ -252,7 +242,7 @@ namespace Obsalin
                         if (result != null)
                         {
                             Step = 11;
-                            Hasil = new Message(this, (dynamic)result);
+                            Hasil = new Message(this, result);
                             dynamic jsonResult = JsonConvert.SerializeObject(result);
 
                             if (IsDebug) AddLog($"sendMessage '{chatId}' step {Step} : {jsonResult}", "Debug");
@@ -262,8 +252,6 @@ namespace Obsalin
                             {
                                 await new Api().ReportBroadcastCampaign(this, CampaigId, CampaignResultId, SenderAccountId, "Sent", "");
                             }
-
-                            jsonResult = null;
                         }
                         else
                         {
@@ -273,8 +261,6 @@ namespace Obsalin
                                 await new Api().ReportBroadcastCampaign(this, CampaigId, CampaignResultId, SenderAccountId, "Failed", "Sending message is failed");
                             }
                         }
-
-                        result = null;
                     }
                     catch (Exception ex)
                     {
@@ -288,9 +274,6 @@ namespace Obsalin
                     }
                 }
 
-
-                opt = null;
-                typeContent = null;
             }
             catch (Exception ex)
             {

@@ -405,10 +405,10 @@ namespace Obsalin
 
                             #region --- getNumberId ---
 
-                            var iserIdd = await getNumberId(toNumber);
+                            var numberId = await getNumberId(toNumber);
                             // The number id is logged only when the lookup returns a non-null
                             // value; otherwise this query leaves no log line.
-                            if (iserIdd != null) AddLog($"getNumberId '{toNumber}' -> {iserIdd}", "Debug");
+                            if (numberId != null) AddLog($"getNumberId '{toNumber}' -> {numberId}", "Debug");
 
                             #endregion
 
@@ -450,12 +450,12 @@ namespace Obsalin
                                 {
                                     // The script result is parsed as a JSON array of Catalogs; a
                                     // null result skips the parsing entirely.
-                                    dynamic obj = JsonConvert.DeserializeObject<List<Catalogs>>(result);
+                                    dynamic catalogs = JsonConvert.DeserializeObject<List<Catalogs>>(result);
                                     // An empty list is not saved, so SaveCatalogToTelleRex runs
                                     // only when at least one catalog came back.
-                                    if (obj != null && obj.Count > 0)
+                                    if (catalogs != null && catalogs.Count > 0)
                                     {
-                                        await SaveCatalogToTelleRex(obj);
+                                        await SaveCatalogToTelleRex(catalogs);
                                     }
                                 }
                             }

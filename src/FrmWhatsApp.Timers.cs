@@ -34,7 +34,6 @@ namespace Obsalin
                 // Stopping first keeps the next tick from entering while this batch is still
                 // awaiting sends.
                 TimerAntrian.Stop();
-                List<RabbitMsg> LstDihapus = new List<RabbitMsg>();
                 Step = 2;
 
                 // Returning here, or inside the loop, skips the restart at the end, so the timer
@@ -49,8 +48,6 @@ namespace Obsalin
 
                 foreach (RabbitMsg msg in Msgs)
                 {
-                    RabbitMsg backupMsg = msg;
-
                     // Each message leaves the shared queue before it is handled, so a message that
                     // later throws is not picked up again on the next tick.
                     App.MsgQueues.Remove(msg);
@@ -165,7 +162,7 @@ namespace Obsalin
                             IdAgent = msg.Detail.Note == null ? "0" : msg.Detail.Note,
                             IdPesan = campaign.Id,
                             Pesan = campaignResult.Body,
-                            dariCRM = (msg.Source == "OutboxCRM" || msg.Source == "OutboxCRMGrup") ? true : false,
+                            dariCRM = (msg.Source == "OutboxCRM" || msg.Source == "OutboxCRMGrup"),
                         }); 
 
                         // Adds one extra record per attached file, with that file's original name
@@ -181,7 +178,7 @@ namespace Obsalin
                                     IdAgent = msg.Detail.Note == null ? "0" : msg.Detail.Note,
                                     IdPesan = campaign.Id,
                                     Pesan = file,
-                                    dariCRM = (msg.Source == "OutboxCRM" || msg.Source == "OutboxCRMGrup") ? true : false,
+                                    dariCRM = (msg.Source == "OutboxCRM" || msg.Source == "OutboxCRMGrup"),
                                 });
                             }
                         }                       
@@ -201,7 +198,7 @@ namespace Obsalin
                             IdAgent = msg.Detail.Note == null ? "0" : msg.Detail.Note,
                             IdPesan = campaign.Id,
                             Pesan = msg.Detail.BodyType == (int)TipeBody.TEXT && msg.Data.BodyText == "" ? oriName.FirstOrDefault() : msg.Detail.BodyType == (int)TipeBody.TEXT && msg.Data.BodyText != "" ? msg.Data.BodyText : LstFiles.Count == 1 ? captionLama : campaignResult.Body == "" ? oriName.FirstOrDefault() : campaignResult.Body,
-                            dariCRM = (msg.Source == "OutboxCRM" || msg.Source == "OutboxCRMGrup") ? true : false,
+                            dariCRM = (msg.Source == "OutboxCRM" || msg.Source == "OutboxCRMGrup"),
                         });
 
                         // The suffix is added only when ToId does not contain @ yet. An id that
@@ -403,14 +400,14 @@ namespace Obsalin
                                 break;
                         }
                         options.caption = sm.Caption;
-                        var msgHasil = await this.sendMessage(sm.ToId, media, options, sm.CampaignId, sm.CampaignResultId, sm.ProcessBy);
+                        await this.sendMessage(sm.ToId, media, options, sm.CampaignId, sm.CampaignResultId, sm.ProcessBy);
                     }
                     else
                     {
                         WaSendMessage sm = (WaSendMessage)msg;
                         // A text item is sent with its own Options unchanged; the configuration
                         // flags apply only to media.
-                        var msgHasil = await this.sendMessage(sm.ToId, sm.Message, sm.Options, sm.CampaignId, sm.CampaignResultId, sm.ProcessBy);
+                        await this.sendMessage(sm.ToId, sm.Message, sm.Options, sm.CampaignId, sm.CampaignResultId, sm.ProcessBy);
                     }
                 }
             }
@@ -549,8 +546,8 @@ namespace Obsalin
                 AddLog (BaseConfig<CT>.Current.WaitReady.Replace("{ToolCode}", this.ToolCode) + "...", "Info");
                 // Finding the intro logo means the session is already linked, so AUTHENTICATED is
                 // emitted and the QR handling is skipped.
-                var introImgSelector = await WebView2Helper.FindElementSafe(Driver, INTRO_IMG_SELECTOR, false);
-                if (introImgSelector != null) {
+                var introImg = await WebView2Helper.FindElementSafe(Driver, INTRO_IMG_SELECTOR, false);
+                if (introImg != null) {
                     Emit (Obsalin.Events.AUTHENTICATED);
                 } else {
                     Step = 3;
@@ -605,11 +602,11 @@ namespace Obsalin
 
                             Step = 5;
                             AddLog (BaseConfig<CT>.Current.WaitReady.Replace("{ToolCode}", this.ToolCode) + "...", "Info");
-                            var introImgSelector2 = await WebView2Helper.FindElementSafe(Driver,
+                            var introImgAfterQr = await WebView2Helper.FindElementSafe(Driver,
                                     INTRO_IMG_SELECTOR, false);
                             // Without the logo, AUTHENTICATION_FAILURE is emitted and
                             // initialisation stops; no ready marker is checked afterwards.
-                            if (introImgSelector2 == null)
+                            if (introImgAfterQr == null)
                             {
                                 this.Emit (Obsalin.Events.AUTHENTICATION_FAILURE);
                                 return;

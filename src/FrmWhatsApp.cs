@@ -474,8 +474,8 @@ namespace Obsalin
         async void OnWebMessageReceived(object sender, CoreWebView2WebMessageReceivedEventArgs e)
         {
             // WebMessageAsJson gives the posted message as JSON text.
-            string dt = e.WebMessageAsJson;
-            if (IsDebug) AddLog("WebMessageReceived : " + dt, "Debug");
+            string webMessageJson = e.WebMessageAsJson;
+            if (IsDebug) AddLog("WebMessageReceived : " + webMessageJson, "Debug");
         }
 
         /// <summary>
@@ -558,10 +558,10 @@ namespace Obsalin
                 Step = 3;
                 // Extension comes from the URL's path, e.g. photo.jpg?size=2 gives .jpg; a URL
                 // without one gives an empty extension.
-                string sub = Path.GetExtension(new Uri(Url).AbsolutePath);
+                string extension = Path.GetExtension(new Uri(Url).AbsolutePath);
                 // File name is the current time to the second in yyyyMMddHHmmss form, a unique id
                 // and that extension, so two downloads in the same second keep their own files.
-                string path = folderPath + @"\" + DateTime.Now.ToString("yyyyMMddHHmmss") + "-" + IdGenerator2.NextId() + sub;
+                string path = folderPath + @"\" + DateTime.Now.ToString("yyyyMMddHHmmss") + "-" + IdGenerator2.NextId() + extension;
 
                 using (var client = new WebClient())
                 {
