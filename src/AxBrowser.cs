@@ -1,5 +1,5 @@
 /*
- * The account's browser: the WebView2 control, its DevTools context (Ct) once the driver is up, and
+ * The account's browser: the WebView2 control, its DevTools context (DevToolsContext) once the driver is up, and
  * the events that tell the form each stage.
  */
 using System;
@@ -15,7 +15,7 @@ namespace Obsalin
     public class AxBrowser
     {
         public Microsoft.Web.WebView2.WinForms.WebView2 WebView;
-        public WebView2DevToolsContext Ct;
+        public WebView2DevToolsContext DevToolsContext;
         public ObsalinBrowserConfig Cfg;
 
         public event Action BrowserInitiated;
@@ -52,7 +52,7 @@ namespace Obsalin
 
             if (Cfg.AutoInitDriver)
             {
-                Ct = await WebView.CoreWebView2.CreateDevToolsContextAsync();
+                DevToolsContext = await WebView.CoreWebView2.CreateDevToolsContextAsync();
                 DriverInitiated?.Invoke();
             }
             BrowserReady?.Invoke();
@@ -92,7 +92,7 @@ namespace Obsalin
         /// </summary>
         public void DisposeBrowser()
         {
-            Ct = null;
+            DevToolsContext = null;
             WebView.Dispose();
         }
     }

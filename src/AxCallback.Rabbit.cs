@@ -47,8 +47,8 @@ namespace Obsalin
                 }
 
                 Step = 2;
-                var argm = new Dictionary<string, object> { { "x-message-ttl", App.RabbitExpired } };
-                _channel.QueueDeclare(App.Queue_Web + '-' + App.Cfg.Rabbit_Domain, durable: true, exclusive: false, autoDelete: false, argm);
+                var queueArgs = new Dictionary<string, object> { { "x-message-ttl", App.RabbitExpired } };
+                _channel.QueueDeclare(App.Queue_Web + '-' + App.Cfg.Rabbit_Domain, durable: true, exclusive: false, autoDelete: false, queueArgs);
 
                 Step = 3;
                 // The other party: the sender of a received message, the recipient of a sent one.
@@ -101,9 +101,9 @@ namespace Obsalin
                 CampaignContact Contact = new CampaignContact { Name = name, Phone = other.Split('@')[0], ExtId = other };
 
                 Step = 5;
-                RabbitMsg LstQueue = new RabbitMsg
+                RabbitMsg rabbitMsg = new RabbitMsg
                 {
-                    Id = IdGenerator2.NextId(),
+                    Id = IdGenerator.NextId(),
                     TenantId = App.CurrentUser.TenantId,
                     Secret = App.CurrentUser.Secret,
                     Cmd = cmd,
@@ -121,7 +121,7 @@ namespace Obsalin
 
                 Step = 99;
                 _channel.BasicPublish("", App.Queue_Web + '-' + App.Cfg.Rabbit_Domain, basicProperties: null,
-                    body: Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(LstQueue)));
+                    body: Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(rabbitMsg)));
             }
             catch (Exception ex)
             {

@@ -157,18 +157,18 @@ namespace Obsalin
                                 {
                                     if (message.fromMe == false)
                                     {
-                                        var cipher = await FrmPlugin.getChatNewById(message.from);
-                                        if (cipher != null)
+                                        var chat = await FrmPlugin.getChatNewById(message.from);
+                                        if (chat != null)
                                         {
-                                            ciphertext = cipher.lastMessage.body;
+                                            ciphertext = chat.lastMessage.body;
                                         }
                                     }
                                     else
                                     {
-                                        var cipher = await FrmPlugin.getChatNewById(message.to);
-                                        if (cipher != null)
+                                        var chat = await FrmPlugin.getChatNewById(message.to);
+                                        if (chat != null)
                                         {
-                                            ciphertext = cipher.lastMessage.body;
+                                            ciphertext = chat.lastMessage.body;
                                         }
                                     }
                                 }
@@ -206,8 +206,8 @@ namespace Obsalin
 
             // Everything below runs later on the main form's thread queue, after this method has
             // returned to the caller.
-            ObsalinThreads nbxThread = FrmPlugin.FrmMenu.frmMain.ObsalinThreads;
-            nbxThread.Add(async () =>
+            ObsalinThreads obsalinThreads = FrmPlugin.FrmMenu.frmMain.ObsalinThreads;
+            obsalinThreads.Add(async () =>
             {
                 try
                 {

@@ -61,18 +61,18 @@ namespace Obsalin
                 // The queue gets an x-message-ttl argument; RabbitMQ rejects a declaration whose
                 // arguments differ from an existing queue of the same name, so this value must
                 // match across every declaration of the queue.
-                var argm = new Dictionary<string, object>();
-                argm.Add("x-message-ttl", App.RabbitExpired);
+                var queueArgs = new Dictionary<string, object>();
+                queueArgs.Add("x-message-ttl", App.RabbitExpired);
                 // The queue name is the web queue name, a hyphen and the configured domain, and it
                 // must equal the routing key used in BasicPublish below.
                 _channel.QueueDeclare(App.Queue_Web + '-' + App.Cfg.Rabbit_Domain,
                     durable: true,
                     exclusive: false,
                     autoDelete: false, 
-                    argm);
+                    queueArgs);
 
                 Step = 5;
-                RabbitMsg LstQueue = new RabbitMsg();
+                RabbitMsg rabbitMsg = new RabbitMsg();
                 Campaign Data = new Campaign();
                 CampaignResult Detail = new CampaignResult();
                 CampaignContact Contact = new CampaignContact();
@@ -162,19 +162,19 @@ namespace Obsalin
                     Contact.AccesHash = null;
 
                     Step = 9;
-                    LstQueue.Id = IdGenerator2.NextId();
-                    LstQueue.TenantId = App.CurrentUser.TenantId;
-                    LstQueue.Secret = App.CurrentUser.Secret;
-                    LstQueue.Cmd = "Account";
-                    LstQueue.Source = "Failed";
-                    LstQueue.SenderId = null;
-                    LstQueue.SenderName = "";
-                    LstQueue.ToId = to.Split('@')[0];
-                    LstQueue.ToName = "";
-                    LstQueue.Data = Data;
-                    LstQueue.Detail = Detail;
-                    LstQueue.Created = DateTime.Now.ToUniversalTime();
-                    LstQueue.Contact = Contact;
+                    rabbitMsg.Id = IdGenerator.NextId();
+                    rabbitMsg.TenantId = App.CurrentUser.TenantId;
+                    rabbitMsg.Secret = App.CurrentUser.Secret;
+                    rabbitMsg.Cmd = "Account";
+                    rabbitMsg.Source = "Failed";
+                    rabbitMsg.SenderId = null;
+                    rabbitMsg.SenderName = "";
+                    rabbitMsg.ToId = to.Split('@')[0];
+                    rabbitMsg.ToName = "";
+                    rabbitMsg.Data = Data;
+                    rabbitMsg.Detail = Detail;
+                    rabbitMsg.Created = DateTime.Now.ToUniversalTime();
+                    rabbitMsg.Contact = Contact;
                 }
                 catch (Exception ex)
                 {
@@ -187,7 +187,7 @@ namespace Obsalin
                 _channel.BasicPublish("",
                     App.Queue_Web + '-' + App.Cfg.Rabbit_Domain,
                     basicProperties: null,
-                    body: Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(LstQueue))
+                    body: Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(rabbitMsg))
                     );
             }
             catch (Exception ex)

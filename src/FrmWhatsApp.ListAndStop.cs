@@ -82,8 +82,8 @@ namespace Obsalin
 
             if (this.Browser != null)
             {
-                if (this.Browser.Ct != null)
-                    await this.Browser.Ct.DisposeAsync();
+                if (this.Browser.DevToolsContext != null)
+                    await this.Browser.DevToolsContext.DisposeAsync();
 
                 this.Browser.DisposeBrowser();
             }

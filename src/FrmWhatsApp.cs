@@ -120,7 +120,7 @@ namespace Obsalin
 
         /// <summary>
         /// Browser is created in SetupBrowser; Driver stays null until OnDriverInitiated copies
-        /// Browser.Ct, so DOM helpers such as TestSetBackground depend on that event having fired.
+        /// Browser.DevToolsContext, so DOM helpers such as TestSetBackground depend on that event having fired.
         /// </summary>
         public AxBrowser Browser;
         public WebView2DevToolsContext Driver;
@@ -452,7 +452,7 @@ namespace Obsalin
             try
             {
                 Step = 1;
-                Driver = Browser.Ct;
+                Driver = Browser.DevToolsContext;
 
                 Step = 2;
                 // Page scripts can reach this AxCallback as the host object named bridge; it is
@@ -561,7 +561,7 @@ namespace Obsalin
                 string extension = Path.GetExtension(new Uri(Url).AbsolutePath);
                 // File name is the current time to the second in yyyyMMddHHmmss form, a unique id
                 // and that extension, so two downloads in the same second keep their own files.
-                string path = folderPath + @"\" + DateTime.Now.ToString("yyyyMMddHHmmss") + "-" + IdGenerator2.NextId() + extension;
+                string path = folderPath + @"\" + DateTime.Now.ToString("yyyyMMddHHmmss") + "-" + IdGenerator.NextId() + extension;
 
                 using (var client = new WebClient())
                 {

@@ -41,8 +41,8 @@ namespace Obsalin
             {
                 connection = Factory().CreateConnection();
                 channel = connection.CreateModel();
-                var argm = new Dictionary<string, object> { { "x-message-ttl", App.RabbitExpired } };
-                channel.QueueDeclare(QueueName, durable: true, exclusive: false, autoDelete: false, argm);
+                var queueArgs = new Dictionary<string, object> { { "x-message-ttl", App.RabbitExpired } };
+                channel.QueueDeclare(QueueName, durable: true, exclusive: false, autoDelete: false, queueArgs);
 
                 var consumer = new EventingBasicConsumer(channel);
                 consumer.Received += (sender, e) =>

@@ -111,8 +111,8 @@ namespace Obsalin
                 // The mimetype subtype becomes the file extension, e.g. "video/mp4" gives "mp4"; a
                 // mimetype without a slash throws here and is reported as step 2.
                 string videoType = media.mimetype.Split(new string[] { "/" }, StringSplitOptions.None)[1];
-                string inputFile = $"{App.PathTemp}{IdGenerator2.NextId()}.{videoType}";
-                string outputFile = $"{App.PathTemp}{IdGenerator2.NextId()}.webp";
+                string inputFile = $"{App.PathTemp}{IdGenerator.NextId()}.{videoType}";
+                string outputFile = $"{App.PathTemp}{IdGenerator.NextId()}.webp";
 
                 Step = 3;
                 // Strips a data-URL prefix when present so only base64 remains, e.g.

@@ -7,7 +7,7 @@ using System.Threading;
 
 namespace Obsalin
 {
-    public static class IdGenerator2
+    public static class IdGenerator
     {
         private static long last = 0;
 
