@@ -90,7 +90,7 @@ namespace Obsalin
                         if (message.type != MessageTypes.E2E_NOTIFICATION &&
                             message.type != MessageTypes.PROTOCOL &&
                             message.type != MessageTypes.NOTIFICATION &&
-                            message.type != MessageTypes.NOTIFICATION &&
+                            message.type != MessageTypes.NOTIFICATION_TEMPLATE &&
                             message.type != MessageTypes.CALL_LOG)
                         {
                             // A chat id containing "@g.us" marks a group. The sender is tested first,
@@ -238,7 +238,7 @@ namespace Obsalin
                                 if (message.type != MessageTypes.E2E_NOTIFICATION &&
                                     message.type != MessageTypes.PROTOCOL &&
                                     message.type != MessageTypes.NOTIFICATION &&
-                                    message.type != MessageTypes.NOTIFICATION &&
+                                    message.type != MessageTypes.NOTIFICATION_TEMPLATE &&
                                     message.type != MessageTypes.CALL_LOG)
                                 {
                                     // Ciphertext messages get the body fetched in the first phase
@@ -316,7 +316,7 @@ namespace Obsalin
                                 message.type != MessageTypes.PROTOCOL &&
                                 message.type != MessageTypes.NOTIFICATION &&
                                 message.type != MessageTypes.CALL_LOG &&
-                                message.type != MessageTypes.NOTIFICATION)
+                                message.type != MessageTypes.NOTIFICATION_TEMPLATE)
                                 {
                                     ListRabbit rbts;
                                     // Documents are matched by file name and other types by body

@@ -137,6 +137,8 @@ namespace Obsalin.Tests
                 var gate = new TaskCompletionSource<bool>();
                 App.FrmAutomation.ObsalinThreads.Add(() => gate.Task);
                 string name = "rekap-" + Guid.NewGuid().ToString("N") + ".txt";
+                // A template notification is counted but neither published nor shown in the inbox.
+                Assert.True(BrowserTests.Post("wa/incoming", new { from = Siti, type = "notification_template", body = "Template" }));
                 Assert.True(BrowserTests.Post("wa/incoming", new { from = Siti, body = "Mau pesan 2" }));
                 Assert.True(BrowserTests.Post("wa/incoming", new { from = "120363000000000001@g.us", author = "6281399990000@c.us", type = "document", mimetype = "text/plain", data = "UmVrYXAK", filename = name }));
                 Dialogs.Pump(() => Directory.GetFiles(Path.Combine(Dialogs.Root(), "stubs/server/state/upload"), "*-" + name).Length == 1, 60000);
@@ -144,8 +146,8 @@ namespace Obsalin.Tests
                 Dialogs.Pump(() => DateTime.Now > settle);
                 gate.SetResult(true);
 
-                RabbitMsg received = Published(m => m.Cmd == "Contact" && m.Data.Body == "Mau pesan 2");
-                Assert.Equal(("Received", "6281298765432", "Siti", "6281200000001"), (received.Source, received.SenderId, received.SenderName, received.ToId));
+                RabbitMsg received = Published(m => m.Cmd == "Contact" && (m.Data.Body == "Mau pesan 2" || m.Data.Body == "Template"));
+                Assert.Equal(("Mau pesan 2", "Received", "6281298765432", "Siti", "6281200000001"), (received.Data.Body, received.Source, received.SenderId, received.SenderName, received.ToId));
                 Assert.Equal((null, "[]"), (received.Data.Name, received.Data.Attachment));
                 RabbitMsg file = Published(m => m.Cmd == "Contact" && m.Detail.Subject == "document");
                 Assert.Equal(("6281399990000", "Tim Penjualan"), (file.SenderId, file.Data.Name));
@@ -155,7 +157,7 @@ namespace Obsalin.Tests
                 Assert.Equal("Rekap\n", File.ReadAllText(Path.Combine(Dialogs.Root(), "stubs/server/state/upload", upload.Filename)));
 
                 Assert.True(BrowserTests.Logged(frm, "message_create -- Received from 6281298765432 - Mau pesan 2"));
-                Assert.Equal("2", ((FrmMain)App.FrmAutomation).LstAccounts.Items[frm.Account.Id].ToolTipText);
+                Assert.Equal("3", App.FrmAutomation.LstAccounts.Items[frm.Account.Id].ToolTipText);
                 // The inbox takes solo chats only.
                 Dialogs.Pump(() => frm.Inbox.Grid.Rows.Count > 0);
                 Assert.Equal(new[] { Siti + "|Mau pesan 2|chat" }, frm.Inbox.Grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value + "|" + r.Cells[2].Value + "|" + r.Cells[3].Value));
