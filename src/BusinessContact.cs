@@ -35,18 +35,18 @@ namespace Obsalin
                     else
                         contactLabels = new List<string>();
                     step = 3;
-                    id = ((IdWa)JObject.FromObject(data.id).ToObject<IdWa>());
-                    number = ((string)data.userid);
+                    id = JObject.FromObject(data.id).ToObject<IdWa>();
+                    number = (string)data.userid;
                     // An absent flag reads as false, because the bool cast runs only when the
                     // value is non-null.
                     isBusiness = ((data.isBusiness != null) && (bool)data.isBusiness);
                     isEnterprise = ((data.isEnterprise != null) && (bool)data.isEnterprise);
                     labels = contactLabels;
-                    name = ((string)data.name);
-                    pushname = ((string)data.pushname);
-                    sectionHeader = ((string)data.sectionHeader);
+                    name = (string)data.name;
+                    pushname = (string)data.pushname;
+                    sectionHeader = (string)data.sectionHeader;
                     step = 4;
-                    shortName = ((string)data.shortName);
+                    shortName = (string)data.shortName;
                     statusMute = (data.statusMute != null) && (bool)data.statusMute;
                     type = (string)data.type;
                     verifiedLevel = (string)data.verifiedLevel;

@@ -45,7 +45,7 @@ namespace Obsalin
                 {
                     Step = 1;
                     // Converts the dynamic id through a JObject so it becomes a typed IdWa.
-                    id = (JObject.FromObject(data.id)).ToObject<IdWa>();         
+                    id = JObject.FromObject(data.id).ToObject<IdWa>();         
                     name = data.formattedTitle;
 
                     Step = 2;

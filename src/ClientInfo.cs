@@ -40,7 +40,7 @@ namespace Obsalin
             var result = await FrmPlugin.Driver.EvaluateFunctionAsync<object>(FrmPlugin.JsGetBatteryStatus);
             // A null reply returns an empty BatteryInfo rather than null.
             if (result != null)
-                Hasil = ((Newtonsoft.Json.Linq.JObject.FromObject(result))).ToObject<BatteryInfo>();
+                Hasil = Newtonsoft.Json.Linq.JObject.FromObject(result).ToObject<BatteryInfo>();
             return Hasil;
         }
     }

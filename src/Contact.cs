@@ -136,7 +136,7 @@ namespace Obsalin
                 // Groups are refused before the script runs, so false here means nothing was
                 // attempted.
                 if (isGroup) return false;
-                var result = await FrmPlugin.Driver.EvaluateFunctionAsync<object>(FrmPlugin.JsBlockContact, new object[] { this.id._serialized });
+                await FrmPlugin.Driver.EvaluateFunctionAsync<object>(FrmPlugin.JsBlockContact, new object[] { this.id._serialized });
                 // True only means the script call did not throw; its returned value is never
                 // inspected.
                 Hasil = true;
@@ -156,7 +156,7 @@ namespace Obsalin
                 if (isGroup) return false;
                 // As with block, groups are refused and success means only that no exception was
                 // thrown.
-                var result = await FrmPlugin.Driver.EvaluateFunctionAsync<object>(FrmPlugin.JsUnblockContact, new object[] { this.id._serialized });
+                await FrmPlugin.Driver.EvaluateFunctionAsync<object>(FrmPlugin.JsUnblockContact, new object[] { this.id._serialized });
                 Hasil = true;
             }
             catch (Exception ex)

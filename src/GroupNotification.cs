@@ -136,7 +136,7 @@ namespace Obsalin
         {
             // Sending to chatId puts the reply in the group chat, not in a private chat with the
             // author.
-            return await FrmPlugin.sendMessage(chatId, content, options); ;
+            return await FrmPlugin.sendMessage(chatId, content, options);
         }
         
     }

@@ -137,7 +137,7 @@ namespace Obsalin
                     ke = 6;
                     fromMe = data.id.fromMe != null && (bool)data.id.fromMe;
                     // True exactly when the payload has a quotedMsg entry.
-                    hasQuotedMsg = (data.quotedMsg == null ? 0 : 1) != 0;
+                    hasQuotedMsg = data.quotedMsg != null;
 
                     ke = 7;
                     // Kept as a string, with "0" when absent.
@@ -395,8 +395,7 @@ namespace Obsalin
                 options = new MessageSendOptions(FrmPlugin.Cfg);
             options.quotedMessageId = id._serialized;
             // Sending goes through FrmPlugin.sendMessage, and its result is returned unchanged.
-            Message msg = await FrmPlugin.sendMessage(chatId, content, options);
-            return msg;
+            return await FrmPlugin.sendMessage(chatId, content, options);
         }
     }
 }
